@@ -1,0 +1,1150 @@
+namespace GALVONIX
+{
+    public partial class AdminSettingsForm : DevExpress.XtraBars.Ribbon.RibbonForm
+    {
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AdminSettingsForm));
+            this.mainTabs = new System.Windows.Forms.TabControl();
+            this.generalTab = new System.Windows.Forms.TabPage();
+            this.titleGroup = new System.Windows.Forms.GroupBox();
+            this.tooltipTextBox = new System.Windows.Forms.TextBox();
+            this.tooltipLabel = new System.Windows.Forms.Label();
+            this.titleTextBox = new System.Windows.Forms.TextBox();
+            this.titleLabel = new System.Windows.Forms.Label();
+            this.formGroup = new System.Windows.Forms.GroupBox();
+            this.formLabel = new System.Windows.Forms.Label();
+            this.formCombo = new System.Windows.Forms.ComboBox();
+            this.displayTab = new System.Windows.Forms.TabPage();
+            this.reportGroup = new System.Windows.Forms.GroupBox();
+            this.reportEnabledCheck = new System.Windows.Forms.CheckBox();
+            this.categoryGroup = new System.Windows.Forms.GroupBox();
+            this.categoryEnabledCheck = new System.Windows.Forms.CheckBox();
+            this.licenseGroup = new System.Windows.Forms.GroupBox();
+            this.priorityCombo = new System.Windows.Forms.ComboBox();
+            this.priorityLabel = new System.Windows.Forms.Label();
+            this.showLogoCheck = new System.Windows.Forms.CheckBox();
+            this.optionsGroup = new System.Windows.Forms.GroupBox();
+            this.sortCombo = new System.Windows.Forms.ComboBox();
+            this.sortOrderLabel = new System.Windows.Forms.Label();
+            this.autoSaveCheck = new System.Windows.Forms.CheckBox();
+            this.opacityNumeric = new System.Windows.Forms.NumericUpDown();
+            this.opacityLabel = new System.Windows.Forms.Label();
+            this.sortLabel = new System.Windows.Forms.Label();
+            this.pathGroup = new System.Windows.Forms.GroupBox();
+            this.browseButton = new System.Windows.Forms.Button();
+            this.pathTextBox = new System.Windows.Forms.TextBox();
+            this.defaultPathRadio = new System.Windows.Forms.RadioButton();
+            this.customPathRadio = new System.Windows.Forms.RadioButton();
+            this.pathLabel = new System.Windows.Forms.Label();
+            this.sizeGroup = new System.Windows.Forms.GroupBox();
+            this.teamStatusLabel = new System.Windows.Forms.Label();
+            this.addTeamButton = new DevExpress.XtraEditors.SimpleButton();
+            this.categoryCombo = new System.Windows.Forms.ComboBox();
+            this.teamCombo = new System.Windows.Forms.ComboBox();
+            this.categoryLabel = new System.Windows.Forms.Label();
+            this.teamComboLabel = new System.Windows.Forms.Label();
+            this.resetButton = new System.Windows.Forms.Button();
+            this.teamLabel = new System.Windows.Forms.Label();
+            this.heightNumeric = new System.Windows.Forms.NumericUpDown();
+            this.heightLabel = new System.Windows.Forms.Label();
+            this.widthNumeric = new System.Windows.Forms.NumericUpDown();
+            this.widthLabel = new System.Windows.Forms.Label();
+            this.gridTab = new System.Windows.Forms.TabPage();
+            this.gridAllowEditCheck = new System.Windows.Forms.CheckBox();
+            this.gridShowGroupCheck = new System.Windows.Forms.CheckBox();
+            this.gridShowFilterCheck = new System.Windows.Forms.CheckBox();
+            this.layoutTab = new System.Windows.Forms.TabPage();
+            this.layoutGroup = new System.Windows.Forms.GroupBox();
+            this.separatorLabel = new System.Windows.Forms.Label();
+            this.columnsLabel = new System.Windows.Forms.Label();
+            this.showFooterCheck = new System.Windows.Forms.CheckBox();
+            this.showHeaderCheck = new System.Windows.Forms.CheckBox();
+            this.wrapTextCheck = new System.Windows.Forms.CheckBox();
+            this.showGridCheck = new System.Windows.Forms.CheckBox();
+            this.fontTextBox = new System.Windows.Forms.TextBox();
+            this.fontLabel = new System.Windows.Forms.Label();
+            this.colorTextBox = new System.Windows.Forms.TextBox();
+            this.colorLabel = new System.Windows.Forms.Label();
+            this.iconTextBox = new System.Windows.Forms.TextBox();
+            this.iconLabel = new System.Windows.Forms.Label();
+            this.layoutNameTextBox = new System.Windows.Forms.TextBox();
+            this.layoutNameLabel = new System.Windows.Forms.Label();
+            this.teamTab = new System.Windows.Forms.TabPage();
+            this.teamLimitNumeric = new System.Windows.Forms.NumericUpDown();
+            this.teamSelectCombo = new System.Windows.Forms.ComboBox();
+            this.teamLimitLabel = new System.Windows.Forms.Label();
+            this.teamNoteLabel = new System.Windows.Forms.Label();
+            this.teamSelectLabel = new System.Windows.Forms.Label();
+            this.formsTab = new System.Windows.Forms.TabPage();
+            this.formsGroup = new DevExpress.XtraEditors.GroupControl();
+            this.formsGrid = new DevExpress.XtraGrid.GridControl();
+            this.formsGridView = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.nameColumn = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.nameEditor = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.valueColumn = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.valueEditor = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
+            this.formsHintLabel = new DevExpress.XtraEditors.LabelControl();
+            this.refreshFormsButton = new DevExpress.XtraEditors.SimpleButton();
+            this.logoTab = new System.Windows.Forms.TabPage();
+            this.licenseInfoTextBox = new System.Windows.Forms.TextBox();
+            this.ownerTextBox = new System.Windows.Forms.TextBox();
+            this.licenseInfoLabel = new System.Windows.Forms.Label();
+            this.licenseTextBox = new System.Windows.Forms.TextBox();
+            this.ownerLabel = new System.Windows.Forms.Label();
+            this.logoLabel = new System.Windows.Forms.Label();
+            this.logoPicture = new System.Windows.Forms.PictureBox();
+            this.saveButton = new System.Windows.Forms.Button();
+            this.cancelButton = new System.Windows.Forms.Button();
+            this.mainTabs.SuspendLayout();
+            this.generalTab.SuspendLayout();
+            this.titleGroup.SuspendLayout();
+            this.formGroup.SuspendLayout();
+            this.displayTab.SuspendLayout();
+            this.reportGroup.SuspendLayout();
+            this.categoryGroup.SuspendLayout();
+            this.licenseGroup.SuspendLayout();
+            this.optionsGroup.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.opacityNumeric)).BeginInit();
+            this.pathGroup.SuspendLayout();
+            this.sizeGroup.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.heightNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.widthNumeric)).BeginInit();
+            this.gridTab.SuspendLayout();
+            this.layoutTab.SuspendLayout();
+            this.layoutGroup.SuspendLayout();
+            this.teamTab.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.teamLimitNumeric)).BeginInit();
+            this.formsTab.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.formsGroup)).BeginInit();
+            this.formsGroup.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.formsGrid)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.formsGridView)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nameEditor)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.valueEditor)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ribbonControl)).BeginInit();
+            this.logoTab.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.logoPicture)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // mainTabs
+            // 
+            this.mainTabs.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.mainTabs.Controls.Add(this.generalTab);
+            this.mainTabs.Controls.Add(this.displayTab);
+            this.mainTabs.Controls.Add(this.gridTab);
+            this.mainTabs.Controls.Add(this.layoutTab);
+            this.mainTabs.Controls.Add(this.teamTab);
+            this.mainTabs.Controls.Add(this.formsTab);
+            this.mainTabs.Controls.Add(this.logoTab);
+            this.mainTabs.Location = new System.Drawing.Point(8, 33);
+            this.mainTabs.Name = "mainTabs";
+            this.mainTabs.SelectedIndex = 0;
+            this.mainTabs.Size = new System.Drawing.Size(561, 539);
+            this.mainTabs.TabIndex = 0;
+            // 
+            // generalTab
+            // 
+            this.generalTab.AutoScroll = true;
+            this.generalTab.BackColor = System.Drawing.SystemColors.Control;
+            this.generalTab.Controls.Add(this.titleGroup);
+            this.generalTab.Controls.Add(this.formGroup);
+            this.generalTab.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.generalTab.Location = new System.Drawing.Point(4, 22);
+            this.generalTab.Name = "generalTab";
+            this.generalTab.Padding = new System.Windows.Forms.Padding(3);
+            this.generalTab.Size = new System.Drawing.Size(553, 513);
+            this.generalTab.TabIndex = 0;
+            this.generalTab.Text = "General";
+            // 
+            // titleGroup
+            // 
+            this.titleGroup.Controls.Add(this.tooltipTextBox);
+            this.titleGroup.Controls.Add(this.tooltipLabel);
+            this.titleGroup.Controls.Add(this.titleTextBox);
+            this.titleGroup.Controls.Add(this.titleLabel);
+            this.titleGroup.Location = new System.Drawing.Point(6, 87);
+            this.titleGroup.Name = "titleGroup";
+            this.titleGroup.Size = new System.Drawing.Size(527, 122);
+            this.titleGroup.TabIndex = 8;
+            this.titleGroup.TabStop = false;
+            this.titleGroup.Text = "Title";
+            // 
+            // tooltipTextBox
+            // 
+            this.tooltipTextBox.Location = new System.Drawing.Point(9, 85);
+            this.tooltipTextBox.Name = "tooltipTextBox";
+            this.tooltipTextBox.PasswordChar = '*';
+            this.tooltipTextBox.Size = new System.Drawing.Size(501, 21);
+            this.tooltipTextBox.TabIndex = 1;
+            // 
+            // tooltipLabel
+            // 
+            this.tooltipLabel.AutoSize = true;
+            this.tooltipLabel.Location = new System.Drawing.Point(6, 69);
+            this.tooltipLabel.Name = "tooltipLabel";
+            this.tooltipLabel.Size = new System.Drawing.Size(143, 13);
+            this.tooltipLabel.TabIndex = 0;
+            this.tooltipLabel.Text = "Tooltip:";
+            // 
+            // titleTextBox
+            // 
+            this.titleTextBox.Location = new System.Drawing.Point(9, 40);
+            this.titleTextBox.Name = "titleTextBox";
+            this.titleTextBox.Size = new System.Drawing.Size(501, 21);
+            this.titleTextBox.TabIndex = 1;
+            // 
+            // titleLabel
+            // 
+            this.titleLabel.AutoSize = true;
+            this.titleLabel.Location = new System.Drawing.Point(6, 24);
+            this.titleLabel.Name = "titleLabel";
+            this.titleLabel.Size = new System.Drawing.Size(317, 13);
+            this.titleLabel.TabIndex = 0;
+            this.titleLabel.Text = "Title:";
+            // 
+            // formGroup
+            // 
+            this.formGroup.Controls.Add(this.formLabel);
+            this.formGroup.Controls.Add(this.formCombo);
+            this.formGroup.Location = new System.Drawing.Point(6, 6);
+            this.formGroup.Name = "formGroup";
+            this.formGroup.Size = new System.Drawing.Size(527, 75);
+            this.formGroup.TabIndex = 7;
+            this.formGroup.TabStop = false;
+            this.formGroup.Text = "Form";
+            // 
+            // formLabel
+            // 
+            this.formLabel.AutoSize = true;
+            this.formLabel.Location = new System.Drawing.Point(6, 25);
+            this.formLabel.Name = "formLabel";
+            this.formLabel.Size = new System.Drawing.Size(348, 13);
+            this.formLabel.TabIndex = 5;
+            this.formLabel.Text = "Form:";
+            // 
+            // formCombo
+            // 
+            this.formCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.formCombo.FormattingEnabled = true;
+            this.formCombo.Items.AddRange(new object[] {
+            "Item 1",
+            "Item 2"});
+            this.formCombo.Location = new System.Drawing.Point(9, 43);
+            this.formCombo.Name = "formCombo";
+            this.formCombo.Size = new System.Drawing.Size(180, 21);
+            this.formCombo.TabIndex = 6;
+            // 
+            // displayTab
+            // 
+            this.displayTab.AutoScroll = true;
+            this.displayTab.BackColor = System.Drawing.SystemColors.Control;
+            this.displayTab.Controls.Add(this.reportGroup);
+            this.displayTab.Controls.Add(this.categoryGroup);
+            this.displayTab.Controls.Add(this.licenseGroup);
+            this.displayTab.Controls.Add(this.optionsGroup);
+            this.displayTab.Controls.Add(this.pathGroup);
+            this.displayTab.Controls.Add(this.sizeGroup);
+            this.displayTab.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.displayTab.Location = new System.Drawing.Point(4, 22);
+            this.displayTab.Name = "displayTab";
+            this.displayTab.Padding = new System.Windows.Forms.Padding(3);
+            this.displayTab.Size = new System.Drawing.Size(553, 513);
+            this.displayTab.TabIndex = 1;
+            this.displayTab.Text = "Display";
+            // 
+            // reportGroup
+            // 
+            this.reportGroup.Controls.Add(this.reportEnabledCheck);
+            this.reportGroup.Location = new System.Drawing.Point(6, 608);
+            this.reportGroup.Name = "reportGroup";
+            this.reportGroup.Size = new System.Drawing.Size(527, 56);
+            this.reportGroup.TabIndex = 8;
+            this.reportGroup.TabStop = false;
+            this.reportGroup.Text = "Report";
+            // 
+            // reportEnabledCheck
+            // 
+            this.reportEnabledCheck.AutoSize = true;
+            this.reportEnabledCheck.Location = new System.Drawing.Point(31, 24);
+            this.reportEnabledCheck.Name = "reportEnabledCheck";
+            this.reportEnabledCheck.Size = new System.Drawing.Size(326, 17);
+            this.reportEnabledCheck.TabIndex = 0;
+            this.reportEnabledCheck.Text = "Enable reporting";
+            this.reportEnabledCheck.UseVisualStyleBackColor = true;
+            // 
+            // categoryGroup
+            // 
+            this.categoryGroup.Controls.Add(this.categoryEnabledCheck);
+            this.categoryGroup.Location = new System.Drawing.Point(6, 546);
+            this.categoryGroup.Name = "categoryGroup";
+            this.categoryGroup.Size = new System.Drawing.Size(527, 56);
+            this.categoryGroup.TabIndex = 4;
+            this.categoryGroup.TabStop = false;
+            this.categoryGroup.Text = "Category";
+            // 
+            // categoryEnabledCheck
+            // 
+            this.categoryEnabledCheck.AutoSize = true;
+            this.categoryEnabledCheck.Location = new System.Drawing.Point(31, 24);
+            this.categoryEnabledCheck.Name = "categoryEnabledCheck";
+            this.categoryEnabledCheck.Size = new System.Drawing.Size(356, 17);
+            this.categoryEnabledCheck.TabIndex = 0;
+            this.categoryEnabledCheck.Text = "Enable categories";
+            this.categoryEnabledCheck.UseVisualStyleBackColor = true;
+            // 
+            // licenseGroup
+            // 
+            this.licenseGroup.Controls.Add(this.priorityCombo);
+            this.licenseGroup.Controls.Add(this.priorityLabel);
+            this.licenseGroup.Controls.Add(this.showLogoCheck);
+            this.licenseGroup.Location = new System.Drawing.Point(6, 463);
+            this.licenseGroup.Name = "licenseGroup";
+            this.licenseGroup.Size = new System.Drawing.Size(527, 77);
+            this.licenseGroup.TabIndex = 3;
+            this.licenseGroup.TabStop = false;
+            this.licenseGroup.Text = "License";
+            // 
+            // priorityCombo
+            // 
+            this.priorityCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.priorityCombo.FormattingEnabled = true;
+            this.priorityCombo.Location = new System.Drawing.Point(113, 43);
+            this.priorityCombo.Name = "priorityCombo";
+            this.priorityCombo.Size = new System.Drawing.Size(199, 21);
+            this.priorityCombo.Sorted = true;
+            this.priorityCombo.TabIndex = 7;
+            // 
+            // priorityLabel
+            // 
+            this.priorityLabel.AutoSize = true;
+            this.priorityLabel.Location = new System.Drawing.Point(28, 47);
+            this.priorityLabel.Name = "priorityLabel";
+            this.priorityLabel.Size = new System.Drawing.Size(72, 13);
+            this.priorityLabel.TabIndex = 6;
+            this.priorityLabel.Text = "Priority:";
+            // 
+            // showLogoCheck
+            // 
+            this.showLogoCheck.AutoSize = true;
+            this.showLogoCheck.Location = new System.Drawing.Point(31, 20);
+            this.showLogoCheck.Name = "showLogoCheck";
+            this.showLogoCheck.Size = new System.Drawing.Size(275, 17);
+            this.showLogoCheck.TabIndex = 0;
+            this.showLogoCheck.Text = "Show logo";
+            this.showLogoCheck.UseVisualStyleBackColor = true;
+            // 
+            // optionsGroup
+            // 
+            this.optionsGroup.Controls.Add(this.sortCombo);
+            this.optionsGroup.Controls.Add(this.sortOrderLabel);
+            this.optionsGroup.Controls.Add(this.autoSaveCheck);
+            this.optionsGroup.Controls.Add(this.opacityNumeric);
+            this.optionsGroup.Controls.Add(this.opacityLabel);
+            this.optionsGroup.Controls.Add(this.sortLabel);
+            this.optionsGroup.Location = new System.Drawing.Point(6, 351);
+            this.optionsGroup.Name = "optionsGroup";
+            this.optionsGroup.Size = new System.Drawing.Size(527, 106);
+            this.optionsGroup.TabIndex = 2;
+            this.optionsGroup.TabStop = false;
+            this.optionsGroup.Text = "Options";
+            // 
+            // sortCombo
+            // 
+            this.sortCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.sortCombo.FormattingEnabled = true;
+            this.sortCombo.Location = new System.Drawing.Point(113, 19);
+            this.sortCombo.Name = "sortCombo";
+            this.sortCombo.Size = new System.Drawing.Size(199, 21);
+            this.sortCombo.Sorted = true;
+            this.sortCombo.TabIndex = 7;
+            // 
+            // sortOrderLabel
+            // 
+            this.sortOrderLabel.AutoSize = true;
+            this.sortOrderLabel.Location = new System.Drawing.Point(28, 23);
+            this.sortOrderLabel.Name = "sortOrderLabel";
+            this.sortOrderLabel.Size = new System.Drawing.Size(74, 13);
+            this.sortOrderLabel.TabIndex = 6;
+            this.sortOrderLabel.Text = "Sort order:";
+            // 
+            // autoSaveCheck
+            // 
+            this.autoSaveCheck.AutoSize = true;
+            this.autoSaveCheck.Location = new System.Drawing.Point(29, 51);
+            this.autoSaveCheck.Name = "autoSaveCheck";
+            this.autoSaveCheck.Size = new System.Drawing.Size(125, 17);
+            this.autoSaveCheck.TabIndex = 5;
+            this.autoSaveCheck.Text = "Save automatically";
+            this.autoSaveCheck.UseVisualStyleBackColor = true;
+            // 
+            // opacityNumeric
+            // 
+            this.opacityNumeric.Location = new System.Drawing.Point(113, 72);
+            this.opacityNumeric.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.opacityNumeric.Name = "opacityNumeric";
+            this.opacityNumeric.Size = new System.Drawing.Size(59, 21);
+            this.opacityNumeric.TabIndex = 4;
+            // 
+            // opacityLabel
+            // 
+            this.opacityLabel.AutoSize = true;
+            this.opacityLabel.Location = new System.Drawing.Point(178, 74);
+            this.opacityLabel.Name = "opacityLabel";
+            this.opacityLabel.Size = new System.Drawing.Size(44, 13);
+            this.opacityLabel.TabIndex = 3;
+            this.opacityLabel.Text = "units";
+            // 
+            // sortLabel
+            // 
+            this.sortLabel.AutoSize = true;
+            this.sortLabel.Location = new System.Drawing.Point(28, 74);
+            this.sortLabel.Name = "sortLabel";
+            this.sortLabel.Size = new System.Drawing.Size(82, 13);
+            this.sortLabel.TabIndex = 3;
+            this.sortLabel.Text = "Sort by:";
+            // 
+            // pathGroup
+            // 
+            this.pathGroup.Controls.Add(this.browseButton);
+            this.pathGroup.Controls.Add(this.pathTextBox);
+            this.pathGroup.Controls.Add(this.defaultPathRadio);
+            this.pathGroup.Controls.Add(this.customPathRadio);
+            this.pathGroup.Controls.Add(this.pathLabel);
+            this.pathGroup.Location = new System.Drawing.Point(6, 245);
+            this.pathGroup.Name = "pathGroup";
+            this.pathGroup.Size = new System.Drawing.Size(527, 100);
+            this.pathGroup.TabIndex = 1;
+            this.pathGroup.TabStop = false;
+            this.pathGroup.Text = "Path";
+            // 
+            // browseButton
+            // 
+            this.browseButton.Location = new System.Drawing.Point(491, 64);
+            this.browseButton.Name = "browseButton";
+            this.browseButton.Size = new System.Drawing.Size(30, 23);
+            this.browseButton.TabIndex = 4;
+            this.browseButton.Text = "...";
+            this.browseButton.UseVisualStyleBackColor = true;
+            this.browseButton.Click += new System.EventHandler(this.OnIgnoredEvent);
+            // 
+            // pathTextBox
+            // 
+            this.pathTextBox.Location = new System.Drawing.Point(123, 66);
+            this.pathTextBox.Name = "pathTextBox";
+            this.pathTextBox.Size = new System.Drawing.Size(362, 21);
+            this.pathTextBox.TabIndex = 3;
+            // 
+            // defaultPathRadio
+            // 
+            this.defaultPathRadio.AutoSize = true;
+            this.defaultPathRadio.Location = new System.Drawing.Point(23, 67);
+            this.defaultPathRadio.Name = "defaultPathRadio";
+            this.defaultPathRadio.Size = new System.Drawing.Size(96, 17);
+            this.defaultPathRadio.TabIndex = 2;
+            this.defaultPathRadio.Text = "Default path";
+            this.defaultPathRadio.UseVisualStyleBackColor = true;
+            // 
+            // customPathRadio
+            // 
+            this.customPathRadio.AutoSize = true;
+            this.customPathRadio.Checked = true;
+            this.customPathRadio.Location = new System.Drawing.Point(23, 44);
+            this.customPathRadio.Name = "customPathRadio";
+            this.customPathRadio.Size = new System.Drawing.Size(223, 17);
+            this.customPathRadio.TabIndex = 1;
+            this.customPathRadio.TabStop = true;
+            this.customPathRadio.Text = "Custom path";
+            this.customPathRadio.UseVisualStyleBackColor = true;
+            // 
+            // pathLabel
+            // 
+            this.pathLabel.AutoSize = true;
+            this.pathLabel.Location = new System.Drawing.Point(20, 25);
+            this.pathLabel.Name = "pathLabel";
+            this.pathLabel.Size = new System.Drawing.Size(299, 13);
+            this.pathLabel.TabIndex = 0;
+            this.pathLabel.Text = "Save path:";
+            // 
+            // sizeGroup
+            // 
+            this.sizeGroup.Controls.Add(this.teamStatusLabel);
+            this.sizeGroup.Controls.Add(this.addTeamButton);
+            this.sizeGroup.Controls.Add(this.categoryCombo);
+            this.sizeGroup.Controls.Add(this.teamCombo);
+            this.sizeGroup.Controls.Add(this.categoryLabel);
+            this.sizeGroup.Controls.Add(this.teamComboLabel);
+            this.sizeGroup.Controls.Add(this.resetButton);
+            this.sizeGroup.Controls.Add(this.teamLabel);
+            this.sizeGroup.Controls.Add(this.heightNumeric);
+            this.sizeGroup.Controls.Add(this.heightLabel);
+            this.sizeGroup.Controls.Add(this.widthNumeric);
+            this.sizeGroup.Controls.Add(this.widthLabel);
+            this.sizeGroup.Location = new System.Drawing.Point(6, 6);
+            this.sizeGroup.Name = "sizeGroup";
+            this.sizeGroup.Size = new System.Drawing.Size(527, 233);
+            this.sizeGroup.TabIndex = 0;
+            this.sizeGroup.TabStop = false;
+            this.sizeGroup.Text = "Size";
+            // 
+            // teamStatusLabel
+            // 
+            this.teamStatusLabel.AutoSize = true;
+            this.teamStatusLabel.Location = new System.Drawing.Point(107, 192);
+            this.teamStatusLabel.Name = "teamStatusLabel";
+            this.teamStatusLabel.Size = new System.Drawing.Size(107, 13);
+            this.teamStatusLabel.TabIndex = 8;
+            this.teamStatusLabel.Text = "Status";
+            // 
+            // addTeamButton
+            // 
+            this.addTeamButton.Location = new System.Drawing.Point(106, 208);
+            this.addTeamButton.Name = "addTeamButton";
+            this.addTeamButton.Size = new System.Drawing.Size(75, 23);
+            this.addTeamButton.TabIndex = 7;
+            this.addTeamButton.Text = "Edit...";
+            this.addTeamButton.Click += new System.EventHandler(this.EditLayout);
+            // 
+            // categoryCombo
+            // 
+            this.categoryCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.categoryCombo.FormattingEnabled = true;
+            this.categoryCombo.Location = new System.Drawing.Point(22, 122);
+            this.categoryCombo.Name = "categoryCombo";
+            this.categoryCombo.Size = new System.Drawing.Size(200, 21);
+            this.categoryCombo.Sorted = true;
+            this.categoryCombo.TabIndex = 6;
+            // 
+            // teamCombo
+            // 
+            this.teamCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.teamCombo.FormattingEnabled = true;
+            this.teamCombo.Location = new System.Drawing.Point(23, 164);
+            this.teamCombo.Name = "teamCombo";
+            this.teamCombo.Size = new System.Drawing.Size(199, 21);
+            this.teamCombo.TabIndex = 5;
+            // 
+            // categoryLabel
+            // 
+            this.categoryLabel.AutoSize = true;
+            this.categoryLabel.Location = new System.Drawing.Point(20, 106);
+            this.categoryLabel.Name = "categoryLabel";
+            this.categoryLabel.Size = new System.Drawing.Size(90, 13);
+            this.categoryLabel.TabIndex = 4;
+            this.categoryLabel.Text = "Category:";
+            // 
+            // teamComboLabel
+            // 
+            this.teamComboLabel.AutoSize = true;
+            this.teamComboLabel.Location = new System.Drawing.Point(20, 146);
+            this.teamComboLabel.Name = "teamComboLabel";
+            this.teamComboLabel.Size = new System.Drawing.Size(79, 13);
+            this.teamComboLabel.TabIndex = 4;
+            this.teamComboLabel.Text = "Team:";
+            // 
+            // resetButton
+            // 
+            this.resetButton.Location = new System.Drawing.Point(20, 208);
+            this.resetButton.Name = "resetButton";
+            this.resetButton.Size = new System.Drawing.Size(80, 23);
+            this.resetButton.TabIndex = 3;
+            this.resetButton.Text = "Colors...";
+            this.resetButton.UseVisualStyleBackColor = true;
+            this.resetButton.Click += new System.EventHandler(this.EditPriorityColors);
+            // 
+            // teamLabel
+            // 
+            this.teamLabel.AutoSize = true;
+            this.teamLabel.Location = new System.Drawing.Point(17, 192);
+            this.teamLabel.Name = "teamLabel";
+            this.teamLabel.Size = new System.Drawing.Size(74, 13);
+            this.teamLabel.TabIndex = 2;
+            this.teamLabel.Text = "Layout:";
+            // 
+            // heightNumeric
+            // 
+            this.heightNumeric.DecimalPlaces = 1;
+            this.heightNumeric.Increment = new decimal(new int[] {
+            1,
+            0,
+            0,
+            65536});
+            this.heightNumeric.Location = new System.Drawing.Point(23, 79);
+            this.heightNumeric.Name = "heightNumeric";
+            this.heightNumeric.Size = new System.Drawing.Size(78, 21);
+            this.heightNumeric.TabIndex = 1;
+            // 
+            // heightLabel
+            // 
+            this.heightLabel.AutoSize = true;
+            this.heightLabel.Location = new System.Drawing.Point(20, 63);
+            this.heightLabel.Name = "heightLabel";
+            this.heightLabel.Size = new System.Drawing.Size(424, 13);
+            this.heightLabel.TabIndex = 0;
+            this.heightLabel.Text = "Height:";
+            // 
+            // widthNumeric
+            // 
+            this.widthNumeric.DecimalPlaces = 1;
+            this.widthNumeric.Increment = new decimal(new int[] {
+            1,
+            0,
+            0,
+            65536});
+            this.widthNumeric.Location = new System.Drawing.Point(23, 35);
+            this.widthNumeric.Name = "widthNumeric";
+            this.widthNumeric.Size = new System.Drawing.Size(78, 21);
+            this.widthNumeric.TabIndex = 1;
+            // 
+            // widthLabel
+            // 
+            this.widthLabel.AutoSize = true;
+            this.widthLabel.Location = new System.Drawing.Point(19, 19);
+            this.widthLabel.Name = "widthLabel";
+            this.widthLabel.Size = new System.Drawing.Size(169, 13);
+            this.widthLabel.TabIndex = 0;
+            this.widthLabel.Text = "Width:";
+            // 
+            // gridTab
+            // 
+            this.gridTab.BackColor = System.Drawing.SystemColors.Control;
+            this.gridTab.Controls.Add(this.gridAllowEditCheck);
+            this.gridTab.Controls.Add(this.gridShowGroupCheck);
+            this.gridTab.Controls.Add(this.gridShowFilterCheck);
+            this.gridTab.Location = new System.Drawing.Point(4, 22);
+            this.gridTab.Name = "gridTab";
+            this.gridTab.Padding = new System.Windows.Forms.Padding(3);
+            this.gridTab.Size = new System.Drawing.Size(553, 513);
+            this.gridTab.TabIndex = 4;
+            this.gridTab.Text = "Grid";
+            // 
+            // gridAllowEditCheck
+            // 
+            this.gridAllowEditCheck.AutoSize = true;
+            this.gridAllowEditCheck.Location = new System.Drawing.Point(6, 38);
+            this.gridAllowEditCheck.Name = "gridAllowEditCheck";
+            this.gridAllowEditCheck.Size = new System.Drawing.Size(402, 17);
+            this.gridAllowEditCheck.TabIndex = 2;
+            this.gridAllowEditCheck.Text = "Allow editing";
+            this.gridAllowEditCheck.UseVisualStyleBackColor = true;
+            // 
+            // gridShowGroupCheck
+            // 
+            this.gridShowGroupCheck.AutoSize = true;
+            this.gridShowGroupCheck.Location = new System.Drawing.Point(6, 61);
+            this.gridShowGroupCheck.Name = "gridShowGroupCheck";
+            this.gridShowGroupCheck.Size = new System.Drawing.Size(389, 17);
+            this.gridShowGroupCheck.TabIndex = 1;
+            this.gridShowGroupCheck.Text = "Show group panel";
+            this.gridShowGroupCheck.UseVisualStyleBackColor = true;
+            // 
+            // gridShowFilterCheck
+            // 
+            this.gridShowFilterCheck.AutoSize = true;
+            this.gridShowFilterCheck.Location = new System.Drawing.Point(6, 15);
+            this.gridShowFilterCheck.Name = "gridShowFilterCheck";
+            this.gridShowFilterCheck.Size = new System.Drawing.Size(241, 17);
+            this.gridShowFilterCheck.TabIndex = 0;
+            this.gridShowFilterCheck.Text = "Show filter row";
+            this.gridShowFilterCheck.UseVisualStyleBackColor = true;
+            // 
+            // layoutTab
+            // 
+            this.layoutTab.BackColor = System.Drawing.SystemColors.Control;
+            this.layoutTab.Controls.Add(this.layoutGroup);
+            this.layoutTab.Location = new System.Drawing.Point(4, 22);
+            this.layoutTab.Name = "layoutTab";
+            this.layoutTab.Padding = new System.Windows.Forms.Padding(3);
+            this.layoutTab.Size = new System.Drawing.Size(553, 513);
+            this.layoutTab.TabIndex = 2;
+            this.layoutTab.Text = "Layout";
+            // 
+            // layoutGroup
+            // 
+            this.layoutGroup.Controls.Add(this.separatorLabel);
+            this.layoutGroup.Controls.Add(this.columnsLabel);
+            this.layoutGroup.Controls.Add(this.showFooterCheck);
+            this.layoutGroup.Controls.Add(this.showHeaderCheck);
+            this.layoutGroup.Controls.Add(this.wrapTextCheck);
+            this.layoutGroup.Controls.Add(this.showGridCheck);
+            this.layoutGroup.Controls.Add(this.fontTextBox);
+            this.layoutGroup.Controls.Add(this.fontLabel);
+            this.layoutGroup.Controls.Add(this.colorTextBox);
+            this.layoutGroup.Controls.Add(this.colorLabel);
+            this.layoutGroup.Controls.Add(this.iconTextBox);
+            this.layoutGroup.Controls.Add(this.iconLabel);
+            this.layoutGroup.Controls.Add(this.layoutNameTextBox);
+            this.layoutGroup.Controls.Add(this.layoutNameLabel);
+            this.layoutGroup.Location = new System.Drawing.Point(6, 6);
+            this.layoutGroup.Name = "layoutGroup";
+            this.layoutGroup.Size = new System.Drawing.Size(527, 208);
+            this.layoutGroup.TabIndex = 0;
+            this.layoutGroup.TabStop = false;
+            this.layoutGroup.Text = "Layout";
+            // 
+            // separatorLabel
+            // 
+            this.separatorLabel.Location = new System.Drawing.Point(6, 50);
+            this.separatorLabel.Name = "separatorLabel";
+            this.separatorLabel.Size = new System.Drawing.Size(504, 37);
+            this.separatorLabel.TabIndex = 3;
+            this.separatorLabel.Text = "Separator";
+            // 
+            // columnsLabel
+            // 
+            this.columnsLabel.AutoSize = true;
+            this.columnsLabel.Location = new System.Drawing.Point(6, 28);
+            this.columnsLabel.Name = "columnsLabel";
+            this.columnsLabel.Size = new System.Drawing.Size(484, 13);
+            this.columnsLabel.TabIndex = 3;
+            this.columnsLabel.Text = "Columns";
+            // 
+            // showFooterCheck
+            // 
+            this.showFooterCheck.AutoSize = true;
+            this.showFooterCheck.Location = new System.Drawing.Point(377, 175);
+            this.showFooterCheck.Name = "showFooterCheck";
+            this.showFooterCheck.Size = new System.Drawing.Size(69, 17);
+            this.showFooterCheck.TabIndex = 2;
+            this.showFooterCheck.Text = "Enabled";
+            this.showFooterCheck.UseVisualStyleBackColor = true;
+            // 
+            // showHeaderCheck
+            // 
+            this.showHeaderCheck.AutoSize = true;
+            this.showHeaderCheck.Location = new System.Drawing.Point(377, 148);
+            this.showHeaderCheck.Name = "showHeaderCheck";
+            this.showHeaderCheck.Size = new System.Drawing.Size(69, 17);
+            this.showHeaderCheck.TabIndex = 2;
+            this.showHeaderCheck.Text = "Enabled";
+            this.showHeaderCheck.UseVisualStyleBackColor = true;
+            // 
+            // wrapTextCheck
+            // 
+            this.wrapTextCheck.AutoSize = true;
+            this.wrapTextCheck.Location = new System.Drawing.Point(377, 122);
+            this.wrapTextCheck.Name = "wrapTextCheck";
+            this.wrapTextCheck.Size = new System.Drawing.Size(69, 17);
+            this.wrapTextCheck.TabIndex = 2;
+            this.wrapTextCheck.Text = "Enabled";
+            this.wrapTextCheck.UseVisualStyleBackColor = true;
+            // 
+            // showGridCheck
+            // 
+            this.showGridCheck.AutoSize = true;
+            this.showGridCheck.Location = new System.Drawing.Point(377, 95);
+            this.showGridCheck.Name = "showGridCheck";
+            this.showGridCheck.Size = new System.Drawing.Size(69, 17);
+            this.showGridCheck.TabIndex = 2;
+            this.showGridCheck.Text = "Enabled";
+            this.showGridCheck.UseVisualStyleBackColor = true;
+            // 
+            // fontTextBox
+            // 
+            this.fontTextBox.Location = new System.Drawing.Point(76, 172);
+            this.fontTextBox.Name = "fontTextBox";
+            this.fontTextBox.Size = new System.Drawing.Size(295, 21);
+            this.fontTextBox.TabIndex = 1;
+            // 
+            // fontLabel
+            // 
+            this.fontLabel.AutoSize = true;
+            this.fontLabel.Location = new System.Drawing.Point(6, 175);
+            this.fontLabel.Name = "fontLabel";
+            this.fontLabel.Size = new System.Drawing.Size(64, 13);
+            this.fontLabel.TabIndex = 0;
+            this.fontLabel.Text = "Font:";
+            // 
+            // colorTextBox
+            // 
+            this.colorTextBox.Location = new System.Drawing.Point(76, 146);
+            this.colorTextBox.Name = "colorTextBox";
+            this.colorTextBox.Size = new System.Drawing.Size(295, 21);
+            this.colorTextBox.TabIndex = 1;
+            // 
+            // colorLabel
+            // 
+            this.colorLabel.AutoSize = true;
+            this.colorLabel.Location = new System.Drawing.Point(6, 149);
+            this.colorLabel.Name = "colorLabel";
+            this.colorLabel.Size = new System.Drawing.Size(56, 13);
+            this.colorLabel.TabIndex = 0;
+            this.colorLabel.Text = "Color:";
+            // 
+            // iconTextBox
+            // 
+            this.iconTextBox.Location = new System.Drawing.Point(76, 120);
+            this.iconTextBox.Name = "iconTextBox";
+            this.iconTextBox.Size = new System.Drawing.Size(295, 21);
+            this.iconTextBox.TabIndex = 1;
+            // 
+            // iconLabel
+            // 
+            this.iconLabel.AutoSize = true;
+            this.iconLabel.Location = new System.Drawing.Point(6, 123);
+            this.iconLabel.Name = "iconLabel";
+            this.iconLabel.Size = new System.Drawing.Size(35, 13);
+            this.iconLabel.TabIndex = 0;
+            this.iconLabel.Text = "Icon:";
+            // 
+            // layoutNameTextBox
+            // 
+            this.layoutNameTextBox.Location = new System.Drawing.Point(76, 94);
+            this.layoutNameTextBox.Name = "layoutNameTextBox";
+            this.layoutNameTextBox.Size = new System.Drawing.Size(295, 21);
+            this.layoutNameTextBox.TabIndex = 1;
+            // 
+            // layoutNameLabel
+            // 
+            this.layoutNameLabel.AutoSize = true;
+            this.layoutNameLabel.Location = new System.Drawing.Point(6, 97);
+            this.layoutNameLabel.Name = "layoutNameLabel";
+            this.layoutNameLabel.Size = new System.Drawing.Size(38, 13);
+            this.layoutNameLabel.TabIndex = 0;
+            this.layoutNameLabel.Text = "Name:";
+            // 
+            // teamTab
+            // 
+            this.teamTab.BackColor = System.Drawing.SystemColors.Control;
+            this.teamTab.Controls.Add(this.teamLimitNumeric);
+            this.teamTab.Controls.Add(this.teamSelectCombo);
+            this.teamTab.Controls.Add(this.teamLimitLabel);
+            this.teamTab.Controls.Add(this.teamNoteLabel);
+            this.teamTab.Controls.Add(this.teamSelectLabel);
+            this.teamTab.Location = new System.Drawing.Point(4, 22);
+            this.teamTab.Name = "teamTab";
+            this.teamTab.Padding = new System.Windows.Forms.Padding(3);
+            this.teamTab.Size = new System.Drawing.Size(553, 513);
+            this.teamTab.TabIndex = 5;
+            this.teamTab.Text = "Team";
+            // 
+            // teamLimitNumeric
+            // 
+            this.teamLimitNumeric.Location = new System.Drawing.Point(270, 72);
+            this.teamLimitNumeric.Name = "teamLimitNumeric";
+            this.teamLimitNumeric.Size = new System.Drawing.Size(79, 21);
+            this.teamLimitNumeric.TabIndex = 9;
+            // 
+            // teamSelectCombo
+            // 
+            this.teamSelectCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.teamSelectCombo.FormattingEnabled = true;
+            this.teamSelectCombo.Location = new System.Drawing.Point(17, 31);
+            this.teamSelectCombo.Name = "teamSelectCombo";
+            this.teamSelectCombo.Size = new System.Drawing.Size(253, 21);
+            this.teamSelectCombo.Sorted = true;
+            this.teamSelectCombo.TabIndex = 8;
+            // 
+            // teamLimitLabel
+            // 
+            this.teamLimitLabel.AutoSize = true;
+            this.teamLimitLabel.Location = new System.Drawing.Point(355, 75);
+            this.teamLimitLabel.Name = "teamLimitLabel";
+            this.teamLimitLabel.Size = new System.Drawing.Size(44, 13);
+            this.teamLimitLabel.TabIndex = 7;
+            this.teamLimitLabel.Text = "units";
+            // 
+            // teamNoteLabel
+            // 
+            this.teamNoteLabel.AutoSize = true;
+            this.teamNoteLabel.Location = new System.Drawing.Point(14, 74);
+            this.teamNoteLabel.Name = "teamNoteLabel";
+            this.teamNoteLabel.Size = new System.Drawing.Size(250, 13);
+            this.teamNoteLabel.TabIndex = 7;
+            this.teamNoteLabel.Text = "Limit:";
+            // 
+            // teamSelectLabel
+            // 
+            this.teamSelectLabel.AutoSize = true;
+            this.teamSelectLabel.Location = new System.Drawing.Point(15, 15);
+            this.teamSelectLabel.Name = "teamSelectLabel";
+            this.teamSelectLabel.Size = new System.Drawing.Size(271, 13);
+            this.teamSelectLabel.TabIndex = 7;
+            this.teamSelectLabel.Text = "Select a team:";
+            // 
+            // formsTab
+            // 
+            this.formsTab.BackColor = System.Drawing.SystemColors.Control;
+            this.formsTab.Controls.Add(this.formsGroup);
+            this.formsTab.Controls.Add(this.formsHintLabel);
+            this.formsTab.Controls.Add(this.refreshFormsButton);
+            this.formsTab.Location = new System.Drawing.Point(4, 22);
+            this.formsTab.Name = "formsTab";
+            this.formsTab.Padding = new System.Windows.Forms.Padding(3);
+            this.formsTab.Size = new System.Drawing.Size(553, 513);
+            this.formsTab.TabIndex = 6;
+            this.formsTab.Text = "Forms";
+            // 
+            // formsGroup
+            // 
+            this.formsGroup.Controls.Add(this.formsGrid);
+            this.formsGroup.Location = new System.Drawing.Point(16, 73);
+            this.formsGroup.Name = "formsGroup";
+            this.formsGroup.Size = new System.Drawing.Size(531, 434);
+            this.formsGroup.TabIndex = 2;
+            this.formsGroup.Text = "Forms";
+            // 
+            // formsGrid
+            // 
+            this.formsGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.formsGrid.Location = new System.Drawing.Point(2, 23);
+            this.formsGrid.MainView = this.formsGridView;
+            this.formsGrid.MenuManager = this.ribbonControl;
+            this.formsGrid.Name = "formsGrid";
+            this.formsGrid.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
+            this.nameEditor,
+            this.valueEditor});
+            this.formsGrid.Size = new System.Drawing.Size(527, 409);
+            this.formsGrid.TabIndex = 0;
+            this.formsGrid.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.formsGridView});
+            this.formsGrid.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.HandleGridPreviewKeyDown);
+            // 
+            // formsGridView
+            // 
+            this.formsGridView.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
+            this.nameColumn,
+            this.valueColumn});
+            this.formsGridView.GridControl = this.formsGrid;
+            this.formsGridView.Name = "formsGridView";
+            this.formsGridView.OptionsBehavior.AllowAddRows = DevExpress.Utils.DefaultBoolean.True;
+            this.formsGridView.OptionsBehavior.AllowDeleteRows = DevExpress.Utils.DefaultBoolean.True;
+            this.formsGridView.OptionsView.ShowGroupPanel = false;
+            // 
+            // nameColumn
+            // 
+            this.nameColumn.Caption = "Name";
+            this.nameColumn.ColumnEdit = this.nameEditor;
+            this.nameColumn.FieldName = "Name";
+            this.nameColumn.Name = "nameColumn";
+            this.nameColumn.Visible = true;
+            this.nameColumn.VisibleIndex = 0;
+            // 
+            // nameEditor
+            // 
+            this.nameEditor.AutoHeight = false;
+            this.nameEditor.Name = "nameEditor";
+            // 
+            // valueColumn
+            // 
+            this.valueColumn.Caption = "Value";
+            this.valueColumn.ColumnEdit = this.valueEditor;
+            this.valueColumn.FieldName = "Value";
+            this.valueColumn.Name = "valueColumn";
+            this.valueColumn.Visible = true;
+            this.valueColumn.VisibleIndex = 1;
+            // 
+            // valueEditor
+            // 
+            this.valueEditor.AutoHeight = false;
+            this.valueEditor.Name = "valueEditor";
+            // 
+            // formsHintLabel
+            // 
+            this.formsHintLabel.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
+            this.formsHintLabel.Location = new System.Drawing.Point(16, 12);
+            this.formsHintLabel.Name = "formsHintLabel";
+            this.formsHintLabel.Size = new System.Drawing.Size(496, 26);
+            this.formsHintLabel.TabIndex = 1;
+            this.formsHintLabel.Text = "Forms available to the command.";
+            // 
+            // refreshFormsButton
+            // 
+            this.refreshFormsButton.Location = new System.Drawing.Point(16, 44);
+            this.refreshFormsButton.Name = "refreshFormsButton";
+            this.refreshFormsButton.Size = new System.Drawing.Size(75, 23);
+            this.refreshFormsButton.TabIndex = 0;
+            this.refreshFormsButton.Text = "Template...";
+            this.refreshFormsButton.Click += new System.EventHandler(this.EditTemplate);
+            // 
+            // ribbonControl
+            // 
+            this.ribbonControl.ExpandCollapseItem.Id = 0;
+            this.ribbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
+            this.ribbonControl.ExpandCollapseItem,
+            this.ribbonControl.SearchEditItem});
+            this.ribbonControl.Location = new System.Drawing.Point(0, 0);
+            this.ribbonControl.MaxItemId = 1;
+            this.ribbonControl.Name = "ribbonControl";
+            this.ribbonControl.OptionsPageCategories.ShowCaptions = false;
+            this.ribbonControl.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonControlStyle.Office2013;
+            this.ribbonControl.ShowApplicationButton = DevExpress.Utils.DefaultBoolean.False;
+            this.ribbonControl.ShowDisplayOptionsMenuButton = DevExpress.Utils.DefaultBoolean.False;
+            this.ribbonControl.ShowExpandCollapseButton = DevExpress.Utils.DefaultBoolean.False;
+            this.ribbonControl.ShowPageHeadersMode = DevExpress.XtraBars.Ribbon.ShowPageHeadersMode.Show;
+            this.ribbonControl.ShowQatLocationSelector = false;
+            this.ribbonControl.ShowToolbarCustomizeItem = false;
+            this.ribbonControl.Size = new System.Drawing.Size(581, 32);
+            this.ribbonControl.Toolbar.ShowCustomizeItem = false;
+            // 
+            // logoTab
+            // 
+            this.logoTab.BackColor = System.Drawing.SystemColors.Control;
+            this.logoTab.Controls.Add(this.licenseInfoTextBox);
+            this.logoTab.Controls.Add(this.ownerTextBox);
+            this.logoTab.Controls.Add(this.licenseInfoLabel);
+            this.logoTab.Controls.Add(this.licenseTextBox);
+            this.logoTab.Controls.Add(this.ownerLabel);
+            this.logoTab.Controls.Add(this.logoLabel);
+            this.logoTab.Controls.Add(this.logoPicture);
+            this.logoTab.Location = new System.Drawing.Point(4, 22);
+            this.logoTab.Name = "logoTab";
+            this.logoTab.Size = new System.Drawing.Size(553, 513);
+            this.logoTab.TabIndex = 3;
+            this.logoTab.Text = "About";
+            // 
+            // licenseInfoTextBox
+            // 
+            this.licenseInfoTextBox.Location = new System.Drawing.Point(144, 146);
+            this.licenseInfoTextBox.Name = "licenseInfoTextBox";
+            this.licenseInfoTextBox.ReadOnly = true;
+            this.licenseInfoTextBox.Size = new System.Drawing.Size(224, 21);
+            this.licenseInfoTextBox.TabIndex = 4;
+            // 
+            // ownerTextBox
+            // 
+            this.ownerTextBox.Location = new System.Drawing.Point(144, 119);
+            this.ownerTextBox.Name = "ownerTextBox";
+            this.ownerTextBox.ReadOnly = true;
+            this.ownerTextBox.Size = new System.Drawing.Size(224, 21);
+            this.ownerTextBox.TabIndex = 4;
+            // 
+            // licenseInfoLabel
+            // 
+            this.licenseInfoLabel.AutoSize = true;
+            this.licenseInfoLabel.Location = new System.Drawing.Point(47, 149);
+            this.licenseInfoLabel.Name = "licenseInfoLabel";
+            this.licenseInfoLabel.Size = new System.Drawing.Size(42, 13);
+            this.licenseInfoLabel.TabIndex = 2;
+            this.licenseInfoLabel.Text = "Info:";
+            // 
+            // licenseTextBox
+            // 
+            this.licenseTextBox.Location = new System.Drawing.Point(144, 92);
+            this.licenseTextBox.Name = "licenseTextBox";
+            this.licenseTextBox.ReadOnly = true;
+            this.licenseTextBox.Size = new System.Drawing.Size(224, 21);
+            this.licenseTextBox.TabIndex = 4;
+            // 
+            // ownerLabel
+            // 
+            this.ownerLabel.AutoSize = true;
+            this.ownerLabel.Location = new System.Drawing.Point(47, 122);
+            this.ownerLabel.Name = "ownerLabel";
+            this.ownerLabel.Size = new System.Drawing.Size(63, 13);
+            this.ownerLabel.TabIndex = 2;
+            this.ownerLabel.Text = "Owner:";
+            // 
+            // logoLabel
+            // 
+            this.logoLabel.AutoSize = true;
+            this.logoLabel.Location = new System.Drawing.Point(47, 95);
+            this.logoLabel.Name = "logoLabel";
+            this.logoLabel.Size = new System.Drawing.Size(63, 13);
+            this.logoLabel.TabIndex = 2;
+            this.logoLabel.Text = "License:";
+            // 
+            // logoPicture
+            // 
+            this.logoPicture.Image = ((System.Drawing.Image)(GetDefaultSource()));
+            this.logoPicture.Location = new System.Drawing.Point(160, 20);
+            this.logoPicture.Name = "logoPicture";
+            this.logoPicture.Size = new System.Drawing.Size(208, 50);
+            this.logoPicture.TabIndex = 0;
+            this.logoPicture.TabStop = false;
+            // 
+            // saveButton
+            // 
+            this.saveButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.saveButton.Location = new System.Drawing.Point(409, 590);
+            this.saveButton.Name = "saveButton";
+            this.saveButton.Size = new System.Drawing.Size(75, 23);
+            this.saveButton.TabIndex = 1;
+            this.saveButton.Text = "Save";
+            this.saveButton.UseVisualStyleBackColor = true;
+            this.saveButton.Click += new System.EventHandler(this.SaveAndClose);
+            // 
+            // cancelButton
+            // 
+            this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.cancelButton.Location = new System.Drawing.Point(490, 590);
+            this.cancelButton.Name = "cancelButton";
+            this.cancelButton.Size = new System.Drawing.Size(75, 23);
+            this.cancelButton.TabIndex = 2;
+            this.cancelButton.Text = "Cancel";
+            this.cancelButton.UseVisualStyleBackColor = true;
+            this.cancelButton.Click += new System.EventHandler(this.OnCancelClick);
+            // 
+            // AdminSettingsForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(581, 625);
+            this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.saveButton);
+            this.Controls.Add(this.mainTabs);
+            this.Controls.Add(this.ribbonControl);
+            this.IconOptions.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Name = "AdminSettingsForm";
+            this.Ribbon = this.ribbonControl;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Settings";
+            this.Load += new System.EventHandler(this.PopulateControls);
+            this.mainTabs.ResumeLayout(false);
+            this.generalTab.ResumeLayout(false);
+            this.titleGroup.ResumeLayout(false);
+            this.titleGroup.PerformLayout();
+            this.formGroup.ResumeLayout(false);
+            this.formGroup.PerformLayout();
+            this.displayTab.ResumeLayout(false);
+            this.reportGroup.ResumeLayout(false);
+            this.reportGroup.PerformLayout();
+            this.categoryGroup.ResumeLayout(false);
+            this.categoryGroup.PerformLayout();
+            this.licenseGroup.ResumeLayout(false);
+            this.licenseGroup.PerformLayout();
+            this.optionsGroup.ResumeLayout(false);
+            this.optionsGroup.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.opacityNumeric)).EndInit();
+            this.pathGroup.ResumeLayout(false);
+            this.pathGroup.PerformLayout();
+            this.sizeGroup.ResumeLayout(false);
+            this.sizeGroup.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.heightNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.widthNumeric)).EndInit();
+            this.gridTab.ResumeLayout(false);
+            this.gridTab.PerformLayout();
+            this.layoutTab.ResumeLayout(false);
+            this.layoutGroup.ResumeLayout(false);
+            this.layoutGroup.PerformLayout();
+            this.teamTab.ResumeLayout(false);
+            this.teamTab.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.teamLimitNumeric)).EndInit();
+            this.formsTab.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.formsGroup)).EndInit();
+            this.formsGroup.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.formsGrid)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.formsGridView)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nameEditor)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.valueEditor)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ribbonControl)).EndInit();
+            this.logoTab.ResumeLayout(false);
+            this.logoTab.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.logoPicture)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,401 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using Act.UI;
+using GALVONIX.GlobalConfig;
+using GALVONIX.PRILEDOR;
+using Act.Framework.Teams;
+using Newtonsoft.Json;
+using DevExpress.XtraGrid.Views.Grid;
+using System.ComponentModel;
+using System.Linq;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using GALVONIX.Forms;
+using GALVONIX.Forms.Log;
+using GALVONIX.Lic;
+
+namespace GALVONIX
+{
+    public partial class AdminSettingsForm : RibbonForm
+    {
+        private ActApplication host;
+        private List<string> activityTypes;
+        private List<string> historyTypes;
+        private List<string> priorityList;
+        private List<string> categoryList;
+        /// <summary>
+        /// Working copies edited by the dialog. They are written into Config only in SaveAndClose.
+        /// </summary>
+        private List<ColorSettings> colorSettingsList = new List<ColorSettings>();
+        private List<FormConfig> formConfigs = new List<FormConfig>();
+        private ConfigurationItem configItem;
+
+        private IContainer components;
+        private TabControl mainTabs;
+        private TabPage generalTab;
+        private TabPage displayTab;
+        private Button saveButton;
+        private Button cancelButton;
+        private ComboBox formCombo;
+        private Label formLabel;
+        private GroupBox formGroup;
+        private GroupBox titleGroup;
+        private TextBox titleTextBox;
+        private Label titleLabel;
+        private GroupBox sizeGroup;
+        private NumericUpDown widthNumeric;
+        private Label widthLabel;
+        private NumericUpDown heightNumeric;
+        private Label heightLabel;
+        private GroupBox pathGroup;
+        private Label pathLabel;
+        private RadioButton customPathRadio;
+        private Button browseButton;
+        private TextBox pathTextBox;
+        private RadioButton defaultPathRadio;
+        private GroupBox optionsGroup;
+        private CheckBox autoSaveCheck;
+        private NumericUpDown opacityNumeric;
+        private Label opacityLabel;
+        private Label sortLabel;
+        private ComboBox sortCombo;
+        private Label sortOrderLabel;
+        private TabPage layoutTab;
+        private GroupBox layoutGroup;
+        private CheckBox showGridCheck;
+        private TextBox layoutNameTextBox;
+        private Label layoutNameLabel;
+        private Label columnsLabel;
+        private CheckBox showFooterCheck;
+        private CheckBox showHeaderCheck;
+        private CheckBox wrapTextCheck;
+        private TextBox fontTextBox;
+        private Label fontLabel;
+        private TextBox colorTextBox;
+        private Label colorLabel;
+        private TextBox iconTextBox;
+        private Label iconLabel;
+        private TextBox tooltipTextBox;
+        private Label tooltipLabel;
+        private Label separatorLabel;
+        private TabPage logoTab;
+        private PictureBox logoPicture;
+        private Label logoLabel;
+        private TextBox licenseTextBox;
+        private GroupBox licenseGroup;
+        private CheckBox showLogoCheck;
+        private ComboBox priorityCombo;
+        private Label priorityLabel;
+        private GroupBox categoryGroup;
+        private CheckBox categoryEnabledCheck;
+        private RibbonControl ribbonControl;
+        private TextBox ownerTextBox;
+        private Label ownerLabel;
+        private TextBox licenseInfoTextBox;
+        private Label licenseInfoLabel;
+        private Button resetButton;
+        private Label teamLabel;
+        private ComboBox teamCombo;
+        private Label teamComboLabel;
+        private ComboBox categoryCombo;
+        private Label categoryLabel;
+        private GroupBox reportGroup;
+        private CheckBox reportEnabledCheck;
+        private TabPage gridTab;
+        private CheckBox gridShowFilterCheck;
+        private CheckBox gridShowGroupCheck;
+        private CheckBox gridAllowEditCheck;
+        private TabPage teamTab;
+        private ComboBox teamSelectCombo;
+        private Label teamSelectLabel;
+        private NumericUpDown teamLimitNumeric;
+        private Label teamLimitLabel;
+        private Label teamNoteLabel;
+        private Label teamStatusLabel;
+        private SimpleButton addTeamButton;
+        private TabPage formsTab;
+        private LabelControl formsHintLabel;
+        private SimpleButton refreshFormsButton;
+        private GroupControl formsGroup;
+        private GridControl formsGrid;
+        private GridView formsGridView;
+        private GridColumn nameColumn;
+        private RepositoryItemTextEdit nameEditor;
+        private GridColumn valueColumn;
+        private RepositoryItemTextEdit valueEditor;
+
+        public AdminSettingsForm()
+        {
+            InitializeComponent();
+
+            // host is null when FindApplication returns anything other than an ActApplication.
+            host = this.FindApplication() as ActApplication;
+        }
+
+        public List<string> ActivityTypes { get { return activityTypes; } set { activityTypes = value; } }
+        public List<string> HistoryTypes { get { return historyTypes; } set { historyTypes = value; } }
+        public List<string> PriorityList { get { return priorityList; } set { priorityList = value; } }
+        public List<string> CategoryList { get { return categoryList; } set { categoryList = value; } }
+
+        public ConfigurationItem Config { get { return configItem; } internal set { configItem = value; } }
+
+        private string GetLicenseInfo()
+        {
+            var licenceManager = new QLicenseManager();
+            QLicenseData licenceData = licenceManager.GetLicenseData();
+            return licenceData.UserLicenceType.ToString();
+        }
+
+        /// <summary>
+        /// Event handler that fills the controls from Config. ActivityTypes, HistoryTypes,
+        /// PriorityList, CategoryList and Config must be set before it runs, since a null list
+        /// fails at ToArray.
+        /// </summary>
+        private void PopulateControls(object sender, EventArgs e)
+        {
+            // Licence details are for display only. Any failure here is swallowed so the remaining
+            // settings still load, and the two text boxes keep their designer text.
+            try
+            {
+                var license = (QLicenseManager)ConfigExtension.GetQLicenseManager();
+                licenseTextBox.Text = ConfigExtension.GetNameAndVersion(license);
+                licenseInfoTextBox.Text = GetLicenseInfo();
+            }
+            catch (Exception)
+            {
+                //skip
+            }
+
+            var teams = host
+                .GetAllTeams()
+                .ToArray();
+
+            teamCombo.Items.Clear();
+            // teamCombo holds the priority names and is saved through SetDefaultPriority.
+            teamCombo.Items.AddRange(PriorityList.ToArray());
+            categoryCombo.Items.Clear();
+            categoryCombo.Items.AddRange(CategoryList.ToArray());
+            sortCombo.Items.Clear();
+            sortCombo.Items.AddRange(ActivityTypes.ToArray());
+            // SelectedIndex 0 throws ArgumentOutOfRangeException on an empty list, so
+            // ActivityTypes and HistoryTypes need at least one entry.
+            sortCombo.SelectedIndex = 0;
+            priorityCombo.Items.Clear();
+            priorityCombo.Items.AddRange(HistoryTypes.ToArray());
+            priorityCombo.SelectedIndex = 0;
+            teamSelectCombo.Items.AddRange(teams);
+            if (teamSelectCombo.Items.Count > 0)
+            {
+                teamSelectCombo.SelectedIndex = 0;
+            }
+
+            formCombo.Text = ConfigExtension.GetDefaultTeamSelectionMode(Config);
+            titleTextBox.Text = ConfigExtension.GetTitle(Config);
+            tooltipTextBox.Text = ConfigExtension.GetTooltip(Config);
+            // NumericUpDown.Value throws ArgumentOutOfRangeException when the stored value lies
+            // outside the control's Minimum and Maximum. The same holds for height, opacity and
+            // team limit below.
+            widthNumeric.Value = ConfigExtension.GetWindowWidth(Config);
+            heightNumeric.Value = ConfigExtension.GetWindowHigth(Config);
+            customPathRadio.Checked = ConfigExtension.GetCustomPath(Config);
+            defaultPathRadio.Checked = ConfigExtension.GetDefaultPath(Config);
+            pathTextBox.Text = ConfigExtension.GetPath(Config);
+            sortCombo.Text = ConfigExtension.GetOutgoingEmailActivityType(Config);
+            autoSaveCheck.Checked = ConfigExtension.GetAutoSave(Config);
+            opacityNumeric.Value = ConfigExtension.GetOpacity(Config);
+            layoutNameTextBox.Text = ConfigExtension.GetLayoutName(Config);
+            showGridCheck.Checked = ConfigExtension.GetShowGrid(Config);
+            iconTextBox.Text = ConfigExtension.GetIcon(Config);
+            wrapTextCheck.Checked = ConfigExtension.GetWrapText(Config);
+            colorTextBox.Text = ConfigExtension.GetColor(Config);
+            showHeaderCheck.Checked = ConfigExtension.GetShowHeader(Config);
+            fontTextBox.Text = ConfigExtension.GetFont(Config);
+            showFooterCheck.Checked = ConfigExtension.GetShowFooter(Config);
+            showLogoCheck.Checked = ConfigExtension.GetShowLogo(Config);
+            priorityCombo.Text = ConfigExtension.GetHistoryEntryType(Config);
+            categoryEnabledCheck.Checked = ConfigExtension.GetCategoryEnabled(Config);
+            colorSettingsList = Config.ColorSettings;
+            teamCombo.Text = ConfigExtension.GetDefaultPriority(Config);
+            categoryCombo.Text = ConfigExtension.GetDefaultCategory(Config);
+            reportEnabledCheck.Checked = ConfigExtension.GetReportEnabled(Config);
+            gridShowFilterCheck.Checked = ConfigExtension.GetGridShowFilter(Config);
+            gridShowGroupCheck.Checked = ConfigExtension.GetGridShowGroup(Config);
+            gridAllowEditCheck.Checked = ConfigExtension.GetGridAllowEdit(Config);
+            teamLimitNumeric.Value = ConfigExtension.GetTeamLimit(Config);
+            // Runs after the combo is filled and overrides the index 0 choice. When no team has
+            // the saved id, FirstOrDefault gives null and the combo ends with no selection.
+            teamSelectCombo.SelectedItem = teams.FirstOrDefault(t => t.Id == ConfigExtension.GetDefaultTeamId(Config));
+
+            // Serializing and deserializing gives new FormConfig objects, so grid edits stay off
+            // Config.FormSettings until SaveAndClose assigns them back, and Cancel leaves the
+            // stored list untouched.
+            formConfigs = JsonConvert.DeserializeObject<List<FormConfig>>(JsonConvert.SerializeObject(Config.FormSettings.FormConfig));
+            // Replaces the reference taken from Config.ColorSettings a few lines above with a
+            // copy, so the priority colour editor works on separate objects. It must run after
+            // that assignment.
+            CloneColorSettings();
+            BindFormGrid();
+        }
+
+        private void BindFormGrid()
+        {
+            // BindingList wraps formConfigs without copying it. Rows edited or added in the grid
+            // change formConfigs itself, which SaveAndClose stores.
+            BindingList<FormConfig> dst = new BindingList<FormConfig>(formConfigs);
+            formsGridView.OptionsBehavior.Editable = true;
+            formsGrid.DataSource = dst;
+            // The new-item row at the bottom lets the user add form entries, and AutoFocusNewRow
+            // moves focus to a row once it is added.
+            formsGridView.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
+            formsGridView.OptionsNavigation.AutoFocusNewRow = true;
+        }
+
+        private void SaveAndClose(object sender, EventArgs e)
+        {
+            // The checks below apply only in this mode. The text is lower-cased first, so it
+            // matches only if CONST_19 is lower case. In each check, a ticked option needs a
+            // non-blank text field, and whitespace-only text counts as blank.
+            if (formCombo.Text.ToLower() == Constants.CONST_19)
+            {
+                if (showGridCheck.Checked && string.IsNullOrEmpty(layoutNameTextBox.Text.Trim()))
+                {
+                    MessageBox.Show(Constants.CONST_13, Constants.CONST_14, MessageBoxButtons.OK,
+                        MessageBoxIcon.Exclamation);
+                    // Index 2 is the third page of mainTabs; reordering the pages changes which
+                    // one is shown. Returning without setting DialogResult keeps the dialog open
+                    // and saves nothing.
+                    mainTabs.SelectedIndex = 2;
+                    return;
+                }
+                if (wrapTextCheck.Checked && string.IsNullOrEmpty(iconTextBox.Text.Trim()))
+                {
+                    MessageBox.Show(Constants.CONST_15, Constants.CONST_14, MessageBoxButtons.OK,
+                        MessageBoxIcon.Exclamation);
+                    mainTabs.SelectedIndex = 2;
+                    return;
+                }
+                if (showHeaderCheck.Checked && string.IsNullOrEmpty(colorTextBox.Text.Trim()))
+                {
+                    MessageBox.Show(Constants.CONST_16, Constants.CONST_14, MessageBoxButtons.OK,
+                        MessageBoxIcon.Exclamation);
+                    mainTabs.SelectedIndex = 2;
+                    return;
+                }
+                if (showFooterCheck.Checked && string.IsNullOrEmpty(fontTextBox.Text.Trim()))
+                {
+                    MessageBox.Show(Constants.CONST_17, Constants.CONST_14, MessageBoxButtons.OK,
+                        MessageBoxIcon.Exclamation);
+                    mainTabs.SelectedIndex = 2;
+                    return;
+                }
+            }
+
+            ConfigExtension.SetDefaultTeamSelectionMode(Config, formCombo.Text);
+            ConfigExtension.SetTitle(Config, titleTextBox.Text);
+            ConfigExtension.SetTooltip(Config, tooltipTextBox.Text);
+            ConfigExtension.SetWindowWidth(Config, (int)widthNumeric.Value);
+            ConfigExtension.SetWindowHigth(Config, (int)heightNumeric.Value);
+            ConfigExtension.SetCustomPath(Config, customPathRadio.Checked);
+            ConfigExtension.SetDefaultPath(Config, defaultPathRadio.Checked);
+            ConfigExtension.SetPath(Config, pathTextBox.Text);
+            ConfigExtension.SetOutgoingEmailActivityType(Config, sortCombo.Text);
+            ConfigExtension.SetAutoSave(Config, autoSaveCheck.Checked);
+            ConfigExtension.SetOpacity(Config, (int)opacityNumeric.Value);
+            ConfigExtension.SetLayoutName(Config, layoutNameTextBox.Text);
+            ConfigExtension.SetShowGrid(Config, showGridCheck.Checked);
+            ConfigExtension.SetIcon(Config, iconTextBox.Text);
+            ConfigExtension.SetWrapText(Config, wrapTextCheck.Checked);
+            ConfigExtension.SetColor(Config, colorTextBox.Text);
+            ConfigExtension.SetShowHeader(Config, showHeaderCheck.Checked);
+            ConfigExtension.SetFont(Config, fontTextBox.Text);
+            ConfigExtension.SetShowFooter(Config, showFooterCheck.Checked);
+            ConfigExtension.SetShowLogo(Config, showLogoCheck.Checked);
+            ConfigExtension.SetHistoryEntryType(Config, priorityCombo.Text);
+            ConfigExtension.SetCategoryEnabled(Config, categoryEnabledCheck.Checked);
+            Config.ColorSettings = colorSettingsList;
+            ConfigExtension.SetDefaultPriority(Config, teamCombo.Text);
+            ConfigExtension.SetDefaultCategory(Config, categoryCombo.Text);
+            ConfigExtension.SetReportEnabled(Config, reportEnabledCheck.Checked);
+            ConfigExtension.SetGridShowFilter(Config, gridShowFilterCheck.Checked);
+            ConfigExtension.SetGridShowGroup(Config, gridShowGroupCheck.Checked);
+            ConfigExtension.SetGridAllowEdit(Config, gridAllowEditCheck.Checked);
+            ConfigExtension.SetTeamLimit(Config, (int)teamLimitNumeric.Value);
+            Team selectedTeam = teamSelectCombo.SelectedItem as Team;
+            // With no team selected, Guid.Empty is stored as the default team id.
+            ConfigExtension.SetDefaultTeamId(Config, selectedTeam == null ? Guid.Empty : selectedTeam.Id);
+            Config.FormSettings.FormConfig = formConfigs;
+            // Setting DialogResult closes the modal dialog. Config has already been changed above,
+            // so a setter that throws partway leaves it partly updated.
+            DialogResult = DialogResult.OK;
+        }
+
+        private void OnIgnoredEvent(object sender, EventArgs e)
+        {
+        }
+
+        private void OnCancelClick(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
+        }
+
+        private void OnPlaceholderClick(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The editor gets the working list and replaces it only on OK. Config is updated from that
+        /// list only in SaveAndClose.
+        /// </summary>
+        private void EditPriorityColors(object sender, EventArgs e)
+        {
+            PriorityColorEditor priorityColorEditor = new PriorityColorEditor();
+            priorityColorEditor.ColorSettings = colorSettingsList;
+            priorityColorEditor.PriorityList = PriorityList;
+
+            if (priorityColorEditor.ShowDialog() == DialogResult.OK)
+            {
+                colorSettingsList = priorityColorEditor.ColorSettings;
+            }
+        }
+
+        /// <summary>
+        /// Copies Priority and Color into new objects. Config.ColorSettings must not be null, since
+        /// foreach over null throws NullReferenceException.
+        /// </summary>
+        private void CloneColorSettings()
+        {
+            colorSettingsList = new List<ColorSettings>();
+            foreach (ColorSettings colorSetting in Config.ColorSettings)
+            {
+                colorSettingsList.Add(new ColorSettings
+                {
+                    Priority = colorSetting.Priority,
+                    Color = colorSetting.Color
+                });
+            }
+        }
+
+        private void EditLayout(object sender, EventArgs e)
+        {
+            // The layout path is written to Config directly, not staged. The default set here and
+            // any path accepted below stay in Config even if this dialog is later cancelled.
+            if (string.IsNullOrEmpty(ConfigExtension.GetLayoutPath(Config)))
+            {
+                ConfigExtension.SetLayoutPath(Config, ConfigExtension.GetDefaultLayoutPath());
+            }
+
+            using (EditLayoutForm editLayoutForm = new EditLayoutForm())
+            {
+                editLayoutForm.LayoutPath = ConfigExtension.GetLayoutPath(Config);
+                if (editLayoutForm.ShowDialog() == DialogResult.OK)
+                {
+                    ConfigExtension.SetLayoutPath(Config, editLayoutForm.LayoutPath);
+                }
+            }
+        }
+    }
+}

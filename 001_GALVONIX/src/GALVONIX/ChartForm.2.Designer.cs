@@ -1,0 +1,4 @@
+namespace GALVONIX {
+    public partial class ChartForm : DevExpress.XtraBars.Ribbon.RibbonForm {
+    }
+}

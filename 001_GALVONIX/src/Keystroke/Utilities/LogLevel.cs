@@ -1,0 +1,14 @@
+namespace Keystroke.Utilities
+{
+    /// <summary>
+    /// Underlying values run from DEBUG = 0 to FATAL = 4, following declaration order.
+    /// </summary>
+    public enum LogLevel
+    {
+        DEBUG,
+        INFO,
+        WARNING,
+        ERROR,
+        FATAL,
+    }
+}

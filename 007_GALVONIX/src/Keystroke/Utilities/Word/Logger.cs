@@ -1,0 +1,409 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+namespace Keystroke.Utilities.Word
+{
+    public sealed partial class Logger
+    {
+        private static readonly Logger instance;
+
+        public static Logger GetInstance
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return instance;
+            }
+        }
+
+        private static string FileName;
+
+        private static int MaximumDaysRetention;
+
+        private static string Path;
+
+        private static string path_fileName;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Logger()
+        {
+            Initialize();
+            bo(this);
+            try
+            {
+                if (!DirectoryExists(Path))
+                {
+                    CreateDirectory(Path);
+                }
+                // The file name carries today's date, so the first run on each day starts a new
+                // file and later runs that day append to it.
+                path_fileName = (string)ConcatThree(Path, GetString(130), GetLogFileName());
+                if (!FileExists(path_fileName))
+                {
+                    // The stream from File.Create is closed at once, so WriteAllText can open the
+                    // same file without a sharing conflict.
+                    CloseStream(CreateFile(path_fileName));
+                    string header = (string)ConcatThree(GetString(136), FileName, GetString(172));
+                    WriteAllText(path_fileName, header);
+                    // Cleanup runs only when a new dated file has just been created, which limits
+                    // it to the first run of each day.
+                    ManageOldLogFiles();
+                }
+                // This runs whether or not the file already existed, so every process start
+                // appends the same marker before its first entry.
+                AppendAllText(path_fileName, GetString(230));
+                Write((string)GetString(238), LogLevel.INFO);
+            }
+            catch
+            {
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ManageOldLogFiles()
+        {
+            // Directory.GetFiles returns every file in the log folder, not only this logger's
+            // files, so the name-prefix test below is what limits deletion.
+            string[] files = (string[])GetFiles(Path);
+            for (int num = 0; num < files.Length; num++)
+            {
+                string text = files[num];
+                DateTime CreationTime = GetCreationTime(text);
+                string Path2 = (string)GetFileName(text);
+                // Each file has its own try block, so a file that is locked or cannot be deleted
+                // does not stop the remaining files from being checked.
+                try
+                {
+                    // Both conditions must hold. With a retention of 14 days and a current time of
+                    // the 20th at noon, only files created before the 6th at noon that also start
+                    // with the log name prefix are removed. The prefix test ignores case.
+                    if (IsBefore(CreationTime, SubtractTime(GetNow(), DaysToTimeSpan(MaximumDaysRetention)))
+                        && StartsWithCulture(Path2, ConcatStrings(FileName, GetString(308)), true, new CultureInfo((string)GetString(330))))
+                    {
+                        DeleteFile(text);
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string GetLogFileName()
+        {
+            // The result stays empty if building the name throws, in which case the log path is
+            // the folder path followed by the separator string only.
+            string result = "";
+            try
+            {
+                DateTime now = GetNow();
+                result = (string)ConcatAll(new string[]
+                {
+                    FileName,
+                    (string)GetString(308),
+                    now.Date.Month.ToString(),
+                    (string)GetString(344),
+                    now.Date.Day.ToString(),
+                    (string)GetString(344),
+                    now.Date.Year.ToString(),
+                    (string)GetString(350)
+                });
+            }
+            catch
+            {
+            }
+            return result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void Write(string text, LogLevel Level)
+        {
+            try
+            {
+                // The text is normalised before the prefix is added, so every entry is written
+                // with a single WriteLine call.
+                text = (string)ReplaceText(text, GetString(362), GetString(230));
+                DateTime now = GetNow();
+                string level = (string)ConcatThree(GetString(368), Level.ToString(), GetString(376));
+                string text2 = (string)ConcatAll(new string[]
+                {
+                    (string)GetString(388),
+                    now.ToShortDateString(),
+                    (string)GetString(394),
+                    now.ToLongTimeString(),
+                    (string)GetString(400)
+                });
+                // The file is opened in append mode and closed for each entry, so nothing is held
+                // open between writes. Each write pays for an open and a close.
+                StreamWriter streamWriter = new StreamWriter(path_fileName, true);
+                WriteLineTo(streamWriter, ConcatThree(text2, level, text));
+                CloseWriter(streamWriter);
+            }
+            catch
+            {
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Log(string text)
+        {
+            Write(text, LogLevel.INFO);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Log(string text, LogLevel level)
+        {
+            Write(text, level);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LogAndPrompt(string text, LogLevel Level)
+        {
+            Write(text, Level);
+            // Only WARNING, ERROR and CRITICAL change the colour, and each of those paths resets
+            // it after printing, so later console output returns to the default colours.
+            if (Level == LogLevel.WARNING)
+            {
+                LogWarning();
+                ConsoleWrite(text);
+                ResetConsoleColor();
+            }
+            else if (Level == LogLevel.ERROR || Level == LogLevel.CRITICAL)
+            {
+                LogError();
+                ConsoleWrite(text);
+                ResetConsoleColor();
+            }
+            else
+            {
+                ConsoleWrite(text);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void PrintLine(string text)
+        {
+            // The console line is printed before the file write, so it still appears when the file
+            // write fails.
+            ConsoleWrite(text);
+            Write(text, LogLevel.INFO);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteHeading(string text)
+        {
+            LogWarning();
+            ConsoleWrite(text);
+            Write(text, LogLevel.INFO);
+            // The colour is reset only after the file write; Write cannot throw, so the reset is
+            // always reached.
+            ResetConsoleColor();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LogWarning()
+        {
+            SetConsoleColor(ConsoleColor.Yellow);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LogError()
+        {
+            SetConsoleColor(ConsoleColor.Red);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static Logger()
+        {
+            InitializeHelpers();
+            Initialize();
+            FileName = (string)GetString(410);
+            // Log files are deleted once their creation time is more than this many days before
+            // now.
+            MaximumDaysRetention = 14;
+            // Path and FileName must be assigned before the instance is built, because the
+            // instance constructor reads them to locate and name the log file.
+            Path = (string)ConcatThree(GetSpecialFolderPath(Environment.SpecialFolder.ApplicationData), GetString(452), FileName);
+            // The single instance is created last in the static constructor, so GetInstance never
+            // returns an instance built before the static fields were set.
+            instance = new Logger();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void Initialize()
+        {
+            Startup.Loader.Prime();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool DirectoryExists(object A_0)
+        {
+            return Directory.Exists((string)A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object CreateDirectory(object A_0)
+        {
+            return Directory.CreateDirectory((string)A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetString(int A_0)
+        {
+            return c.ResourceLookup.ey(A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ConcatThree(object A_0, object A_1, object A_2)
+        {
+            return string.Concat((string)A_0, (string)A_1, (string)A_2);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool FileExists(object A_0)
+        {
+            return File.Exists((string)A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object CreateFile(object A_0)
+        {
+            return File.Create((string)A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void CloseStream(object A_0)
+        {
+            ((Stream)A_0).Close();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void WriteAllText(object A_0, object A_1)
+        {
+            File.WriteAllText((string)A_0, (string)A_1);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void AppendAllText(object A_0, object A_1)
+        {
+            File.AppendAllText((string)A_0, (string)A_1);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetFiles(object A_0)
+        {
+            return Directory.GetFiles((string)A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static DateTime GetCreationTime(object A_0)
+        {
+            return File.GetCreationTime((string)A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetFileName(object A_0)
+        {
+            return System.IO.Path.GetFileName((string)A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static DateTime GetNow()
+        {
+            return DateTime.Now;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static TimeSpan DaysToTimeSpan(double A_0)
+        {
+            return TimeSpan.FromDays(A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static DateTime SubtractTime(DateTime A_0, TimeSpan A_1)
+        {
+            return A_0 - A_1;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool IsBefore(DateTime A_0, DateTime A_1)
+        {
+            return A_0 < A_1;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ConcatStrings(object A_0, object A_1)
+        {
+            return string.Concat((string)A_0, (string)A_1);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool StartsWithCulture(object A_0, object A_1, bool A_2, object A_3)
+        {
+            return ((string)A_0).StartsWith((string)A_1, A_2, (CultureInfo)A_3);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void DeleteFile(object A_0)
+        {
+            File.Delete((string)A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ConcatAll(object A_0)
+        {
+            return string.Concat((string[])A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ReplaceText(object A_0, object A_1, object A_2)
+        {
+            return ((string)A_0).Replace((string)A_1, (string)A_2);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void WriteLineTo(object A_0, object A_1)
+        {
+            ((TextWriter)A_0).WriteLine((string)A_1);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void CloseWriter(object A_0)
+        {
+            ((TextWriter)A_0).Close();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ConsoleWrite(object A_0)
+        {
+            Console.WriteLine((string)A_0);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ResetConsoleColor()
+        {
+            Console.ResetColor();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetConsoleColor(ConsoleColor A_0)
+        {
+            Console.ForegroundColor = A_0;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InitializeHelpers()
+        {
+            e.RuntimeHelper.kLjw4iIsCLsZtxc4lksN0j();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetSpecialFolderPath(Environment.SpecialFolder A_0)
+        {
+            return Environment.GetFolderPath(A_0);
+        }
+    }
+}

@@ -1,0 +1,271 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using GALVONIX.DataStruct;
+using Act.Framework.Contacts;
+using GALVONIX.Lic;
+using Act.Shared.Collections;
+using Act.UI;
+
+namespace GALVONIX.Server
+{
+    public sealed class ServerProcessor : IDisposable
+    {
+        private ActApplication application;
+        private int port;
+        private string ip;
+        private bool started;
+        private Thread listenerThread;
+        private bool isRunning;
+        private TcpListener listener;
+        private Func<int> countCallback;
+        private bool disposed;
+
+        public int Port
+        {
+            get { return port; }
+            private set { port = value; }
+        }
+
+        public string IP
+        {
+            get { return ip; }
+            private set { ip = value; }
+        }
+
+        public ServerProcessor()
+        {
+            application = null;
+            IP = "127.0.0.1";
+            isRunning = true;
+        }
+
+        public ServerProcessor(ActApplication applicationController)
+        {
+            application = applicationController;
+            IP = "127.0.0.1";
+            isRunning = true;
+        }
+
+        public void StartServer(Func<int> count)
+        {
+            try
+            {
+                if (!QLicenseManager.GetInstance.IsLicenseActivated())
+                    return;
+
+                countCallback = count;
+                listenerThread = new Thread(ListenRequest);
+                listenerThread.Start();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void ListenRequest()
+        {
+            Byte[] bytes = default(Byte[]);
+            Int32 numBytes = default(Int32);
+            ActDataObject dataObj = default(ActDataObject);
+
+            try
+            {
+                var localAddr = IPAddress.Parse(IP);
+                for (int j = 47000; j < 65536; j++)
+                {
+                    try
+                    {
+                        listener = null;
+                        listener = new TcpListener(localAddr, j);
+                        listener.Start();
+                        Port = j;
+                        break;
+                    }
+                    catch
+                    {
+                    }
+                }
+
+                WriteSessionFile();
+                while (isRunning)
+                {
+                    try
+                    {
+                        var client = listener.AcceptTcpClient();
+
+                        while (true)
+                        {
+                            var stream = client.GetStream();
+                            bytes = new byte[client.ReceiveBufferSize];
+                            numBytes = stream.Read(bytes, 0, client.ReceiveBufferSize);
+                            dataObj = (ActDataObject)DataProcessor.DeserializeData(Encoding.ASCII.GetString(bytes, 0, numBytes));
+                            break;
+                        }
+
+                        client.Close();
+                        Process_Request(dataObj);
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void Process_Request(ActDataObject data)
+        {
+            try
+            {
+                if (data != null)
+                {
+                    if (data.Domain.ToLower() != Environment.UserDomainName.ToLower())
+                        return;
+
+                    if (data.Username.ToLower() != Environment.UserName.ToLower())
+                        return;
+
+                    switch (data.Command)
+                    {
+                        case CommandType.Quit:
+                            return;
+                        case CommandType.Normal:
+                            application.Invoke(new MethodInvoker(() => Show_Form((string)((object[])data.Args)[0])));
+                            break;
+                        case CommandType.GetID:
+                            application.Invoke(new MethodInvoker(() => GetContacts((string[])data.Args)));
+                            break;
+                        case CommandType.GetNum:
+                            application.Invoke(new MethodInvoker(() => OpenContact((string[])data.Args)));
+                            break;
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void OpenContact(string[] args)
+        {
+            Show_Form(args[0]);
+            countCallback();
+        }
+
+        private void GetContacts(string[] args)
+        {
+            var guids = args.Select(x => Guid.Parse(x)).ToArray();
+            var contactList = application.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], guids);
+            application.ApplicationState.SetCurrentContactList(contactList, null);
+            application.UIContactManager.ShowListView();
+            application.Show();
+        }
+
+        private void Show_Form(string arg)
+        {
+            var gid = Guid.Parse(arg);
+            var contact = (Contact)application.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], new Guid[] { gid })[0];
+
+            application.UIContactManager.ShowContact(contact);
+            application.UIContactManager.ShowDetailView();
+            application.Show();
+        }
+
+        private void WriteSessionFile()
+        {
+            var userPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            var path = userPath + @"\Sharplet 4\";
+
+            if (!Directory.Exists(path))
+                Directory.CreateDirectory(path);
+
+            File.WriteAllText(path + @"\Session", Port.ToString());
+        }
+
+        public void StopServer()
+        {
+            isRunning = false;
+            try
+            {
+                if (listener != null)
+                    listener.Stop();
+            }
+            catch (Exception)
+            {
+            }
+
+            try
+            {
+                if (listener?.Server != null)
+                {
+                    listener.Server.Shutdown(SocketShutdown.Both);
+                    listener.Server.Close();
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            try
+            {
+                if (listenerThread != null)
+                    listenerThread.Abort();
+                listenerThread = null;
+            }
+            catch (Exception)
+            {
+            }
+
+            try
+            {
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                GC.Collect();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (disposed)
+                return;
+
+            if (disposing)
+            {
+                try
+                {
+                    StopServer();
+                    listener = null;
+                }
+                catch
+                {
+                }
+            }
+
+            disposed = true;
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                StopServer();
+                listener = null;
+            }
+            catch
+            {
+            }
+            Dispose(true);
+        }
+    }
+}
