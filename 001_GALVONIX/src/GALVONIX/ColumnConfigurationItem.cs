@@ -1,4 +1,3 @@
-using GALVONIX.CustomControls;
 using System.Collections.Generic;
 
 namespace GALVONIX
@@ -21,53 +20,53 @@ namespace GALVONIX
             TicketFieldNames.Add(new GridFieldMap()
             {
                  FieldName = "Number",
-                 RecordType= CRecordType.rtCaller
+                 RecordType= CRecordType.CustomField
                  
             }); 
             TicketFieldNames.Add(new GridFieldMap()
             {
                 FieldName = "DialNo",
-                RecordType = CRecordType.rtCaller
+                RecordType = CRecordType.CustomField
             });
             TicketFieldNames.Add(new GridFieldMap()
             {
                 FieldName = "TimeCharged",
-                RecordType = CRecordType.rtCaller
+                RecordType = CRecordType.CustomField
             });
             TicketFieldNames.Add(new GridFieldMap()
             {
                 FieldName = "TotalTarif",
-                RecordType = CRecordType.rtLinked
+                RecordType = CRecordType.Contact
             });
             TicketFieldNames.Add(new GridFieldMap()
             {
                 FieldName = "PhBookWorkNo",
-                RecordType = CRecordType.rtLinked
+                RecordType = CRecordType.Contact
             });
             TicketFieldNames.Add(new GridFieldMap()
             {
                 FieldName = "PhBookMobile",
-                RecordType = CRecordType.rtLinked
+                RecordType = CRecordType.Contact
             });
             TicketFieldNames.Add(new GridFieldMap()
             {
                 FieldName = "PhBookHome",
-                RecordType = CRecordType.rtLinked
+                RecordType = CRecordType.Contact
             });
             TicketFieldNames.Add(new GridFieldMap()
             {
                 FieldName = "PhBookOther",
-                RecordType = CRecordType.rtLinked
+                RecordType = CRecordType.Contact
             });
             TicketFieldNames.Add(new GridFieldMap()
             {
                 FieldName = "CpnyDept",
-                RecordType = CRecordType.rtLinked
+                RecordType = CRecordType.Contact
             });
             TicketFieldNames.Add(new GridFieldMap()
             {
                 FieldName = "CpnyName",
-                RecordType = CRecordType.rtLinked
+                RecordType = CRecordType.Contact
             }); 
         }
 

@@ -1,7 +1,7 @@
 namespace Keystroke.Utilities
 {
     /// <summary>
-    /// Underlying values run from DEBUG = 0 to FATAL = 4, following declaration order.
+    /// Underlying values run from DEBUG = 0 to CRITICAL = 6, following declaration order.
     /// </summary>
     public enum LogLevel
     {
@@ -10,5 +10,7 @@ namespace Keystroke.Utilities
         WARNING,
         ERROR,
         FATAL,
+        EXCEPTION,
+        CRITICAL,
     }
 }

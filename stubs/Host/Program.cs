@@ -1,0 +1,20 @@
+// Stand-in for the host programs: does their part and no more. Each mode starts one program.
+using System;
+
+namespace Host
+{
+    static class Program
+    {
+        [STAThread]
+        static int Main(string[] args)
+        {
+            string mode = args.Length > 0 ? args[0] : "";
+            switch (mode)
+            {
+                default:
+                    Console.Error.WriteLine("usage: Host <mode>");
+                    return 2;
+            }
+        }
+    }
+}
