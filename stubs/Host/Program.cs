@@ -1,4 +1,5 @@
-// Stand-in for the host programs: does their part and no more. Each mode starts one program.
+// Stand-in for the host programs: does their part and no more. Each mode starts one program;
+// a mode lives in its own file (ActMode.cs, OutlookMode.cs, ActivateMode.cs, ApiMode.cs).
 using System;
 
 namespace Host
@@ -12,7 +13,7 @@ namespace Host
             switch (mode)
             {
                 default:
-                    Console.Error.WriteLine("usage: Host <mode>");
+                    Console.Error.WriteLine("usage: Host act|outlook|activate|api");
                     return 2;
             }
         }
