@@ -44,8 +44,8 @@ namespace GALVONIX
 					Directory.CreateDirectory(folderName);
 				}
 				WebClient myWebClient = new WebClient();
-				myWebClient.DownloadFile(url, verName);
-				string[] loadedFile = File.ReadAllLines(verName, System.Text.Encoding.Default);
+				myWebClient.DownloadFile(url, folderName + verName);
+				string[] loadedFile = File.ReadAllLines(folderName + verName, System.Text.Encoding.Default);
 				string versionLine = loadedFile[0].Trim();
 				VersionNbr = loadedFile[1].Trim();
 				decimal actVersionNew = decimal.Parse(versionLine);
