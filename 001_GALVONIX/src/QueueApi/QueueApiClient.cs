@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using GALVONIX;
 using GALVONIX.DataStruct;
-using n;
+using Resources2;
 using Newtonsoft.Json;
 
 namespace QueueApi
