@@ -145,9 +145,7 @@ namespace ApiClients
                 }
                 if (response.IsSuccessStatusCode)
                 {
-                    // Every occurrence of the marker string is removed from the body before it is
-                    // parsed.
-                    string strResultValue = response.Content.ReadAsStringAsync().Result.Replace(LookupString(0), "");
+                    string strResultValue = response.Content.ReadAsStringAsync().Result;
 
                     // JSON nulls are ignored, so the properties they would set keep their default
                     // values.
@@ -356,7 +354,7 @@ namespace ApiClients
                 {
                     var resultValue = response.Content.ReadAsStringAsync().Result;
 
-                    var jsonresult = resultValue.Replace(LookupString(0), "");
+                    var jsonresult = resultValue;
 
                     var apiResult = JsonConvert.DeserializeObject<StatusAPIResult>(jsonresult,
                                 new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
@@ -403,7 +401,7 @@ namespace ApiClients
                 {
                     var resultValue = response.Content.ReadAsStringAsync().Result;
 
-                    var jsonresult = resultValue.Replace(LookupString(0), "");
+                    var jsonresult = resultValue;
 
                     var apiResult = JsonConvert.DeserializeObject<StatusAPIResult>(jsonresult,
                                 new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
