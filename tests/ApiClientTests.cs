@@ -27,10 +27,10 @@ namespace GALVONIX.Tests
             server.Dispose();
         }
 
-        StatusItem PutStatus(string username, bool isNew = true)
+        StatusItem PutStatus(string username)
         {
             var item = new StatusItem { Username = username, Message = "back at 10:30", LastUpdated = new DateTime(2020, 10, 20, 10, 30, 0, DateTimeKind.Utc) };
-            status.PutApiObject(new ApiObject { Passcode = Passcode, IsNew = isNew, StatusItem = item });
+            status.PutApiObject(new ApiObject { Passcode = Passcode, IsNew = true, StatusItem = item });
             return status.GetStatusItems().Single(s => s.Username == username);
         }
 
