@@ -13,6 +13,7 @@ namespace Host
             switch (mode)
             {
                 case "activate": return ActivateMode.Run();
+                case "api": return ApiMode.Run(args);
                 default:
                     Console.Error.WriteLine("usage: Host act|outlook|activate|api");
                     return 2;
