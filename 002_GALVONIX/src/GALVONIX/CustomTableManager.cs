@@ -165,7 +165,7 @@ namespace GALVONIX
             foreach(CustomFilterCriteria c in crits)
             {
                 MutableEntityFieldDescriptor fieldDescriptor = null;
-                if (crt == CRecordType.Ticket)
+                if (crt == CRecordType.CustomField)
                     fieldDescriptor = GetCFD(c.FieldName);
                 else
                     fieldDescriptor = GetContactFieldDescriptor(c.FieldName);
@@ -1389,7 +1389,7 @@ namespace GALVONIX
             CustomSubEntityManager<CustomSubEntity> CE = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>(customEntityDescriptor);
             List<CustomSubEntity> retRecords = new List<CustomSubEntity>();
             priledorLogger.Log("Finding renewal records using filter: " + (DateTime.Now.Date + TimeSpan.FromDays(renewalDays)).ToString("dd'd'hh'h'mm'm'"));
-            List<IFilterCriteria> crits = createCriteriaList(criteria, CRecordType.Ticket);
+            List<IFilterCriteria> crits = createCriteriaList(criteria, CRecordType.CustomField);
             // The renewal date filter is added after the caller's criteria and matches one day
             // only: today plus renewalDays.
             crits.Add(new DateFilterCriteria(GetCEFDForTemplate(renewalField, templateName), (DateTime.Now + TimeSpan.FromDays(renewalDays)).Date, (DateTime.Now + TimeSpan.FromDays(renewalDays)).Date));

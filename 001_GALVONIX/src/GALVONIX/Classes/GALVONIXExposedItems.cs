@@ -8,6 +8,9 @@ namespace GALVONIX.Classes
     /// </summary>
     public class QueuePropertyDescriptor : System.ComponentModel.PropertyDescriptor
     {
+        public QueuePropertyDescriptor(string name, Type componentType, Type propertyType) : base(name, null)
+        {
+        }
         public override bool CanResetValue(object component)
         {
             return false;
@@ -107,6 +110,9 @@ namespace GALVONIX.Classes
     /// </summary>
     public class StatusPropertyDescriptor : System.ComponentModel.PropertyDescriptor
     {
+        public StatusPropertyDescriptor(string name, Type componentType, Type propertyType) : base(name, null)
+        {
+        }
         public override bool CanResetValue(object component)
         {
             return false;

@@ -1,0 +1,12 @@
+namespace GALVONIX
+{
+    /// <summary>
+    /// Names the plug-in's parts share. The ticket table is the host's custom table "Service";
+    /// a ticket's "Support" field holds the Guid of its linked record in the "Support" table.
+    /// </summary>
+    public static partial class Constants
+    {
+        public const string CONST_TICKET_TRACKER_CEFD_DETAILS = "Service";
+        public const string CEFD_ServiceRecordsAssociatedWithContact_v2 = "Support";
+    }
+}
