@@ -11,7 +11,7 @@ namespace Configuration
     /// Saves and loads one ConfigurationItem as JSON in an EmailThreading folder under the user's
     /// application-data folder.
     /// </summary>
-    class ConfigurationStore
+    public class ConfigurationStore
     {
         public static string ConfigFileName;
 

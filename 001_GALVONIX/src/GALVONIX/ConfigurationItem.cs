@@ -11,6 +11,8 @@ namespace GALVONIX
     {
         public string Username { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
         public string Password { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        // The e-mail add-in's CRM database.
+        public string DatabaseName { get; set; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ConfigurationItem() { }

@@ -20,12 +20,10 @@ namespace AddInGlobals {
         private static object formRegions;
         
         /// <summary>
-        /// The constructor is private, so instances come only from code that can reach it;
-        /// RegisterInstance is not shown here.
+        /// The constructor is private, so instances come only from code that can reach it.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Globals() {
-            RegisterInstance(this);
         }
         
         /// <summary>
@@ -68,6 +66,13 @@ namespace AddInGlobals {
                     throw new System.NotSupportedException();
                 }
             }
+        }
+        
+        /// <summary>
+        /// The same factory as OutlookFactory, under the name ThisAddIn asks for it by.
+        /// </summary>
+        internal static Microsoft.Office.Tools.Outlook.Factory GetOutlookFactory() {
+            return OutlookFactory;
         }
         
         /// <summary>

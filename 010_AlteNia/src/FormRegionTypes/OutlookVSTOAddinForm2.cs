@@ -118,7 +118,6 @@ namespace Keystroke.Utilities.Outlook {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Logger() {
-            RegisterInstance(this);
             try {
                 // Every step sits inside a catch-all, so a failure here, such as a directory that
                 // cannot be created, leaves logFilePath possibly unset and later writes fail
@@ -197,16 +196,14 @@ namespace Keystroke.Utilities.Outlook {
             string result = "";
             try {
                 System.DateTime dtDate = System.DateTime.Now;
-                // Example: on March 5, 2024 this builds the prefix followed by ".log [3/5/2024]".
-                // The slashes are not valid in a Windows file name, so Path.Combine treats them as
-                // folder separators and the log ends up in nested folders below logDirectory.
+                // Example: on March 5, 2024 this builds the prefix followed by ".log [3-5-2024]".
                 result = string.Concat(new string[] {
                             Logger.filePrefix,
                             ".log [",
                             dtDate.Date.Month.ToString(),
-                            "/",
+                            "-",
                             dtDate.Date.Day.ToString(),
-                            "/",
+                            "-",
                             dtDate.Date.Year.ToString(),
                             "]"});
             }

@@ -6,6 +6,7 @@ using Act.Framework;
 using Act.Framework.Lookups;
 
 using Keystroke.Utilities.Outlook;
+using LogLevel = Keystroke.Utilities.LogLevel;
 using Act.Framework.Contacts;
 
 namespace AlteNia.OutlookAddin

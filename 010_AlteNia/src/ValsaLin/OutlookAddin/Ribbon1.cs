@@ -20,7 +20,10 @@ using System.Threading;
 using System.Reflection;
 using AddInGlobals;
 using Localization;
-using ConfigStorage;
+using Configuration;
+using ConfigurationItem = GALVONIX.ConfigurationItem;
+using LogLevel = Keystroke.Utilities.LogLevel;
+using SimpleAES = Keystroke.Utilities.SimpleAES;
 
 namespace ValsaLin.OutlookAddin
 {
@@ -84,7 +87,7 @@ namespace ValsaLin.OutlookAddin
                         configurationStore = new ConfigurationStore();
                         // With no saved configuration, an empty item is used, so the logon and
                         // configure code always has an object to read from.
-                        objec = configurationStore.LoadConfiguration() ?? new ConfigurationItem();
+                        objec = configurationStore.Load() ?? new ConfigurationItem();
                         frm = new LoaderForm();
                         nb = new ActFramework();
                         try
@@ -325,7 +328,7 @@ namespace ValsaLin.OutlookAddin
                     objec.DatabaseName = frm.tbDatabaseName.Text;
                     objec.Username = frm.tbUsername.Text;
                     objec.Password = new SimpleAES().EncryptToString(frm.tbPassword.Text);
-                    configurationStore.SaveConfiguration(objec);
+                    configurationStore.Save(objec);
                 }
             }
             catch (Exception ex)

@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using LogLevel = Keystroke.Utilities.LogLevel;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace ValsaLin.OutlookAddin
@@ -95,6 +96,12 @@ namespace ValsaLin.OutlookAddin
         }
 
         #region ⇓⇓⇓ Automatically-generated code ⇓⇓⇓
+
+        public ThisAddIn(Microsoft.Office.Tools.Outlook.Factory factory, IServiceProvider serviceProvider) :
+                base(factory, serviceProvider, "AddIn", "ThisAddIn")
+        {
+            Globals.OutlookFactory = factory;
+        }
 
         private void InternalStartup()
         {

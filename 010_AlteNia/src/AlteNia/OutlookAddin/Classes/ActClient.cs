@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Management;
 using Keystroke.Utilities.Outlook;
+using LogLevel = Keystroke.Utilities.LogLevel;
 
 namespace AlteNia.OutlookAddin.Classes
 {
