@@ -12,6 +12,7 @@ namespace Host
             string mode = args.Length > 0 ? args[0] : "";
             switch (mode)
             {
+                case "outlook": return OutlookMode.Run();
                 case "activate": return ActivateMode.Run();
                 case "api": return ApiMode.Run(args);
                 default:
