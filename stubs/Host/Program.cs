@@ -12,6 +12,7 @@ namespace Host
             string mode = args.Length > 0 ? args[0] : "";
             switch (mode)
             {
+                case "act": return ActMode.Run();
                 default:
                     Console.Error.WriteLine("usage: Host act|outlook|activate|api");
                     return 2;
