@@ -13,6 +13,8 @@ namespace Host
             switch (mode)
             {
                 case "act": return ActMode.Run();
+                case "activate": return ActivateMode.Run();
+                case "api": return ApiMode.Run(args);
                 default:
                     Console.Error.WriteLine("usage: Host act|outlook|activate|api");
                     return 2;
