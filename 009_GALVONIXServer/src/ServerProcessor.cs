@@ -181,13 +181,9 @@ namespace GALVONIX.Server
 
         private void WriteSessionFile()
         {
+            // The e-mail add-in's client reads the port from this file.
             var userPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            var path = userPath + @"\Sharplet 4\";
-
-            if (!Directory.Exists(path))
-                Directory.CreateDirectory(path);
-
-            File.WriteAllText(path + @"\Session", Port.ToString());
+            File.WriteAllText(userPath + @"\GALVONIX.ACTSupport.addInSettings.txt", Port.ToString());
         }
 
         public void StopServer()
