@@ -826,7 +826,7 @@ namespace GALVONIX
                         new ComparisonFilterCriteria(cefdSPCompleted,
                             ComparisonFilterCriteria.Operation.NotEqualTo, true),
                         new ComparisonFilterCriteria(cefdSPSupportStatus,
-                            ComparisonFilterCriteria.Operation.EqualTo, "<> 'Canceled'"),
+                            ComparisonFilterCriteria.Operation.NotEqualTo, "Canceled"),
                         new ComparisonFilterCriteria(cefdSPRemainingHours,
                             ComparisonFilterCriteria.Operation.GreaterThan, 0)
                     });
