@@ -13,6 +13,7 @@ namespace Host
             switch (mode)
             {
                 case "outlook": return OutlookMode.Run();
+                case "act": return ActMode.Run();
                 case "activate": return ActivateMode.Run();
                 case "api": return ApiMode.Run(args);
                 default:
