@@ -157,7 +157,6 @@ namespace DevExpress.XtraBars.Ribbon
             stripItem.Text = item.Caption;
             stripItem.Image = item.ImageOptions.LargeImage ?? item.ImageOptions.Image;
             stripItem.TextImageRelation = TextImageRelation.ImageAboveText;
-            stripItem.Enabled = item.Enabled;
             return stripItem;
         }
 

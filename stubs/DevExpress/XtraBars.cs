@@ -63,7 +63,6 @@ namespace DevExpress.XtraBars
         public int Id { get; set; }
         public string Name { get; set; }
         public object Tag { get; set; }
-        public bool Enabled { get; set; } = true;
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
         public event ItemClickEventHandler ItemClick;
 

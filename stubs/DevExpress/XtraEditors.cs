@@ -103,6 +103,7 @@ namespace DevExpress.XtraEditors
         {
             Multiline = true;
             AcceptsReturn = true;
+            Height = 80;
             ScrollBars = ScrollBars.Vertical;
         }
 

@@ -67,7 +67,7 @@ namespace DevExpress.XtraLayout
             }
         }
 
-        public LayoutControlItem AddItem(string text, Control control)
+        internal LayoutControlItem AddItem(string text, Control control)
         {
             LayoutControlItem item = new LayoutControlItem { Name = "item" + Items.Count, Text = text, Control = control };
             Root.Items.Add(item);
@@ -148,7 +148,6 @@ namespace DevExpress.XtraDataLayout
     public class FieldRetrievingEventArgs : EventArgs
     {
         public string FieldName { get; internal set; }
-        public Type DataType { get; internal set; }
         public Type EditorType { get; set; }
         public bool Handled { get; set; }
     }
@@ -167,7 +166,7 @@ namespace DevExpress.XtraDataLayout
             SuspendLayout();
             foreach (PropertyDescriptor field in ListBindingHelper.GetListItemProperties(DataSource))
             {
-                FieldRetrievingEventArgs e = new FieldRetrievingEventArgs { FieldName = field.Name, DataType = field.PropertyType, EditorType = typeof(TextEdit) };
+                FieldRetrievingEventArgs e = new FieldRetrievingEventArgs { FieldName = field.Name, EditorType = typeof(TextEdit) };
                 FieldRetrieving?.Invoke(this, e);
                 Control editor = (Control)Activator.CreateInstance(e.EditorType);
                 editor.Name = field.Name;
