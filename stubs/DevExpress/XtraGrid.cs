@@ -151,13 +151,13 @@ namespace DevExpress.XtraGrid.Columns
             {
                 visible = value;
                 if (value && VisibleIndex < 0)
-                    VisibleIndex = View == null ? 0 : View.Columns.Max(c => c.VisibleIndex) + 1;
+                    VisibleIndex = View == null ? 0 : View.Columns.Select(c => c.VisibleIndex).DefaultIfEmpty(-1).Max() + 1;
             }
         }
 
         public int Width
         {
-            get { return Shown != null && Shown.DataGridView != null ? Shown.Width : width; }
+            get { return Shown != null ? Shown.Width : width; }
             set
             {
                 width = value;
@@ -271,7 +271,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 foreach (PropertyDescriptor property in Properties)
                     Columns.Add(new GridColumn { FieldName = property.Name, Caption = property.DisplayName, Name = "col" + property.Name, Visible = true });
             }
-            FocusedRowHandle = RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
+            focusedRowHandle = RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
         }
 
         public int RowCount { get { return List?.Count ?? 0; } }

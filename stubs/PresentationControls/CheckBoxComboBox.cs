@@ -69,7 +69,10 @@ namespace PresentationControls
                 item.Checked = !item.Checked;
             }
             base.OnSelectionChangeCommitted(e);
-            Invalidate();
+            // No item stays selected, so the box shows the checked items and any item can be
+            // picked again.
+            if (IsHandleCreated)
+                BeginInvoke((Action)(() => { SelectedIndex = -1; Invalidate(); }));
         }
 
         protected override void OnDrawItem(DrawItemEventArgs e)
