@@ -34,7 +34,9 @@ namespace DevExpress.XtraGrid
         {
             Dock = DockStyle.Fill,
             AutoGenerateColumns = false,
+            AllowUserToAddRows = false,
             AllowUserToDeleteRows = false,
+            ReadOnly = true,
             RowHeadersVisible = false,
         };
         BaseView mainView;
