@@ -9,17 +9,6 @@ namespace GALVONIX
 {
     public partial class ChartForm : RibbonForm
     {
-        /// <summary>
-        /// Releases the designer components container only on explicit disposal, not from the
-        /// finalizer.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && this.components != null)
-                this.components.Dispose();
-            base.Dispose(disposing);
-        }
-
         private void InitializeComponent()
         {
             this.components = new global::System.ComponentModel.Container();
@@ -29,6 +18,9 @@ namespace GALVONIX
             this.ribbonControl = new RibbonControl();
             this.barButtonItem1 = new global::DevExpress.XtraBars.BarButtonItem();
             this.барЗнятьСВыделенияToolStripMenuItem = new global::DevExpress.XtraBars.BarButtonItem();
+            this.chartControl = new global::DevExpress.XtraCharts.ChartControl();
+            this.comboBoxRepository = new global::DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.comboBarItem = new global::DevExpress.XtraBars.BarEditItem();
             ((global::System.ComponentModel.ISupportInitialize)this.ribbonControl).BeginInit();
             this.SuspendLayout();
             
@@ -41,10 +33,18 @@ namespace GALVONIX
             this.sizablePage1.Name = "sizablePage1";
             this.sizablePage1.Text = "sizablePage1";
 
+            this.chartControl.Dock = DockStyle.Fill;
+            this.chartControl.Name = "chartControl";
+
+            this.comboBarItem.Caption = "Value";
+            this.comboBarItem.Edit = this.comboBoxRepository;
+            this.comboBarItem.Name = "comboBarItem";
+
             this.AllowFormGlass = DevExpress.Utils.DefaultBoolean.False;
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(884, 539);
+            this.Controls.Add(this.chartControl);
             this.Controls.Add((Control)this.ribbonControl);
 
             this.Icon = (Icon)resources.GetObject("$this.Icon");
@@ -52,7 +52,7 @@ namespace GALVONIX
             this.Ribbon = this.ribbonControl;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Charts";
-            this.Load += new EventHandler(this.ChartForm_Load);
+            this.Load += new EventHandler(this.SetupChart);
 
             ((ISupportInitialize)this.ribbonControl).EndInit();
             this.ResumeLayout(false);

@@ -55,6 +55,10 @@ namespace GALVONIX
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup;
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox comboBoxRepository;
         private DevExpress.XtraBars.BarEditItem comboBarItem;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup1;
+        private DevExpress.XtraBars.Ribbon.RibbonPage sizablePage1;
+        private DevExpress.XtraBars.BarButtonItem barButtonItem1;
+        private DevExpress.XtraBars.BarButtonItem барЗнятьСВыделенияToolStripMenuItem;
 
         /// <summary>
         /// Clean up any resources being used.

@@ -24,18 +24,18 @@ namespace GALVONIX
 
         private void SetupChart(object sender, EventArgs e)
         {
-            ApplyChartTitle("Total");
             try
             {
+                ApplyChartTitle(Columns[Columns.Count - 1]);
                 DevExpress.XtraCharts.Series seriesPie1 = new DevExpress.XtraCharts.Series("Summary", DevExpress.XtraCharts.ViewType.Pie);
                 chartControl.Series.Add(seriesPie1);
 
                 seriesPie1.DataSource = DataSource;
                 seriesPie1.ArgumentScaleType = DevExpress.XtraCharts.ScaleType.Auto;
                 seriesPie1.ArgumentDataMember = Columns[0];
-                // The first chart plots a member named "Total", so DataSource must expose it. The
-                // title set above matches this name.
-                seriesPie1.ValueDataMembers.AddRange(new string[] { "Total" });
+                // The first chart plots the last column against the first; the title set above
+                // names it.
+                seriesPie1.ValueDataMembers.AddRange(new string[] { Columns[Columns.Count - 1] });
                 seriesPie1.Label.Visible = false;
 
                 comboBoxRepository.Items.Clear();
@@ -103,6 +103,14 @@ namespace GALVONIX
                 ApplyChartTitle(colStr);
             }
             catch { }
+        }
+        /// <summary>
+        /// Puts the value column picker on the ribbon's page.
+        /// </summary>
+        void BuildChartRibbonGalleries()
+        {
+            ribbonPageGroup1.ItemLinks.Add(comboBarItem);
+            ribbonControl.Pages.Add(sizablePage1);
         }
         private void OnItemClicked(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {

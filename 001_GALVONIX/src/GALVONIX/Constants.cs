@@ -8,5 +8,9 @@ namespace GALVONIX
     {
         public const string CONST_TICKET_TRACKER_CEFD_DETAILS = "Service";
         public const string CEFD_ServiceRecordsAssociatedWithContact_v2 = "Support";
+
+        // A ticket table field of this display name (compared in lower case) shows as a check box.
+        public const string CheckBox = "checkbox";
+        public const string DOC_FILE_FILTER = "Word Documents (*.doc)|*.doc";
     }
 }

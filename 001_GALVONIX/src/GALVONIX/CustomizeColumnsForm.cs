@@ -31,7 +31,6 @@ namespace GALVONIX
 
         public CustomizeColumnsForm()
         {
-            PrepareForm(this);
             InitializeComponent();
         }
 

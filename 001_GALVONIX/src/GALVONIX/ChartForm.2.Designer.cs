@@ -1,4 +1,0 @@
-namespace GALVONIX {
-    public partial class ChartForm : DevExpress.XtraBars.Ribbon.RibbonForm {
-    }
-}
