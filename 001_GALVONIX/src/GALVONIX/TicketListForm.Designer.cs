@@ -332,7 +332,7 @@ namespace GALVONIX
             this.cmbSortDirection.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbSortDirection.FormattingEnabled = true;
             this.cmbSortDirection.Items.AddRange(new object[] {
-            "Any",
+            "All",
             "Yes",
             "No"});
             this.cmbSortDirection.Location = new System.Drawing.Point(270, 46);
@@ -364,7 +364,7 @@ namespace GALVONIX
             this.cmbSortColumn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbSortColumn.FormattingEnabled = true;
             this.cmbSortColumn.Items.AddRange(new object[] {
-            "Any",
+            "All",
             "Yes",
             "No"});
             this.cmbSortColumn.Location = new System.Drawing.Point(88, 46);

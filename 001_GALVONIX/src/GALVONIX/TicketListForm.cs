@@ -26,7 +26,7 @@ namespace GALVONIX
     {
         CustomTableManager mPRILEDOR;
         ActApplication m_actApp;
-        ConfigurationItem m_globalConfig;
+        GlobalConfig.ConfigurationItem m_globalConfig;
         bool mForceCloseWindow;
         EditTicketNotesForm _editTicketNotesForm;
         
@@ -45,7 +45,7 @@ namespace GALVONIX
             set { m_actApp = value; }
         }
 
-        public ConfigurationItem GlobalConfig
+        public GlobalConfig.ConfigurationItem GlobalConfig
         {
             get { return m_globalConfig; }
             set { m_globalConfig = value; }
@@ -94,8 +94,8 @@ namespace GALVONIX
 
             // These run before mPRILEDOR exists and before _m_FilterChanged is set, so the change
             // events they raise return from DoQuery without querying.
-            cmbSortColumn.Text = "Any";
-            cmbSortDirection.Text = "Any";
+            cmbSortColumn.Text = "All";
+            cmbSortDirection.Text = "All";
 
             // Every query goes through mPRILEDOR, so it must exist before _m_FilterChanged is set
             // below.
@@ -178,8 +178,8 @@ namespace GALVONIX
                 List<string> allTicketStatus = mPRILEDOR.GetTicketStatusOptions();
                 grdTicketStatus.Items.AddRange(allTicketStatus.ToArray());
 
-                List<string> allPriorities = mPRILEDOR.GetPriorities();
-                // "All" is added before the priorities so it is the first entry.
+                List<string> allPriorities = mPRILEDOR.GetCategories();
+                // "All" is added before the categories so it is the first entry.
                 cmbPriority.Items.Add("All");
                 cmbPriority.Items.AddRange(allPriorities.ToArray());
             }
@@ -304,15 +304,14 @@ namespace GALVONIX
             foreach (GridFieldMap fieldMap in _m_Fields)
             {
                 MutableEntityFieldDescriptor field = null;
-                if (fieldMap.RecordType == CRecordType.Ticket)
+                if (fieldMap.RecordType == CRecordType.Contact)
                 {
-                    // Fields of record type Ticket are resolved through the contact field lookup.
                     field = mPRILEDOR.GetContactField(fieldMap.FieldName);
                     if (field != null)
-                        records.FieldDescriptors.Add(new CustomPropertyDescriptor(field.DisplayName, field, CRecordType.Ticket, field.PropertyType, typeof(CustomSubEntity)));
+                        records.FieldDescriptors.Add(new CustomPropertyDescriptor(field.DisplayName, field, CRecordType.Contact, field.PropertyType, typeof(CustomSubEntity)));
                 }
 
-                if (fieldMap.RecordType == CRecordType.Custom)
+                if (fieldMap.RecordType == CRecordType.CustomField)
                 {
                     field = mPRILEDOR.GetCEFDForTemplate(fieldMap.FieldName, Constants.CONST_TICKET_TRACKER_CEFD_DETAILS);
                     if (field != null)
@@ -330,7 +329,7 @@ namespace GALVONIX
                             propertyDescriptorType = field.PropertyType;
                         }
 
-                        records.FieldDescriptors.Add(new CustomPropertyDescriptor(field.DisplayName, field, CRecordType.Custom, propertyDescriptorType, typeof(CustomSubEntity)));
+                        records.FieldDescriptors.Add(new CustomPropertyDescriptor(field.DisplayName, field, CRecordType.CustomField, propertyDescriptorType, typeof(CustomSubEntity)));
                     }
                 }
             }
