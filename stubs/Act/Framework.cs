@@ -227,7 +227,6 @@ namespace Act.Framework.Teams
     {
         internal List<User> Members;
         public Guid ID { get; internal set; }
-        public Guid Id { get { return ID; } }
         public string Name { get; internal set; }
         public bool ContainsUser(User user) { return Members.Any(u => u.ID == user.ID); }
         public override string ToString() { return Name; }

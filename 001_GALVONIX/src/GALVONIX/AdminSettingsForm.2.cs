@@ -36,13 +36,13 @@ namespace GALVONIX
             TemplateEditForm frm = new TemplateEditForm();
             try
             {
-                frm.Template = Config.TimelineLastCoveredTemplate.TemplateData;
+                frm.Template = Config.FormSettings.TemplateData;
 
                 // Null means no template is stored yet; the default is only offered here and is
                 // saved only on OK.
                 if( frm.Template == null )
                 {
-                    frm.Template = GetDefaultConfig();
+                    frm.Template = (string)GetDefaultConfig();
                 }
 
                 // Any result but OK leaves the stored template unchanged; the return still runs
@@ -50,7 +50,7 @@ namespace GALVONIX
                 if( frm.ShowDialog() != DialogResult.OK )
                     return;
 
-                Config.TimelineLastCoveredTemplate.TemplateData = frm.Template;
+                Config.FormSettings.TemplateData = frm.Template;
             }
             finally
             {

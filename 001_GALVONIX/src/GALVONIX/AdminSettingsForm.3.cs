@@ -15,16 +15,13 @@ using System.Linq.Expressions;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using System.Runtime.InteropServices.ComTypes;
-using LaborMICSAccess;
 using Act.Framework.Teams;
 using Newtonsoft.Json;
 using DevExpress.XtraCharts;
-using GALVONIX.CustomControls.ListPicker;
 using DevExpress.XtraEditors.Repository;
 using Act.Framework.Security;
 using DevExpress.XtraBars.Ribbon;
 using Act.UI;
-using GALVONIX.Forms.Validators;
 using Button = System.Windows.Forms.Button;
 
 namespace GALVONIX
@@ -640,7 +637,7 @@ namespace GALVONIX
         /// </summary>
         internal static Guid GetConfigTeamId(object item)
         {
-            return ((ConfigurationItem)item).TeamId;
+            return ((GlobalConfig.ConfigurationItem)item).TeamId;
         }
 
         /// <summary>
@@ -650,15 +647,6 @@ namespace GALVONIX
         internal static bool AreGuidsEqual(Guid first, Guid second)
         {
             return first == second;
-        }
-
-        /// <summary>
-        /// Triggers registration of the application's embedded resources. It should run before code
-        /// that loads them.
-        /// </summary>
-        internal static void RunStartup()
-        {
-            global::Bootstrap.EmbeddedResourceLoader.EnsureRegistered();
         }
     }
 }

@@ -233,8 +233,8 @@ namespace GALVONIX
             this.formCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.formCombo.FormattingEnabled = true;
             this.formCombo.Items.AddRange(new object[] {
-            "Item 1",
-            "Item 2"});
+            "Parachute",
+            "LMIR"});
             this.formCombo.Location = new System.Drawing.Point(9, 43);
             this.formCombo.Name = "formCombo";
             this.formCombo.Size = new System.Drawing.Size(180, 21);
@@ -938,7 +938,7 @@ namespace GALVONIX
             // 
             this.valueColumn.Caption = "Value";
             this.valueColumn.ColumnEdit = this.valueEditor;
-            this.valueColumn.FieldName = "Value";
+            this.valueColumn.FieldName = "Url";
             this.valueColumn.Name = "valueColumn";
             this.valueColumn.Visible = true;
             this.valueColumn.VisibleIndex = 1;

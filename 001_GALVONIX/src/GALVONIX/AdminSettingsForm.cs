@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 using Act.UI;
 using GALVONIX.GlobalConfig;
-using GALVONIX.PRILEDOR;
 using Act.Framework.Teams;
 using Newtonsoft.Json;
 using DevExpress.XtraGrid.Views.Grid;
@@ -15,7 +14,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using GALVONIX.Forms;
-using GALVONIX.Forms.Log;
 using GALVONIX.Lic;
 
 namespace GALVONIX
@@ -32,7 +30,7 @@ namespace GALVONIX
         /// </summary>
         private List<ColorSettings> colorSettingsList = new List<ColorSettings>();
         private List<FormConfig> formConfigs = new List<FormConfig>();
-        private ConfigurationItem configItem;
+        private GlobalConfig.ConfigurationItem configItem;
 
         private IContainer components;
         private TabControl mainTabs;
@@ -141,11 +139,11 @@ namespace GALVONIX
         public List<string> PriorityList { get { return priorityList; } set { priorityList = value; } }
         public List<string> CategoryList { get { return categoryList; } set { categoryList = value; } }
 
-        public ConfigurationItem Config { get { return configItem; } internal set { configItem = value; } }
+        public GlobalConfig.ConfigurationItem Config { get { return configItem; } internal set { configItem = value; } }
 
         private string GetLicenseInfo()
         {
-            var licenceManager = new QLicenseManager();
+            var licenceManager = QLicenseManager.GetInstance;
             QLicenseData licenceData = licenceManager.GetLicenseData();
             return licenceData.UserLicenceType.ToString();
         }
@@ -228,7 +226,7 @@ namespace GALVONIX
             teamLimitNumeric.Value = ConfigExtension.GetTeamLimit(Config);
             // Runs after the combo is filled and overrides the index 0 choice. When no team has
             // the saved id, FirstOrDefault gives null and the combo ends with no selection.
-            teamSelectCombo.SelectedItem = teams.FirstOrDefault(t => t.Id == ConfigExtension.GetDefaultTeamId(Config));
+            teamSelectCombo.SelectedItem = teams.FirstOrDefault(t => t.ID == ConfigExtension.GetDefaultTeamId(Config));
 
             // Serializing and deserializing gives new FormConfig objects, so grid edits stay off
             // Config.FormSettings until SaveAndClose assigns them back, and Cancel leaves the
@@ -265,31 +263,31 @@ namespace GALVONIX
                 {
                     MessageBox.Show(Constants.CONST_13, Constants.CONST_14, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
-                    // Index 2 is the third page of mainTabs; reordering the pages changes which
-                    // one is shown. Returning without setting DialogResult keeps the dialog open
+                    // Index 3 is the fourth page of mainTabs, Layout; reordering the pages changes
+                    // which one is shown. Returning without setting DialogResult keeps the dialog open
                     // and saves nothing.
-                    mainTabs.SelectedIndex = 2;
+                    mainTabs.SelectedIndex = 3;
                     return;
                 }
                 if (wrapTextCheck.Checked && string.IsNullOrEmpty(iconTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.CONST_15, Constants.CONST_14, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
-                    mainTabs.SelectedIndex = 2;
+                    mainTabs.SelectedIndex = 3;
                     return;
                 }
                 if (showHeaderCheck.Checked && string.IsNullOrEmpty(colorTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.CONST_16, Constants.CONST_14, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
-                    mainTabs.SelectedIndex = 2;
+                    mainTabs.SelectedIndex = 3;
                     return;
                 }
                 if (showFooterCheck.Checked && string.IsNullOrEmpty(fontTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.CONST_17, Constants.CONST_14, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
-                    mainTabs.SelectedIndex = 2;
+                    mainTabs.SelectedIndex = 3;
                     return;
                 }
             }
@@ -297,8 +295,8 @@ namespace GALVONIX
             ConfigExtension.SetDefaultTeamSelectionMode(Config, formCombo.Text);
             ConfigExtension.SetTitle(Config, titleTextBox.Text);
             ConfigExtension.SetTooltip(Config, tooltipTextBox.Text);
-            ConfigExtension.SetWindowWidth(Config, (int)widthNumeric.Value);
-            ConfigExtension.SetWindowHigth(Config, (int)heightNumeric.Value);
+            ConfigExtension.SetWindowWidth(Config, widthNumeric.Value);
+            ConfigExtension.SetWindowHigth(Config, heightNumeric.Value);
             ConfigExtension.SetCustomPath(Config, customPathRadio.Checked);
             ConfigExtension.SetDefaultPath(Config, defaultPathRadio.Checked);
             ConfigExtension.SetPath(Config, pathTextBox.Text);
@@ -326,7 +324,7 @@ namespace GALVONIX
             ConfigExtension.SetTeamLimit(Config, (int)teamLimitNumeric.Value);
             Team selectedTeam = teamSelectCombo.SelectedItem as Team;
             // With no team selected, Guid.Empty is stored as the default team id.
-            ConfigExtension.SetDefaultTeamId(Config, selectedTeam == null ? Guid.Empty : selectedTeam.Id);
+            ConfigExtension.SetDefaultTeamId(Config, selectedTeam == null ? Guid.Empty : selectedTeam.ID);
             Config.FormSettings.FormConfig = formConfigs;
             // Setting DialogResult closes the modal dialog. Config has already been changed above,
             // so a setter that throws partway leaves it partly updated.

@@ -8,5 +8,14 @@ namespace GALVONIX
     {
         public const string CONST_TICKET_TRACKER_CEFD_DETAILS = "Service";
         public const string CEFD_ServiceRecordsAssociatedWithContact_v2 = "Support";
+
+        // The administration dialog: the ticket system whose remote-support fields (Layout tab)
+        // are checked on save, the checks' messages and their caption.
+        public const string CONST_19 = "lmir";
+        public const string CONST_13 = "Enter a name, or clear its Enabled box.";
+        public const string CONST_15 = "Enter an icon, or clear its Enabled box.";
+        public const string CONST_16 = "Enter a color, or clear its Enabled box.";
+        public const string CONST_17 = "Enter a font, or clear its Enabled box.";
+        public const string CONST_14 = "Settings";
     }
 }

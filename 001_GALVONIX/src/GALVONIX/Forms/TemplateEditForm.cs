@@ -28,10 +28,6 @@ namespace GALVONIX.Forms
 
         public TemplateEditForm()
         {
-            // Runs before InitializeComponent, which reads every control name and caption through
-            // GetResourceText.
-            ExecuteStartupAction();
-            PrepareInstance(this);
             InitializeComponent();
         }
 
@@ -111,24 +107,9 @@ namespace GALVONIX.Forms
             ResumeLayout(false);
         }
 
-        static TemplateEditForm()
-        {
-            InitializeStaticData();
-        }
-
-        internal static void ExecuteStartupAction()
-        {
-            App.Startup.Bootstrapper.Touch();
-        }
-
         internal static object GetResourceText(int a)
         {
             return Resources2.ResourceStrings.gbj(a);
-        }
-
-        internal static void InitializeStaticData()
-        {
-            Bootstrap.EmbeddedResourceLoader.EnsureRegistered();
         }
     }
 }
