@@ -66,7 +66,7 @@ namespace GALVONIX.Forms
             this.MinimizeBox = false;
             this.Name = "BroadcastMessageForm";
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Broadcast message";
+            this.Text = "Broadcast to colleagues";
             this.ResumeLayout(false);
         }
     }

@@ -113,8 +113,9 @@ namespace GALVONIX.Forms
                 {
                     // ReportProgress raises ProgressChanged on the thread that started the worker,
                     // so the message box opens on the UI thread and not on this one. It needs
-                    // WorkerReportsProgress to be set, or it throws.
-                    StatusForm.bgBroadcast.ReportProgress(0);
+                    // WorkerReportsProgress to be set, or it throws. It goes through this loop's
+                    // own worker: the static one is replaced by every new StatusForm.
+                    ((BackgroundWorker)sender).ReportProgress(0);
                 }
             }
         }
@@ -134,8 +135,8 @@ namespace GALVONIX.Forms
                         foreach (BroadcastItem item in webAPIResult.BroadcastItemList)
                         {
                             // Ids the user already declined are skipped, so the same broadcast is
-                            // not offered twice.
-                            if (lastKnownBroadcastItems.Contains(item.Id))
+                            // not offered twice, and so are the user's own broadcasts.
+                            if (lastKnownBroadcastItems.Contains(item.Id) || item.FromUsername.ToLower() == this.username.ToLower())
                                 continue;
 
                             e.Result = item;
@@ -260,16 +261,16 @@ namespace GALVONIX.Forms
 
         /// <summary>
         /// Runs on the UI thread when the poll worker ends. Result holds the broadcast found, or
-        /// null.
+        /// null; after a failed poll it is not read, as that would rethrow the error here.
         /// </summary>
         private void statusUpdateComplete(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Result != null)
+            if (e.Error == null && e.Result != null)
             {
                 BroadcastItem broadcastItem = e.Result as BroadcastItem;
 
                 // Yes claims the broadcast by stamping TakenByUsername and sending it as an
-                // update. Only the No branch restarts polling.
+                // update. Either way polling restarts.
                 if (XtraMessageBox.Show(broadcastItem.FromUsername + "\n" + broadcastItem.Message, "Broadcast message", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     broadcastItem.TakenByUsername = Act.UI.ActApplication.Instance.ActFramework.CurrentUser.UserLogOn;
@@ -283,8 +284,8 @@ namespace GALVONIX.Forms
                 {
                     // The id is recorded before restarting, so the new poll skips it.
                     lastKnownBroadcastItems.Add(broadcastItem.Id);
-                    InitializeBackgroundWorker();
                 }
+                InitializeBackgroundWorker();
             }
         }
 

@@ -126,7 +126,7 @@ namespace GALVONIX.Forms
             this.MinimizeBox = false;
             this.Name = "WaitingForm";
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Broadcast message";
+            this.Text = "Waiting for a colleague";
             this.FormClosing += new FormClosingEventHandler(this.WaitingForm_FormClosing);
             this.Load += new EventHandler(this.WaitingForm_Load);
             this.ResumeLayout(false);
