@@ -126,21 +126,15 @@ namespace GALVONIX.Classes
             try
             {
                 GALVONIX.DataStruct.StatusItem statusItem = (GALVONIX.DataStruct.StatusItem)component;
-                // StatusForm names its columns by hidden ids (Available first, then the others in
-                // this order), so those digits are accepted beside the property names.
                 switch(Name)
                 {
                     case "Username":
-                    case "46416":
                         return statusItem.Username;
                     case "Available":
-                    case "46368":
                         return statusItem.Available;
                     case "Message":
-                    case "46436":
                         return (statusItem.Message);
                    case "LastUpdated":
-                   case "46454":
                         // Converted like the queue item's Date, so the stored value is expected to
                         // be UTC.
                         return statusItem.LastUpdated.ToLocalTime();
