@@ -2,6 +2,7 @@ using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.Commands;
 using System.IO;
 using System.Windows.Forms;
+using ConfigForm = GALVONIX.MailMergeForm;
 
 namespace GALVONIX
 {

@@ -15,9 +15,7 @@ namespace GALVONIX.MSWordProcessor
 
         public WordManager()
         {
-            Startup.Loader.Prime();
             logger = Logger.GetInstance;
-            al(this);
         }
 
         public object CreateMailItemFromTemplate(string fileName)

@@ -30,7 +30,6 @@ namespace Keystroke.Utilities.Word
         private Logger()
         {
             Initialize();
-            bo(this);
             try
             {
                 if (!DirectoryExists(Path))
@@ -235,7 +234,6 @@ namespace Keystroke.Utilities.Word
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void Initialize()
         {
-            Startup.Loader.Prime();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -397,7 +395,6 @@ namespace Keystroke.Utilities.Word
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeHelpers()
         {
-            e.RuntimeHelper.kLjw4iIsCLsZtxc4lksN0j();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
