@@ -45,24 +45,51 @@ namespace FieldLayout
         {
             IEnumerable<BaseLayoutItem> items = (IEnumerable<BaseLayoutItem>)((LayoutControl)layout).Items;
             // Each item is found by substring, so the first item in Items order whose name
-            // contains the text gets the tag. Each text must match some item, because the result
-            // is used directly.
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48306))).Tag = GetResourceText(14924);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49474))).Tag = GetResourceText(11310);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49502))).Tag = GetResourceText(7632);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49528))).Tag = GetResourceText(15014);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49558))).Tag = GetResourceText(15046);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(11376))).Tag = GetResourceText(11376);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(11140))).Tag = GetResourceText(11140);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49598))).Tag = GetResourceText(11392);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(11360))).Tag = GetResourceText(11360);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(11340))).Tag = GetResourceText(11340);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(15088))).Tag = GetResourceText(15088);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48466))).Tag = GetResourceText(48466);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49634))).Tag = GetResourceText(15108);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48550))).Tag = GetResourceText(14892);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48582))).Tag = GetResourceText(14862);
-            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48512))).Tag = GetResourceText(15140);
+            // contains the text gets the tag. A text that matches no item tags nothing.
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48306)))?.Tag = GetResourceText(14924);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49474)))?.Tag = GetResourceText(11310);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49502)))?.Tag = GetResourceText(7632);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49528)))?.Tag = GetResourceText(15014);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49558)))?.Tag = GetResourceText(15046);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(11376)))?.Tag = GetResourceText(11376);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(11140)))?.Tag = GetResourceText(11140);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49598)))?.Tag = GetResourceText(11392);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(11360)))?.Tag = GetResourceText(11360);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(11340)))?.Tag = GetResourceText(11340);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(15088)))?.Tag = GetResourceText(15088);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48466)))?.Tag = GetResourceText(48466);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(49634)))?.Tag = GetResourceText(15108);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48550)))?.Tag = GetResourceText(14892);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48582)))?.Tag = GetResourceText(14862);
+            items.FirstOrDefault(x => x.Name.Contains(GetResourceText(48512)))?.Tag = GetResourceText(15140);
+        }
+
+        /// <summary>
+        /// Lays out one more item for each field of the ticket table, with the editor that
+        /// FieldRetrieving picks for it, tagged with the field's display name and holding the
+        /// ticket's value; a pick list field's combo box offers the pick list's items.
+        /// </summary>
+        internal static void ApplyServiceLayout(ActFramework framework, DataLayoutControl layout, CustomEntityDescriptor table, CustomSubEntity record, CustomEntityFieldDescriptor[] fields)
+        {
+            DataTable ticket = new DataTable();
+            foreach (CustomEntityFieldDescriptor field in fields)
+                ticket.Columns.Add(field.DisplayName);
+            int first = layout.Items.Count;
+            layout.DataSource = ticket;
+            layout.RetrieveFields();
+            FieldDescriptor[] schema = framework.Fields.GetFields(table).Cast<FieldDescriptor>().ToArray();
+            for (int i = 0; i < fields.Length; i++)
+            {
+                LayoutControlItem item = (LayoutControlItem)layout.Items[first + i];
+                item.Tag = fields[i].DisplayName;
+                // Only a field with a single-select pick list gets a combo box (ApplyFieldEditorType).
+                if (item.Control is ComboBoxEdit combo)
+                {
+                    PickListAttribute pickList = (PickListAttribute)schema.First(x => x.Name == fields[i].DisplayName).Attributes[(FieldProperty)7];
+                    combo.Properties.Items.AddRange(framework.PickLists.GetPickList(pickList.PickListID).Items.Select(x => x.Value).ToArray());
+                }
+                item.Control.GetType().GetProperty("EditValue").SetValue(item.Control, fields[i].GetValue(record));
+            }
         }
 
         /// <summary>
@@ -191,7 +218,7 @@ namespace FieldLayout
         /// </summary>
         internal static string GetResourceText(int id)
         {
-            return (string)n.ResourceStrings.gbj(id);
+            return (string)Resources2.ResourceStrings.gbj(id);
         }
 
         private static DataColumn CreateColumn(string name, string caption, Type type)

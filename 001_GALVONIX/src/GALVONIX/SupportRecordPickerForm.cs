@@ -27,7 +27,6 @@ namespace GALVONIX
         #region Constructors
         public SupportRecordPickerForm()
         {
-            PrepareForm(this);
             InitializeComponent();
         }
         #endregion

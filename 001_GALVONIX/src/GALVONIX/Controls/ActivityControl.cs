@@ -27,15 +27,20 @@ namespace GALVONIX.Controls
         public object EditValue
         {
             get => ActivityId;
-            // Null maps to Guid.Empty; any other value must be a boxed Guid, or the unboxing cast
+            // The ticket editor hands over the follow-up Activity, which is shown at once. Null
+            // maps to Guid.Empty; any other value must be a boxed Guid, or the unboxing cast
             // throws InvalidCastException.
-            set => ActivityId = value == null ? Guid.Empty : (Guid)value;
+            set
+            {
+                _activity = value as Activity;
+                ActivityId = _activity != null ? _activity.ActivityId : value == null ? Guid.Empty : (Guid)value;
+                RefreshData();
+            }
         }
 
         public ActivityControl()
         {
             _actApp = (ActApplication)ActApplication.Instance;
-            InitializeControl(this);
             InitializeComponent();
         }
 

@@ -55,6 +55,7 @@ namespace GALVONIX.Controls
             this.notesAreaLabel.Size = new System.Drawing.Size(77, 13);
             this.notesAreaLabel.TabIndex = 3;
             this.notesAreaLabel.Text = "Notes Area";
+            this.notesAreaLabel.DoubleClick += new System.EventHandler(this.CopyNotesToClipboard);
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
@@ -72,7 +73,6 @@ namespace GALVONIX.Controls
         
         static CustomerNotesControl()
         {
-            Bootstrap.EmbeddedResourceLoader.EnsureRegistered();
         }
         #endregion
     }

@@ -10,7 +10,7 @@ namespace GALVONIX.Controls
     /// <summary>
     /// Control for basic customer notes functionality.
     /// </summary>
-    public partial class CustomerNotesControl : DevExpress.XtraEditors.XtraUserControl, IEditable
+    public partial class CustomerNotesControl : DevExpress.XtraEditors.XtraUserControl, Editing.IEditValueHolder
     {
         private Act.UI.ActApplication _app;
         #region IEditable
@@ -37,10 +37,7 @@ namespace GALVONIX.Controls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CustomerNotesControl()
         {
-            // Runs before the framework instance is read and before child controls are created.
-            App.Startup.Bootstrapper.Touch();
             this._app = Act.UI.ActApplication.Instance;
-            fdj(this);
             this.InitializeComponent();
         }
         

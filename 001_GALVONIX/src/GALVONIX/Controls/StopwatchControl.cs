@@ -9,14 +9,14 @@ namespace GALVONIX.Controls
 {
     public partial class StopwatchControl : XtraUserControl, Editing.IEditValueHolder
     {
-        private object editValue;
         private Timer timer = new Timer();
         private TimeSpan timeSpan;
 
         public object EditValue
         {
-            get { return editValue; }
-            set { editValue = value; }
+            // The field's value is the timed span in hours, so timing goes on from the value given.
+            get { return (decimal)timeSpan.TotalHours; }
+            set { timeSpan = TimeSpan.FromHours(Convert.ToDouble(value)); timeSpanEditTimer.TimeSpan = timeSpan; }
         }
 
         public StopwatchControl()
