@@ -174,8 +174,10 @@ namespace GALVONIX
             // 
             // acceptTicketBarButtonItem
             // 
+            this.acceptTicketBarButtonItem.Caption = "New Ticket";
             this.acceptTicketBarButtonItem.Id = 2;
             this.acceptTicketBarButtonItem.Name = "acceptTicketBarButtonItem";
+            this.acceptTicketBarButtonItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.createTicket);
             // 
             // saveTicketBarButtonItem
             // 
@@ -263,6 +265,7 @@ namespace GALVONIX
             // 
             this.ribbonPageGroup1.ItemLinks.Add(this.saveTicketBarButtonItem);
             this.ribbonPageGroup1.ItemLinks.Add(this.deleteTicketBarButtonItem, true);
+            this.ribbonPageGroup1.ItemLinks.Add(this.acceptTicketBarButtonItem, true);
             this.ribbonPageGroup1.Name = "ribbonPageGroup1";
             this.ribbonPageGroup1.Text = "Ticket";
             // 
@@ -355,6 +358,8 @@ namespace GALVONIX
             this.contractTxt.Size = new System.Drawing.Size(173, 21);
             this.contractTxt.TabIndex = 12;
             this.contractTxt.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this.contractTxt.MouseDoubleClick += new MouseEventHandler(this.scheduleTicketDropDown);
+            this.contractTxt.KeyDown += new KeyEventHandler(this.scheduleTicketLabel_KeyDown);
             // 
             // remainingLabel
             // 

@@ -29,7 +29,7 @@ namespace GALVONIX
         internal Act.UI.ActApplication ApplicationHost;
         private CustomTableManager customTableManager;
         private string _sessionCode;
-        private ConfigurationItem _globalConfig;
+        private GlobalConfig.ConfigurationItem _globalConfig;
         private MailMergeHelper mailMergeHelper;
         private string _contactEmailList;
         private bool _isNew;
@@ -39,7 +39,7 @@ namespace GALVONIX
             get { return _sessionCode; }
             internal set { _sessionCode = value; }
         }
-        public ConfigurationItem GlobalConfig
+        public GlobalConfig.ConfigurationItem GlobalConfig
         {
             get { return _globalConfig; }
             set { _globalConfig = value; }
@@ -152,9 +152,10 @@ namespace GALVONIX
         }
         private static void OpenMAPIEmail(object recipient, string caption, string body)
         {
-            // The recipient is appended unescaped; only the caption and body are escaped.
+            // The recipient is appended unescaped; only the caption (the subject) and body are
+            // escaped.
             var sb = new StringBuilder("mailto:" + recipient);
-            sb.Append("?cc=" + Uri.EscapeDataString(caption));
+            sb.Append("?subject=" + Uri.EscapeDataString(caption));
             sb.Append("&body=" + Uri.EscapeDataString(body));
 
             Process.Start(new ProcessStartInfo(sb.ToString()));
@@ -203,6 +204,26 @@ namespace GALVONIX
             if (controls == null)
                 return null;
             return controls.Control;
+        }
+
+        /// <summary>
+        /// Sets the EditValue of the editor whose layout item carries the tag; without one, nothing
+        /// is set. The editors share no base class, so EditValue is reached by name.
+        /// </summary>
+        private void setFieldValue(string tag, object value)
+        {
+            Control control = findControlByName(tag);
+            if (control != null)
+                control.GetType().GetProperty("EditValue").SetValue(control, value);
+        }
+
+        /// <summary>
+        /// The EditValue of the editor whose layout item carries the tag, or null without one.
+        /// </summary>
+        private object getFieldValue(string tag)
+        {
+            Control control = findControlByName(tag);
+            return control?.GetType().GetProperty("EditValue").GetValue(control);
         }
 
         /// <summary>

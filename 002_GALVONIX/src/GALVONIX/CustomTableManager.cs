@@ -915,8 +915,8 @@ namespace GALVONIX
             string invoiceNumber,
             string customerNotes,
             DateTime selectedDate,
-            string ticketNumber,
-            string companyName,
+            string location,
+            string servicePreference,
             ContactList cl,
             string category,
             Activity activity)
@@ -935,8 +935,8 @@ namespace GALVONIX
                 SetValue(billed.ToString(), cefdSRBilled, gsr);
                 SetValue(invoiceNumber, cefdSRInvoiceNumber, gsr);
                 SetValue(selectedDate.ToString(), cefdSRIncidentDate, gsr);
-                SetValue(ticketNumber, GetCFD("Ticket Category"), gsr);
-                SetValue(companyName, GetCFD("Company"), gsr);
+                SetValue(location, GetCFD("srEndUserLocation"), gsr);
+                SetValue(servicePreference, GetCFD("srContractServicePreference"), gsr);
                 SetValue(category, cefdSRCategory, gsr);
                 if (activity != null)
                     SetValue(activity.ActivityId.ToString(), cefdSRFollowupActivity, gsr);
