@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Act.Framework.CustomEntities;
 using Act.UI;
 using DevExpress.XtraDataLayout;
+using FieldLayout;
 
 namespace GALVONIX
 {
@@ -25,10 +26,13 @@ namespace GALVONIX
         public string LayoutPath { get; set; }
 
         /// <summary>
-        /// The ticket table's fields, one layout item each, named as the ticket editor names them.
+        /// The ticket editor's own fields, then the ticket table's, one layout item each, named as
+        /// the ticket editor names them.
         /// </summary>
         private void RetrieveTicketFields()
         {
+            layoutControl.DataSource = FieldEditorBinder.BuildColumnTable();
+            layoutControl.RetrieveFields();
             ActApplication host = this.FindApplication() as ActApplication;
             DataTable ticket = new DataTable();
             foreach (CustomEntityFieldDescriptor field in new CustomTableManager(host.ActFramework).GetServiceFields())
