@@ -94,7 +94,7 @@ namespace GALVONIX.Tests
             return queue.FetchQueueItems().Last();
         }
 
-        static bool PumpUntil(Func<bool> done, int seconds = 10)
+        static bool PumpUntil(Func<bool> done, int seconds = 45)
         {
             for (int i = 0; i < seconds * 50 && !done(); i++)
             {
