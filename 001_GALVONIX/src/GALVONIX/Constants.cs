@@ -12,5 +12,13 @@ namespace GALVONIX
         // A ticket table field of this display name (compared in lower case) shows as a check box.
         public const string CheckBox = "checkbox";
         public const string DOC_FILE_FILTER = "Word Documents (*.doc)|*.doc";
+        // The administration dialog: the ticket system whose remote-support fields (Layout tab)
+        // are checked on save, the checks' messages and their caption.
+        public const string CONST_19 = "lmir";
+        public const string CONST_13 = "Enter a name, or clear its Enabled box.";
+        public const string CONST_15 = "Enter an icon, or clear its Enabled box.";
+        public const string CONST_16 = "Enter a color, or clear its Enabled box.";
+        public const string CONST_17 = "Enter a font, or clear its Enabled box.";
+        public const string CONST_14 = "Settings";
     }
 }
