@@ -29,6 +29,9 @@ namespace GALVONIX.Tests
 
         public StatusFormTests()
         {
+            // Every status form leaves its poll and prompt loops asleep on pool threads, and the
+            // clients wait on pool threads for their replies: keep enough threads at hand.
+            ThreadPool.SetMinThreads(64, 64);
             app.LogOn(ActTestDatabase.Write(), "ann", "pw");
             colleague = new StatusApiClient(Passcode, server.Url);
             queue = new QueueApiClient(Passcode, server.Url);
@@ -94,7 +97,7 @@ namespace GALVONIX.Tests
             return queue.FetchQueueItems().Last();
         }
 
-        static bool PumpUntil(Func<bool> done, int seconds = 45)
+        static bool PumpUntil(Func<bool> done, int seconds = 10)
         {
             for (int i = 0; i < seconds * 50 && !done(); i++)
             {
