@@ -164,12 +164,17 @@ namespace GALVONIX
                     return;
                 }
                 bIconsLoaded = false;
+                // Read the settings from the configuration folder
+                ConfigManager manager = new ConfigManager(GetConfigFolder());
+                _globalConfig = (GlobalConfig.ConfigurationItem)manager.LoadConfig();
+                if (_globalConfig == null)
+                {
+                    _globalConfig = new GlobalConfig.ConfigurationItem();
+                }
 
                 #region User interface
                 // Create the plugin menu
                 RegisterMenuButton(ResourceStrings.dbTxt(280), "", AppInfo.GetStringValue44(), null, null);
-                // At this point _globalConfig still holds the constructor default or the settings
-                // from an earlier logon. The settings folder is read further down.
                 if (!String.IsNullOrEmpty(_globalConfig.TicketSystem) && _globalConfig.TicketSystem.ToLower() != ResourceStrings.dbTxt(14684))
                 {
                     RegisterMenu(AppInfo.GetStringValue45(), AppInfo.GetStringValue10(), null, false, new CommandHandler(OnSetupClicked), true);
@@ -205,14 +210,6 @@ namespace GALVONIX
                 QLicenseManager.GetInstance.LicenseDeleted += new QLicenseManager.LicenseDeletedEventHandler(OnAfterLicenseDeleted);
                 #endregion
 
-                // Read the settings from the configuration folder
-                ConfigManager manager = new ConfigManager(GetConfigFolder());
-                _globalConfig = (GlobalConfig.ConfigurationItem)manager.LoadConfig();
-                if (_globalConfig == null)
-                {
-                    _globalConfig = new GlobalConfig.ConfigurationItem();
-                }
-
                 // The tray icon and the shown status form are created only for members of the team
                 // whose id is stored in the settings.
                 Team team = (Team)_actApp.ActFramework.Teams.GetTeam(_globalConfig.TeamId);
@@ -244,10 +241,11 @@ namespace GALVONIX
 
             try
             {
-                // Whatever happened above, _statusForm now refers to a new form that has not been
-                // shown. The tray double-click shows it, and logoff signs out through it.
-                _statusForm = null;
-                _statusForm = new StatusForm();
+                // For members of the team _statusForm is the form shown above; for the others it is
+                // a new form that has not been shown. The tray double-click shows it, and logoff
+                // signs out through it.
+                if (_statusForm == null)
+                    _statusForm = new StatusForm();
                 _statusForm.GlobalConfig = _globalConfig;
             }
             catch
