@@ -158,6 +158,12 @@ namespace GALVONIX.Tests
 
         static T Open<T>() where T : Form { return Application.OpenForms.OfType<T>().LastOrDefault(); }
 
+        // The plug-in's menu "280" as the host window draws it in its menu bar.
+        ToolStripMenuItem PluginMenu() { return app.Controls.OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "280"); }
+
+        // A user's click on an entry of the plug-in's menu.
+        void ClickMenuEntry(string text) { PluginMenu().DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == text).PerformClick(); }
+
         [Fact]
         public void LogonStopsAtTheLicenceCheckAndTheExpiryCheckDoesNothing()
         {
@@ -185,6 +191,7 @@ namespace GALVONIX.Tests
             CommandBarControl button = Bar(app, "37518").Find("42738");
             Assert.Equal("280", button.Name);
             Assert.Same(button, Bar(app, "37518")[Bar(app, "37518").Count - 1]);
+            Assert.Equal(new[] { "41942", "41980", "7238", "42004" }, PluginMenu().DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Text));
             NotifyIcon icon = Field<NotifyIcon>("_notifyIcon");
             Assert.True(icon.Visible);
             Assert.NotNull(icon.Icon);
@@ -207,7 +214,7 @@ namespace GALVONIX.Tests
             app.UIContactManager.ShowDetailView();
 
             Assert.True(plugin.bIconsLoaded);
-            string[] commands = { "42776" + "37732", "42776" + "37872", "42776" + "38042", "42776" + "38098" };
+            string[] commands = { AppInfo.GetStringValue45() + "37732", AppInfo.GetStringValue45() + "37872", AppInfo.GetStringValue45() + "38042", AppInfo.GetStringValue45() + "38098" };
             foreach (string bar in new[] { "37752", "37552" })
             {
                 Assert.Equal(commands, Enumerable.Range(0, Bar(app, bar).Count).Select(i => Bar(app, bar)[i].Command));
@@ -289,8 +296,9 @@ namespace GALVONIX.Tests
         {
             string ran = null;
             app.RegisterCommand("37378", name => ran = name);
+            AfterTheLicenceCheck();
 
-            Call("OnTemplateClicked", "42714");
+            ClickMenuEntry("41980");
 
             Assert.Equal("41766", File.ReadAllText(Path.Combine(Path.GetTempPath(), app.ActFramework.CurrentDatabase + "37336")));
             Assert.Equal("37378", ran);
@@ -315,17 +323,21 @@ namespace GALVONIX.Tests
         }
 
         [Theory]
-        [InlineData("OnSetupClicked", typeof(MainForm))]
-        [InlineData("OnAboutClicked", typeof(AboutForm))]
-        public void SetupAndAboutOpenTheirDialogs(string handler, Type dialog)
+        [InlineData("42004", typeof(MainForm))]
+        [InlineData("7238", typeof(AboutForm))]
+        public void SetupAndAboutOpenTheirDialogs(string entry, Type dialog)
         {
-            Assert.Equal(new[] { dialog }, Modal(() => Call(handler, "x"), form => form.Close()));
+            AfterTheLicenceCheck();
+
+            Assert.Equal(new[] { dialog }, Modal(() => ClickMenuEntry(entry), form => form.Close()));
         }
 
         [Fact]
         public void AdministrationEditsTheStoredSettingsAndSavesOnOk()
         {
-            Modal(() => Call("OnAdministrationClicked", "42676"), form =>
+            AfterTheLicenceCheck();
+
+            Modal(() => ClickMenuEntry("41942"), form =>
             {
                 var limit = (NumericUpDown)form.Controls.Find("teamLimitNumeric", true).Single();
                 limit.Value = 45;

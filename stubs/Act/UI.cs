@@ -191,7 +191,7 @@ namespace Act.UI
                 CommandBarControl c = controls[i];
                 if (c.HasSeparator)
                     items.Add(new ToolStripSeparator());
-                ToolStripMenuItem item = new ToolStripMenuItem(c.DisplayName, c.Icon == null ? null : c.Icon.ToBitmap(), (s, e) => c.PerformClick());
+                ToolStripMenuItem item = new ToolStripMenuItem(string.IsNullOrEmpty(c.DisplayName) ? c.Name : c.DisplayName, c.Icon == null ? null : c.Icon.ToBitmap(), (s, e) => c.PerformClick());
                 item.Visible = c.IsVisible;
                 Render(item.DropDownItems, c.SubItems);
                 items.Add(item);
