@@ -88,7 +88,7 @@ namespace GALVONIX.Tests
                             F("Ticket Number"), F("Incident Date", "DateTime"), F("Incident Description"), F("Support"), F("Incident Duration (Min)", "Decimal"),
                             F("Incident Memo", "Memo"), F("Resolved Y/N", "YesNo"), F("Completed", "YesNo"), F("Service Record ID", "Number"), F("Billed", "YesNo"),
                             F("Billable", "YesNo"), F("Ticket Status"), F("Ticket Owner"), F("Invoice Number"), F("Customer Notes", "Memo"), F("Ticket Category"),
-                            F("Latest Follow Up Activity"), F("Company"),
+                            F("Latest Follow Up Activity"), F("Company"), F("Priority"),
                         },
                         Records = new[]
                         {

@@ -29,9 +29,9 @@ namespace GALVONIX.Tests
         public void CreatesTicketForContactAndReadsItBack(bool fromQueue)
         {
             var m = new CustomTableManager(framework);
-            var item = fromQueue ? new QueueItem { Description = "Printer jam", CustomerNotes = "Room 2", QueueItemNotes = "Called back", Status = "In Progress", Date = DateTime.UtcNow } : null;
+            var item = fromQueue ? new QueueItem { Description = "Printer jam", CustomerNotes = "Room 2", QueueItemNotes = "Called back", Status = "In Progress", Date = DateTime.UtcNow, Category = "Network", Priority = "Urgent" } : null;
 
-            Guid id = m.CreateServiceRecord(ContactOf(Carl), "104", "Screen flickers", "Hardware", "Hardware", item);
+            Guid id = m.CreateServiceRecord(ContactOf(Carl), "104", "Screen flickers", "High", "Hardware", item);
 
             Assert.True(m.DoesServiceRecordExist(id));
             Assert.Equal("104", m.GetTicketNumber(id));
@@ -42,6 +42,8 @@ namespace GALVONIX.Tests
             Assert.Equal(Carl, m.GetTicketContact(id).ID);
             Assert.Equal(DateTime.Now.Date, m.GetTicketDate(id).Date);
             Assert.False(m.GetBillableStatus(id));
+            Assert.Equal(fromQueue ? "Network" : "Hardware", m.GetValue(m.cefdSRCategory, m.GetServiceRecordByID(id)));
+            Assert.Equal(fromQueue ? "Urgent" : "High", m.GetValue(m.GetCFD("Priority"), m.GetServiceRecordByID(id)));
             Assert.Contains("104", Numbers(m.ServiceCustomTable.GetCustomSubEntities(framework.Companies.GetCompaniesByID(null, new[] { Acme })[0], null, null), m));
         }
 

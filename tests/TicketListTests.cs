@@ -17,7 +17,7 @@ using static GALVONIX.Tests.ActTestDatabase;
 namespace GALVONIX.Tests
 {
     /// <summary>
-    /// The ticket list over the tests' database, its tickets given a Priority field (101 and 103
+    /// The ticket list over the tests' database, its tickets given a priority (101 and 103
     /// High, 102 Low) and a category pick list; the columns Ticket Number, Contact (the contact's
     /// field) and Priority (the ticket's).
     /// </summary>
@@ -33,7 +33,6 @@ namespace GALVONIX.Tests
             JObject db = JObject.Parse(File.ReadAllText(path));
             db["PickLists"].Value<JArray>().Add(JObject.FromObject(new { Name = "Q-CATEGORY", Items = new[] { "Hardware", "Software" } }));
             JObject service = (JObject)db["CustomTables"][0];
-            service["Fields"].Value<JArray>().Add(JObject.FromObject(new { Name = "Priority", Type = "Character", Column = "Priority" }));
             foreach (JToken record in service["Records"])
                 record["Fields"]["Priority"] = (string)record["Fields"]["Ticket Number"] == "102" ? "Low" : "High";
             File.WriteAllText(path, db.ToString());
@@ -328,9 +327,60 @@ namespace GALVONIX.Tests
             CreateTicketForm create = Application.OpenForms.OfType<CreateTicketForm>().Single();
             Assert.Equal("Cora Client", create.Controls.Find("contactTxt", true).Single().Text);
             create.Controls.Find("descriptionTxt", true).Single().Text = "Printer jams";
+            create.Controls.Find("categoryCombo", true).Single().Text = "Software";
+            create.Controls.Find("priorityCombo", true).Single().Text = "Low";
             ((Button)create.AcceptButton).PerformClick();
             var tables = new CustomTableManager(app.ActFramework);
             Assert.Contains(tables.ServiceCustomTable.GetCustomSubEntities(app.ApplicationState.CurrentContact, null, null), r => tables.GetValue(tables.cefdSRIncidentDescription, r) == "Printer jams");
+
+            // The new ticket takes the next number and shows in the list with its category and priority.
+            Get<BarButtonItem>("BtnRefresh").PerformClick();
+            Assert.Equal("101,104", Listed());
+            Select("104");
+            Assert.Equal("Low", Grid.GetRowCellDisplayText(Grid.FocusedRowHandle, "Priority"));
+            Assert.Equal("Software", tables.GetValue(tables.cefdSRCategory, (Act.Framework.CustomEntities.CustomSubEntity)Grid.GetFocusedRow()));
+        }
+
+        [Fact]
+        public void CancelClosesTheCreateTicketForm()
+        {
+            Open();
+            Get<BarButtonItem>("repositoryItemMemoExEdit2").PerformClick();
+            CreateTicketForm create = Application.OpenForms.OfType<CreateTicketForm>().Single();
+
+            ((Button)create.CancelButton).PerformClick();
+
+            Assert.True(create.IsDisposed);
+        }
+
+        [Fact]
+        public void MergeFormOpensWithNoTemplatesFolderSet()
+        {
+            Open();
+            Select("101");
+            int templates = -1;
+
+            WhenShown(f => f is MailMergeForm, f =>
+            {
+                templates = ((ListBox)f.Controls["templatesListBox"]).Items.Count;
+                f.Close();
+            }, () => Get<ToolStripMenuItem>("DesignatedFolder").PerformClick());
+
+            Assert.Equal(0, templates);
+        }
+
+        [Fact]
+        public void NewUsersListOnTheSampleDatabaseShowsTheDefaultColumns()
+        {
+            File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\colconfig.json");
+            app.LogOn("ActSample", "mhale", "");
+
+            Open();
+
+            Assert.Equal(new[] { "Number", "DialNo", "TimeCharged", "TotalTarif", "PhBookWorkNo", "PhBookMobile", "PhBookHome", "PhBookOther", "CpnyDept", "CpnyName" },
+                Grid.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => c.FieldName));
+            Assert.Equal("1001", Grid.GetRowCellDisplayText(0, "Number"));
+            Assert.Equal("Northwind Supplies", Grid.GetRowCellDisplayText(0, "CpnyName"));
         }
 
         [Fact]

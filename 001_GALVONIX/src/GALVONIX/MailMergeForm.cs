@@ -42,9 +42,13 @@ namespace GALVONIX
         private void MailMergeForm_Load(object sender, EventArgs e)
         {
             richEditControl.Options.MailMerge.DataSource = DataSource;
-            foreach (string file in Directory.GetFiles(folder, "*.doc"))
+            // A folder that is not set or does not exist lists no templates.
+            if (Directory.Exists(folder))
             {
-                templatesListBox.Items.Add(Path.GetFileName(file));
+                foreach (string file in Directory.GetFiles(folder, "*.doc"))
+                {
+                    templatesListBox.Items.Add(Path.GetFileName(file));
+                }
             }
             if (TablesAndFields != null)
             {

@@ -696,11 +696,11 @@ namespace GALVONIX
                 SetValue(GetCurrentUserName(), cefdSRTicketOwner, gsr);
                 SetValue("Open", cefdSRStatus, gsr);
                 SetValue(helpTopicCategory, cefdSRCategory, gsr);
-                SetValue(helpTopic, GetCFD("Ticket Category"), gsr);
+                SetValue(helpTopic, GetCFD("Priority"), gsr);
                 if (qi != null)
                 {
                     SetValue(qi.Category, cefdSRCategory, gsr);
-                    SetValue(qi.Priority, GetCFD("Ticket Category"), gsr);
+                    SetValue(qi.Priority, GetCFD("Priority"), gsr);
                     SetValue(qi.Description, cefdSRIncidentDescription, gsr);
                     DateTime dt = qi.Date;
                     // The queue item date is converted to local time before it is stored as text.
