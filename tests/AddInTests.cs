@@ -67,6 +67,8 @@ namespace GALVONIX.Tests
         {
             new Configuration.ConfigurationStore().Save(new ConfigurationItem { DatabaseName = Database, Username = "ann", Password = new Keystroke.Utilities.SimpleAES().EncryptToString("pw") });
             typeof(QLicenseManager).GetProperty("LicensePrefix").SetValue(QLicenseManager.GetInstance, "stale");
+            // The e-mail client starts add-ins on its UI thread, which holds WinForms' context.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var addIn = new ThisAddIn(new Microsoft.Office.Tools.Outlook.Factory(), new Services());
             addIn.Start();
             var started = (Ribbon1)addIn.RequestRibbon();
