@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
 using Act.Shared.Collections;
 using GALVONIX.DataStruct;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using static GALVONIX.Tests.ActTestDatabase;
 
@@ -45,6 +47,41 @@ namespace GALVONIX.Tests
             Assert.Equal(fromQueue ? "Network" : "Hardware", m.GetValue(m.cefdSRCategory, m.GetServiceRecordByID(id)));
             Assert.Equal(fromQueue ? "Urgent" : "High", m.GetValue(m.GetCFD("Priority"), m.GetServiceRecordByID(id)));
             Assert.Contains("104", Numbers(m.ServiceCustomTable.GetCustomSubEntities(framework.Companies.GetCompaniesByID(null, new[] { Acme })[0], null, null), m));
+        }
+
+        [Theory]
+        [InlineData("Ticket Number", "startswith", "2", "204")]
+        [InlineData("Ticket Number", "endswith", "15", "315")]
+        [InlineData("Incident Description", "contains", "jam", "315")]
+        [InlineData("Ticket Number", "valueishigherthan", "250", "315")]
+        [InlineData("Customer Notes", "isnull/empty", "", "204")]
+        public void FindsRenewalRecordsWithEachOperator(string field, string operation, string value, string expected)
+        {
+            var m = new CustomTableManager(framework);
+            m.CreateServiceRecord(ContactOf(Carl), "204", "Screen flickers", "High", "Hardware", null);
+            m.CreateServiceRecord(ContactOf(Carl), "315", "", "Low", "Network", new QueueItem { Description = "Printer jam", CustomerNotes = "Room 2", Status = "Open", Date = DateTime.UtcNow, Category = "Network", Priority = "Low" });
+
+            var due = m.GetRenewalRecords(0, "Incident Date", new List<CustomFilterCriteria> { new CustomFilterCriteria { FieldName = field, ComparisonOperator = operation, Value = value } }, "Service");
+
+            Assert.Equal(expected, Numbers(due, m));
+        }
+
+        [Fact]
+        public void FindsContactsDueThatMeetTheCriteria()
+        {
+            string path = Write();
+            JObject db = JObject.Parse(File.ReadAllText(path));
+            ((JArray)db["ContactFields"]).Add(JObject.FromObject(new { Name = "Renewal", Type = "Date", Column = "Renewal" }));
+            File.WriteAllText(path, db.ToString());
+            var renewing = new ActFramework();
+            renewing.LogOn(path, "ann", "pw");
+            var m = new CustomTableManager(renewing);
+            foreach (Contact c in renewing.Contacts.GetContacts(null))
+                m.GetContactFieldDescriptors().First(f => f.DisplayName == "Renewal").SetValue(c, DateTime.Today.AddDays(5));
+
+            ContactList due = m.GetContacts(5, "Renewal", new List<CustomFilterCriteria> { new CustomFilterCriteria { FieldName = "Company", ComparisonOperator = "equalto", Value = "Acme" } });
+
+            Assert.Equal(new[] { Carl, Cora }, due.Select(c => c.ID));
         }
 
         [Fact]

@@ -173,15 +173,15 @@ namespace GALVONIX
                 if (c.ComparisonOperator.ToLower() == "equalto")
                     cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.EqualTo, c.Value);
                 else if (c.ComparisonOperator.ToLower() == "startswith")
-                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, "'" + c.Value + "'");
+                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, c.Value + "%");
                 else if (c.ComparisonOperator.ToLower() == "endswith")
-                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, c.Value + "'");
+                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, "%" + c.Value);
                 else if (c.ComparisonOperator.ToLower() == "contains")
-                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, "'" + c.Value);
+                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, "%" + c.Value + "%");
                 else if (c.ComparisonOperator.ToLower() == "valueishigherthan")
-                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.NotEqualTo, c.Value);
+                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.GreaterThan, c.Value);
                 else if (c.ComparisonOperator.ToLower() == "isnull/empty")
-                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.GreaterThan, "");
+                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.EqualTo, "");
                 else if (c.ComparisonOperator.ToLower() == "isnotnull/empty")
                     cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.CompareWith, "<> ''");
                 if(cfc != null)
@@ -194,7 +194,7 @@ namespace GALVONIX
         {
             // The logged text is the target date at midnight, for example "15d00h00m".
             priledorLogger.Log("Finding contacts using filter: " + (DateTime.Now.Date + TimeSpan.FromDays(renewalDays)).ToString("dd'd'hh'h'mm'm'"));
-            List<IFilterCriteria> crits = new List<IFilterCriteria>();
+            List<IFilterCriteria> crits = createCriteriaList(criteria, CRecordType.Contact);
             ContactFieldDescriptor fieldDescriptor = GetContactFieldDescriptor(dateField);
             if (fieldDescriptor != null)
             {
