@@ -20,10 +20,11 @@ namespace GALVONIX.Tests
         static readonly string PortFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\GALVONIX.ACTSupport.addInSettings.txt";
 
         [Theory]
-        [InlineData(CommandType.GoToContact)]
-        [InlineData(CommandType.LookupContacts)]
-        [InlineData(CommandType.CreateTicket)]
-        public void CommandFromTheAddInReachesTheHost(CommandType command)
+        [InlineData(CommandType.GoToContact, false)]
+        [InlineData(CommandType.LookupContacts, false)]
+        [InlineData(CommandType.CreateTicket, false)]
+        [InlineData(CommandType.LookupContacts, true)]
+        public void CommandFromTheAddInReachesTheHost(CommandType command, bool inTwoParts)
         {
             var app = new ActApplication();
             app.LogOn(ActTestDatabase.Write(), "ann", "pw");
@@ -43,7 +44,10 @@ namespace GALVONIX.Tests
                 using (var client = new TcpClient("127.0.0.1", int.Parse(File.ReadAllText(PortFile))))
                 {
                     byte[] bytes = Encoding.ASCII.GetBytes(DataProcessor.SerializeData(data));
-                    client.GetStream().Write(bytes, 0, bytes.Length);
+                    int first = inTwoParts ? bytes.Length / 2 : bytes.Length;
+                    client.GetStream().Write(bytes, 0, first);
+                    Thread.Sleep(inTwoParts ? 300 : 0);
+                    client.GetStream().Write(bytes, first, bytes.Length - first);
                 }
 
                 if (command == CommandType.LookupContacts)

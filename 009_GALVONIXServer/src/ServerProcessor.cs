@@ -95,24 +95,31 @@ namespace GALVONIX.Server
                 WriteSessionFile();
                 while (isRunning)
                 {
+                    TcpClient client = null;
                     try
                     {
-                        var client = listener.AcceptTcpClient();
+                        client = listener.AcceptTcpClient();
 
+                        // The add-in closes its end once the message is written, so the message
+                        // is read to the end of the stream.
+                        var message = new StringBuilder();
                         while (true)
                         {
                             var stream = client.GetStream();
                             bytes = new byte[client.ReceiveBufferSize];
                             numBytes = stream.Read(bytes, 0, client.ReceiveBufferSize);
-                            dataObj = (ActDataObject)DataProcessor.DeserializeData(Encoding.ASCII.GetString(bytes, 0, numBytes));
-                            break;
+                            if (numBytes == 0)
+                                break;
+                            message.Append(Encoding.ASCII.GetString(bytes, 0, numBytes));
                         }
+                        dataObj = (ActDataObject)DataProcessor.DeserializeData(message.ToString());
 
                         client.Close();
                         Process_Request(dataObj);
                     }
                     catch
                     {
+                        client?.Close();
                     }
                 }
             }
