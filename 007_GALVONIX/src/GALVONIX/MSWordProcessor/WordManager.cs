@@ -26,16 +26,17 @@ namespace GALVONIX.MSWordProcessor
             {
                 return null;
             }
-            // This replaces any instance already held in the field, and Dispose quits only the one
-            // held last.
+            // Any instance already held in the field is quit first, so Dispose quits the one left.
+            stop();
             application = (Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid((string)c.ResourceLookup.ey(0))));
             Thread.Sleep(2000);
             Documents documents = application.Documents;
             object file = fileName;
             object missing = Type.Missing;
             Document document = documents.Open(ref file, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
-            // The envelope item is read before Close, while the document is still open.
-            object item = document.MailEnvelope.Item;
+            // A copy is taken so the result does not depend on the envelope of the document closed
+            // below.
+            object item = ((Microsoft.Office.Interop.Outlook.MailItem)document.MailEnvelope.Item).Copy();
             document.Close(ref missing, ref missing, ref missing);
             return item;
         }
@@ -121,6 +122,7 @@ namespace GALVONIX.MSWordProcessor
             {
                 return null;
             }
+            stop();
             application = (Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid((string)c.ResourceLookup.ey(0))));
             Documents documents = application.Documents;
             object file = fileName;
