@@ -65,6 +65,7 @@ namespace GALVONIX
                 Document document = richEditControl1.Document;
                 MailMergeOptions options = document.CreateMailMergeOptions();
                 document.MailMerge(strOutputFile, DocumentFormat.Doc);
+                richEditControl1.Dispose();
                 return strOutputFile;
             }
             return null;
@@ -82,11 +83,12 @@ namespace GALVONIX
                 }
                 RichEditDocumentServer server = new RichEditDocumentServer();
                 server.LoadDocumentTemplate(strTemplateFile, DevExpress.XtraRichEdit.DocumentFormat.Doc);
-                // BeginUpdate is never paired with EndUpdate here.
                 server.BeginUpdate();
                 server.Options.MailMerge.DataSource = dt;
+                server.EndUpdate();
                 // The template is read as Doc but the output is written as Mht.
                 server.MailMerge(strOutputFile, DocumentFormat.Mht);
+                server.Dispose();
                 return strOutputFile;
             }
             return null;
@@ -118,7 +120,7 @@ namespace GALVONIX
                     templateCfds = new Dictionary<CustomSubEntity, List<MutableEntityFieldDescriptor>>();
                     templateCfds.Add(warrant, warrantCfds);
                 }
-                if ( templateCustomEntitiesToLink != null )
+                if ( warrant != null && templateCustomEntitiesToLink != null )
                 {
                     foreach ( KeyValuePair<string, string> kvp in templateCustomEntitiesToLink )
                     {
@@ -130,8 +132,7 @@ namespace GALVONIX
                         m_Logger.Log("looking for field descriptors for " + customEntityName);
                         mefds = mgr.GetCustomFieldDescriptors(customEntityName);
                         // The ID field is read from the warrant record, so linking custom entities
-                        // requires a warrant even though the null check above covers only the
-                        // warrant block.
+                        // requires a warrant.
                         MutableEntityFieldDescriptor idFieldDescriptor = mgr.GetCEFDForTemplate(fieldNameForID, warrant.EntityName);
                         string idStrValue = mgr.GetValue(idFieldDescriptor, warrant);
                         if ( String.IsNullOrEmpty(idStrValue) == false )
