@@ -173,11 +173,11 @@ namespace GALVONIX
                 if (c.ComparisonOperator.ToLower() == "equalto")
                     cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.EqualTo, c.Value);
                 else if (c.ComparisonOperator.ToLower() == "startswith")
-                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, c.Value + "%");
+                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, "'" + c.Value + "%'");
                 else if (c.ComparisonOperator.ToLower() == "endswith")
-                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, "%" + c.Value);
+                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, "'%" + c.Value + "'");
                 else if (c.ComparisonOperator.ToLower() == "contains")
-                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, "%" + c.Value + "%");
+                    cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.Like, "'%" + c.Value + "%'");
                 else if (c.ComparisonOperator.ToLower() == "valueishigherthan")
                     cfc = new ComparisonFilterCriteria(fieldDescriptor, ComparisonFilterCriteria.Operation.GreaterThan, c.Value);
                 else if (c.ComparisonOperator.ToLower() == "isnull/empty")
