@@ -40,7 +40,7 @@ namespace DevExpress.XtraRichEdit
     public interface IRichEditControl { }
 
     /// <summary>Loads, saves and mail-merges a document without showing it.</summary>
-    public class RichEditDocumentServer : IRichEditControl
+    public class RichEditDocumentServer : IRichEditControl, IDisposable
     {
         public RichEditDocumentServer() { Document = new Document(Options.MailMerge); }
 
@@ -52,6 +52,8 @@ namespace DevExpress.XtraRichEdit
         public void MailMerge(string fileName, DocumentFormat format) { Document.MailMerge(fileName, format); }
 
         public void BeginUpdate() { }
+
+        public void Dispose() { }
     }
 
     /// <summary>Shows and edits a document as text. With field results shown (see

@@ -358,6 +358,7 @@ namespace GALVONIX
             {
                 colorSettingsList = priorityColorEditor.ColorSettings;
             }
+            priorityColorEditor.Dispose();
         }
 
         /// <summary>

@@ -400,6 +400,7 @@ namespace GALVONIX
                     {
                         MainForm setupForm = new MainForm();
                         setupForm.ShowDialog();
+                        setupForm.Dispose();
                     }
                     // Even after the setup form is opened, the call reports false, so the user has
                     // to start the action again.
@@ -824,6 +825,7 @@ namespace GALVONIX
 
                     _globalConfig = (GlobalConfig.ConfigurationItem)dlg.Config;
                 }
+                dlg.Dispose();
             }
             catch (Exception exe)
             {

@@ -951,11 +951,13 @@ namespace GALVONIX
                         // A fixed temp file name, so each merge overwrites the previous output.
                         string output = Path.Combine(Path.GetTempPath(), "MailMergeOutput.doc");
 
-                        var server = new RichEditDocumentServer();
-                        server.LoadDocumentTemplate(open.FileName, DocumentFormat.Doc);
-                        server.BeginUpdate();
-                        server.Options.MailMerge.DataSource = dataTableForMergeFields;
-                        server.MailMerge(output, DocumentFormat.Doc);
+                        using (var server = new RichEditDocumentServer())
+                        {
+                            server.LoadDocumentTemplate(open.FileName, DocumentFormat.Doc);
+                            server.BeginUpdate();
+                            server.Options.MailMerge.DataSource = dataTableForMergeFields;
+                            server.MailMerge(output, DocumentFormat.Doc);
+                        }
 
                         WordManager wordManager = new WordManager();
 
@@ -1016,11 +1018,13 @@ namespace GALVONIX
                             // or mailing fails.
                             id = Path.Combine(Path.GetTempPath(), "MailMergeOutput.doc");
                             
-                            var server = new RichEditDocumentServer();
-                            server.LoadDocumentTemplate(open.FileName, DocumentFormat.Doc);
-                            server.BeginUpdate();
-                            server.Options.MailMerge.DataSource = dataTableForMergeFields;
-                            server.MailMerge(id, DocumentFormat.Doc);
+                            using (var server = new RichEditDocumentServer())
+                            {
+                                server.LoadDocumentTemplate(open.FileName, DocumentFormat.Doc);
+                                server.BeginUpdate();
+                                server.Options.MailMerge.DataSource = dataTableForMergeFields;
+                                server.MailMerge(id, DocumentFormat.Doc);
+                            }
 
                             var additionalEmailList = new List<string> { };
 
@@ -1102,7 +1106,7 @@ namespace GALVONIX
                 return;
             }
 
-            var ticketPriority = gridView.GetRowCellDisplayText(e.RowHandle, gridView.Columns["Priority"]);
+            var ticketPriority = gridView.GetRowCellDisplayText(e.RowHandle, e.Column);
 
             // Comparison ignores case and the first matching setting wins. A priority with no
             // setting keeps the default colour.

@@ -43,8 +43,10 @@ namespace GALVONIX
 				{
 					Directory.CreateDirectory(folderName);
 				}
-				WebClient myWebClient = new WebClient();
-				myWebClient.DownloadFile(url, folderName + verName);
+				using (WebClient myWebClient = new WebClient())
+				{
+					myWebClient.DownloadFile(url, folderName + verName);
+				}
 				string[] loadedFile = File.ReadAllLines(folderName + verName, System.Text.Encoding.Default);
 				string versionLine = loadedFile[0].Trim();
 				VersionNbr = loadedFile[1].Trim();

@@ -100,18 +100,23 @@ namespace QueueApi
 			// ContentLength counts UTF-8 bytes, not characters, so it is set from the encoded
 			// array before the request stream is opened.
 			webRequest.ContentLength = (long)array.Length;
-			Stream stream = webRequest.GetRequestStream();
-			stream.Write(array, 0, array.Length);
-			stream.Close();
+			using (Stream stream = webRequest.GetRequestStream())
+			{
+				stream.Write(array, 0, array.Length);
+				stream.Close();
+			}
 			// GetResponse throws WebException for error statuses, so no status check follows.
-			WebResponse webResponse = webRequest.GetResponse();
-			Console.WriteLine(((HttpWebResponse)webResponse).StatusDescription);
-			Stream responseStream = webResponse.GetResponseStream();
-			StreamReader streamReader = new StreamReader(responseStream);
-			streamReader.ReadToEnd();
-			streamReader.Close();
-			responseStream.Close();
-			webResponse.Close();
+			// Disposing the response also closes its stream when reading fails.
+			using (WebResponse webResponse = webRequest.GetResponse())
+			{
+				Console.WriteLine(((HttpWebResponse)webResponse).StatusDescription);
+				Stream responseStream = webResponse.GetResponseStream();
+				StreamReader streamReader = new StreamReader(responseStream);
+				streamReader.ReadToEnd();
+				streamReader.Close();
+				responseStream.Close();
+				webResponse.Close();
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

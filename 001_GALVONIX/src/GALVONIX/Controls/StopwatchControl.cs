@@ -68,6 +68,7 @@ namespace GALVONIX.Controls
                 {
                     components.Dispose();
                 }
+                timer.Dispose();
             }
             base.Dispose(disposing);
         }
