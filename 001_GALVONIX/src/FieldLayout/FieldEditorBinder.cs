@@ -279,7 +279,7 @@ namespace FieldLayout
                 }
                 else
                 {
-                    Process.Start(GetResourceText(48824) + textEdit.Text);
+                    Process.Start(GetResourceText(48824) + link);
                 }
             }
             catch

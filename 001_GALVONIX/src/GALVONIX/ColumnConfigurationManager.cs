@@ -27,9 +27,8 @@ namespace GALVONIX
                 if (File.Exists(this.fileLocation))
                 {
                     string settings = "";
-                    // Reads with the system ANSI code page, while SaveConfig writes UTF-8 through
-                    // File.CreateText.
-                    using (var sr = new StreamReader(this.fileLocation, System.Text.Encoding.Default))
+                    // Reads UTF-8, as SaveConfig writes it through File.CreateText.
+                    using (var sr = new StreamReader(this.fileLocation, System.Text.Encoding.UTF8))
                     {
                         string line;
                         while ((line = sr.ReadLine()) != null)

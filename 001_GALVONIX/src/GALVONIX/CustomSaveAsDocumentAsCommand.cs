@@ -63,6 +63,7 @@ namespace GALVONIX
             if (sFileDialog.ShowDialog() != DialogResult.OK) return;
 
             x.SaveDocument(sFileDialog.FileName, DocumentFormat.Doc);
+            x.Options.DocumentSaveOptions.CurrentFileName = sFileDialog.FileName;
             x.Modified = false;
         }
     }

@@ -50,7 +50,8 @@ namespace GALVONIX
             set { _isNew = value; }
         }
         /// <summary>
-        /// An empty owner list means the first notifying save treats every owner as added.
+        /// The owner list is the ticket's stored owners, read at load and kept at each notifying
+        /// save, so a save treats only owners not yet listed as added.
         /// </summary>
         public EditTicketNotesForm()
         {
@@ -73,6 +74,7 @@ namespace GALVONIX
                 {
                     XtraMessageBox.Show("Could not load ticket, ticket record does not exist", AppInfo.GetStringValue4(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     this.Close();
+                    return;
                 }
                 // Bare line feeds become CRLF so the Windows text editors show line breaks.
                 setFieldValue("Ticket Notes", customTableManager.GetTicketNotes(TicketID).Replace("\n", "\r\n"));
@@ -93,6 +95,7 @@ namespace GALVONIX
             {
                 setFieldValue("Ticket Status", customTableManager.GetTicketStatus(TicketID));
                 CustomSubEntity record = (CustomSubEntity)customTableManager.GetServiceRecordByID(TicketID);
+                _contactEmailList = customTableManager.GetValue(customTableManager.cefdSRTicketOwner, record);
                 setFieldValue("Record Creator", record.RecordCreator);
                 // An empty or non-numeric stored duration throws here, which leaves every later
                 // field in this block unset.
@@ -286,9 +289,11 @@ namespace GALVONIX
                     {
                         remainingLabel.Text = hours.ToString("0.##") + " hrs remaining";
                         // Values of half an hour or less, including negative ones, turn the label
-                        // red.
+                        // red; more time gives it back its own colour.
                         if (hours <= 0.5)
                             remainingLabel.ForeColor = Color.Red;
+                        else
+                            remainingLabel.ResetForeColor();
                     }
                     else
                         remainingLabel.Text = "";
@@ -391,6 +396,7 @@ namespace GALVONIX
                             {
                             }
                         }
+                        _contactEmailList = contactEmail;
                     }
                 }
                 if (sender != null)
@@ -573,11 +579,13 @@ namespace GALVONIX
                         {
                             // The fixed temp file name is overwritten on each merge.
                             tempFile = Path.Combine(Path.GetTempPath(), "TicketDocument.doc");
-                            DevExpress.XtraRichEdit.RichEditDocumentServer server = new DevExpress.XtraRichEdit.RichEditDocumentServer();
-                            server.LoadDocumentTemplate(dialog.FileName, DevExpress.XtraRichEdit.DocumentFormat.Doc);
-                            server.BeginUpdate();
-                            server.Options.MailMerge.DataSource = mergeTable;
-                            server.MailMerge(tempFile, DevExpress.XtraRichEdit.DocumentFormat.Doc);
+                            using (DevExpress.XtraRichEdit.RichEditDocumentServer server = new DevExpress.XtraRichEdit.RichEditDocumentServer())
+                            {
+                                server.LoadDocumentTemplate(dialog.FileName, DevExpress.XtraRichEdit.DocumentFormat.Doc);
+                                server.BeginUpdate();
+                                server.Options.MailMerge.DataSource = mergeTable;
+                                server.MailMerge(tempFile, DevExpress.XtraRichEdit.DocumentFormat.Doc);
+                            }
                             List<string> ccList = new List<string>();
                             User[] users = ApplicationHost.ActFramework.Users.Users;
                             string[] ticketUsers = (string[])customTableManager.GetTicketUsers(record.ID);
