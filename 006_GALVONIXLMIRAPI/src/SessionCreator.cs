@@ -84,15 +84,16 @@ namespace GALVONIX.LMIRAPI
                 string lmiLoginUrl = Endpoint + "Auth.asmx/GALVONIX_Auth?pp=" + passPhrase + "&token=" + token;
 
                 byteArray = Encoding.UTF8.GetBytes(lmiLoginUrl);
-                galvonix_request = WebRequest.Create(Endpoint + "AppAPI.asmx/GALVONIX_AppClientConnectionInformation");
+                galvonix_request = WebRequest.Create(Endpoint + "Auth.asmx/GALVONIX_Auth");
                 galvonix_request.Method = "POST";
                 galvonix_request.ContentType = "application/x-www-form-urlencoded";
                 galvonix_request.ContentLength = byteArray.Length;
-                Stream lmiAppLogin = galvonix_request.GetRequestStream();
-                lmiAppLogin.Write(byteArray, 0, byteArray.Length);
-                lmiAppLogin.Close();
+                using (Stream lmiAppLogin = galvonix_request.GetRequestStream())
+                {
+                    lmiAppLogin.Write(byteArray, 0, byteArray.Length);
+                }
                 response = GetResponse(galvonix_request);
-                if (!response.StartsWith("ERROR"))
+                if (response.StartsWith("ERROR"))
                 {
                     LastError = response;
                     hp = false;
@@ -242,12 +243,13 @@ namespace GALVONIX.LMIRAPI
                 galvonix_request.Method = "POST";
                 galvonix_request.ContentType = "application/x-www-form-urlencoded";
                 galvonix_request.ContentLength = byteArray.Length;
-                Stream lmiAppLogin = galvonix_request.GetRequestStream();
-                lmiAppLogin.Write(byteArray, 0, byteArray.Length);
-                lmiAppLogin.Close();
+                using (Stream lmiAppLogin = galvonix_request.GetRequestStream())
+                {
+                    lmiAppLogin.Write(byteArray, 0, byteArray.Length);
+                }
                 #endregion
                 strResponse = GetResponse(galvonix_request);
-                if (strResponse.StartsWith("ERROR"))
+                if (!strResponse.StartsWith("ERROR"))
                 {
                     // The status is the integer between the first and second colons, so "X:123"
                     // gives 123. A response with no colon or a non-numeric part throws, which is
