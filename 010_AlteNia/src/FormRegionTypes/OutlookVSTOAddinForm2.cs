@@ -132,7 +132,7 @@ namespace Keystroke.Utilities.Outlook {
                     // Create returns an open stream that must be closed before WriteAllText can
                     // open the same path.
                     System.IO.File.Create(Logger.logFilePath).Close();
-                    File.WriteAllText(Logger.logFilePath, (("Log File created on " + Logger.filePrefix) + "\n"));
+                    File.WriteAllText(Logger.logFilePath, (("Log File created on " + System.DateTime.Now) + "\n"));
                     this.DeleteOldLogs();
                 }
                 // Appending an empty string changes no content and only checks that the file can

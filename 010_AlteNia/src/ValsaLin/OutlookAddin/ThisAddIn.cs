@@ -65,7 +65,7 @@ namespace ValsaLin.OutlookAddin
                     //The dlls are placed in a directory somewhere in appdata.
                     if (name.Name == "Act.Framework" || name.Name == "ASSEMBLY_NAME_2" || name.Name == "ASSEMBLY_NAME_3")
                     {
-                        filePath = Path.Combine(sWindowsDir, "EllaRenUtil" + name.Name + ".dll");
+                        filePath = Path.Combine(sWindowsDir, "EllaRenUtil" + name.Name);
                         foreach (var dir in Directory.GetDirectories(filePath))
                         {
                             if (IsRequireHttpsResolving(dir))

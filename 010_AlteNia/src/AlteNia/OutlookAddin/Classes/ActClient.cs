@@ -54,7 +54,7 @@ namespace AlteNia.OutlookAddin.Classes
             // The port is read from the per-user settings file on every call, so the desktop
             // program must have written it before any command is sent; a missing file or
             // non-numeric text throws here.
-            TcpClient client = new TcpClient("localhost", GetServerPort());
+            using TcpClient client = new TcpClient("localhost", GetServerPort());
 
             Stream stream = client.GetStream();
 
@@ -97,8 +97,9 @@ namespace AlteNia.OutlookAddin.Classes
 
         public string GetProcessOwner(int processId)
         {
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Process WHERE ProcessID = " + processId);
-            foreach (ManagementObject obj in searcher.Get())
+            using ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Process WHERE ProcessID = " + processId);
+            using ManagementObjectCollection processes = searcher.Get();
+            foreach (ManagementObject obj in processes)
             {
                 string[] argList = new string[] { string.Empty, string.Empty };
                 // A non-zero return means the owner could not be read for this process, so the
@@ -175,11 +176,11 @@ namespace AlteNia.OutlookAddin.Classes
 
         public ContactList LookupContactsByEmail(List<string> emails)
         {
-            CriteriaColumn nameCritColumn = act.Lookups.GetCriteriaColumn(nameField);
+            CriteriaColumn emailCritColumn = act.Lookups.GetCriteriaColumn(emailField);
             List<Criteria> criteriaList = new List<Criteria>();
             foreach (string email in emails)
             {
-                criteriaList.Add(new Criteria(LogicalOperator.Or, 0, 0, nameCritColumn, OperatorEnum.EqualTo, email));
+                criteriaList.Add(new Criteria(LogicalOperator.Or, 0, 0, emailCritColumn, OperatorEnum.EqualTo, email));
             }
             // The last criterion must end the chain with no logical operator; an empty email list
             // has no last element and throws here.
