@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -9,6 +10,7 @@ using Act.Framework;
 using Act.Framework.Contacts;
 using Act.UI;
 using AlteNia.OutlookAddin;
+using AlteNia.OutlookAddin.Classes;
 using GALVONIX.Lic;
 using GALVONIX.Server;
 using Microsoft.Office.Core;
@@ -39,6 +41,7 @@ namespace GALVONIX.Tests
                 {
                     new { Name = "Contact" }, new { Name = "param_firstName", Column = "FirstName" },
                     new { Name = "param_lastName", Column = "LastName" }, new { Name = "param_email", Column = "Email", Type = "Email" },
+                    new { Name = "LOOKUP_NAME_FIELD_NAME", Column = "Contact" }, new { Name = "Email", Column = "Email", Type = "Email" },
                 },
                 Contacts = new[] { person(Ann, "Ann", "Owner", "ann@help.example"), person(Carl, "Carl", "Client", "carl@acme.example"), person(Cora, "Cora", "Client", "cora@acme.example") },
             };
@@ -176,6 +179,42 @@ namespace GALVONIX.Tests
             Assert.Equal(new[] { "Ann Owner", "Carl Client" }, listed);
             Assert.Equal(new[] { "Carl Client", "Cora Client" }, found);
             Assert.Equal(Cora, picker.Contact.ID);
+        }
+
+        [Fact]
+        public void ClientLooksUpTheContactsOfTheAddresses()
+        {
+            var framework = new ActFramework();
+            framework.LogOn(Database, "ann", "pw");
+
+            ContactList found = new ActClient(framework).LookupContactsByEmail(new[] { "carl@acme.example", "cora@acme.example" }.ToList());
+
+            Assert.Equal(new[] { "Carl Client", "Cora Client" }, found.Select(c => c.ToString()).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void ExchangeSenderGivesTheirOwnAddress()
+        {
+            Ribbon1 r = ribbon.Value;
+            Func<Outlook.MailItem, string> address = mail => (string)typeof(Ribbon1).GetMethod("getSenderEmailAddress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(r, new object[] { mail });
+            Mail.GetNamespace("MAPI").ExchangeUsers.Add(new Outlook.ExchangeUser { Name = "Carl Client", PrimarySmtpAddress = "carl@other.example" });
+            var carl = new Outlook.ExchangeUser { Name = "Carl Client", PrimarySmtpAddress = "carl@acme.example" };
+
+            Assert.Equal("carl@acme.example", address(new Outlook.MailItem { SenderName = "Carl Client", SenderEmailType = "EX", SenderEmailAddress = "/o=Acme/cn=carl", Sender = new Outlook.AddressEntry(carl) }));
+            Assert.Equal("/o=Acme/cn=sales", address(new Outlook.MailItem { SenderName = "Sales", SenderEmailType = "EX", SenderEmailAddress = "/o=Acme/cn=sales", Sender = new Outlook.AddressEntry(null) }));
+        }
+
+        [Fact]
+        public void FrameworkAssemblyIsLoadedFromItsFolderUnderAppData()
+        {
+            _ = ribbon.Value; // the add-in's resolver is hooked when it builds its ribbon
+            string folder = Path.Combine(Environment.GetEnvironmentVariable("APPDATA"), "EllaRenUtilAct.Framework", "20.0");
+            Directory.CreateDirectory(folder);
+            AssemblyBuilder framework = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Act.Framework"), AssemblyBuilderAccess.Save, folder);
+            framework.DefineDynamicModule("Act.Framework", "Act.Framework.dll");
+            framework.Save("Act.Framework.dll");
+
+            Assert.Equal(Path.Combine(folder, "Act.Framework.dll"), Assembly.Load("Act.Framework").Location);
         }
 
         // Runs show (which shows the contact picker modally) and drives the picker once it is up;

@@ -100,7 +100,7 @@ namespace Host
         static Outlook.MailItem[] SampleMails()
         {
             var fromCustomer = new Outlook.MailItem { SenderName = "Dana Reyes", SenderEmailAddress = "dana.reyes@northwind.example", Subject = "Printer on floor 2 jams again", To = "morgan.hale@example.com" };
-            var fromColleague = new Outlook.MailItem { SenderName = "Robin Vance", SenderEmailType = "EX", SenderEmailAddress = "/o=Example/ou=Exchange/cn=Recipients/cn=rvance", Subject = "Re: Printer on floor 2", To = "dana.reyes@northwind.example; morgan.hale@example.com" };
+            var fromColleague = new Outlook.MailItem { SenderName = "Robin Vance", SenderEmailType = "EX", SenderEmailAddress = "/o=Example/ou=Exchange/cn=Recipients/cn=rvance", Sender = new Outlook.AddressEntry(new Outlook.ExchangeUser { Name = "Robin Vance", PrimarySmtpAddress = "robin.vance@example.com" }), Subject = "Re: Printer on floor 2", To = "dana.reyes@northwind.example; morgan.hale@example.com" };
             var fromStranger = new Outlook.MailItem { SenderName = "Pat Quinn", SenderEmailAddress = "pat.quinn@contoso.example", Subject = "Quote request", To = "morgan.hale@example.com" };
             return new[] { fromCustomer, fromColleague, fromStranger };
         }

@@ -148,6 +148,7 @@ namespace Microsoft.Office.Interop.Outlook
         public string SenderName { get; set; }
         public string SenderEmailAddress { get; set; }
         public string SenderEmailType { get; set; } = "SMTP";
+        public AddressEntry Sender { get; set; }
         public bool Displayed { get; private set; }
 
         // The To and CC lines are the recipients of that type, as in the client.
@@ -158,7 +159,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public object Copy()
         {
-            MailItem copy = new MailItem { Subject = Subject, SenderName = SenderName, SenderEmailAddress = SenderEmailAddress, SenderEmailType = SenderEmailType };
+            MailItem copy = new MailItem { Subject = Subject, SenderName = SenderName, SenderEmailAddress = SenderEmailAddress, SenderEmailType = SenderEmailType, Sender = Sender };
             foreach (Recipient r in Recipients)
                 copy.Recipients.Add(r.Address).Type = r.Type;
             return copy;

@@ -44,6 +44,7 @@ namespace ValsaLin.OutlookAddin
         ConfigurationItem objec;
         ActFramework nb;
         LoaderForm frm;
+        readonly AutoResetEvent loaderShown = new AutoResetEvent(false);
 
         /// <summary>
         /// The AssemblyResolve handler is hooked before InitializeAsync so that loads triggered
@@ -140,7 +141,7 @@ namespace ValsaLin.OutlookAddin
             {
                 Outlook.Selection selection = (Globals.ThisAddIn.Application as Outlook.Application).ActiveExplorer().Selection;
                 List<string> emailList = new List<String>();
-                LookupContactsForm contacts = new LookupContactsForm();
+                using LookupContactsForm contacts = new LookupContactsForm();
                 // Only the first selected item is used; with nothing selected the button does
                 // nothing.
                 if (selection.Count <= 0)
@@ -291,18 +292,16 @@ namespace ValsaLin.OutlookAddin
 
         /// <summary>
         /// Exchange senders ("EX") have an Exchange-style address in SenderEmailAddress, so the
-        /// primary SMTP address is resolved through the address book by the sender name; other
-        /// senders use the address as it stands.
+        /// primary SMTP address is taken from the sender's own address entry when it is an Exchange
+        /// user; other senders use the address as it stands.
         /// </summary>
         private string getSenderEmailAddress(Outlook.MailItem mail)
         {
             string toAddress = "";
-            Outlook.NameSpace outlookNameSpace = (Globals.ThisAddIn.Application as Outlook.Application).GetNamespace("MAPI");
             if (mail.SenderEmailType.ToUpper().Equals("EX"))
             {
-                Outlook.Recipient recip = outlookNameSpace.CreateRecipient(mail.SenderName);
-                Outlook.ExchangeUser exchangeUser = recip.AddressEntry.GetExchangeUser();
-                toAddress = exchangeUser.PrimarySmtpAddress;
+                Outlook.ExchangeUser exchangeUser = mail.Sender?.GetExchangeUser();
+                toAddress = exchangeUser != null ? exchangeUser.PrimarySmtpAddress : mail.SenderEmailAddress;
             }
             else
             {
@@ -404,10 +403,11 @@ namespace ValsaLin.OutlookAddin
             {
                 System.Threading.Thread thred = new System.Threading.Thread(new System.Threading.ThreadStart(runLoadingThread));
                 thred.Start();
+                // Waits until the new thread has assigned frm and loaded it, so the caller's SetText
+                // acts on it.
+                loaderShown.WaitOne();
             }
             catch { }
-            // Gives the new thread time to assign frm before the caller uses SetText on it.
-            Thread.Sleep(100);
         }
 
         #endregion
@@ -447,6 +447,7 @@ namespace ValsaLin.OutlookAddin
         private void runLoadingThread()
         {
             frm = new LoaderForm();
+            frm.Load += delegate { loaderShown.Set(); };
             frm.ShowDialog();
         }
         private static bool DirectoryHasFiles(string directory)
