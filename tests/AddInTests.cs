@@ -197,7 +197,6 @@ namespace GALVONIX.Tests
         {
             Ribbon1 r = ribbon.Value;
             Func<Outlook.MailItem, string> address = mail => (string)typeof(Ribbon1).GetMethod("getSenderEmailAddress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(r, new object[] { mail });
-            Mail.GetNamespace("MAPI").ExchangeUsers.Add(new Outlook.ExchangeUser { Name = "Carl Client", PrimarySmtpAddress = "carl@other.example" });
             var carl = new Outlook.ExchangeUser { Name = "Carl Client", PrimarySmtpAddress = "carl@acme.example" };
 
             Assert.Equal("carl@acme.example", address(new Outlook.MailItem { SenderName = "Carl Client", SenderEmailType = "EX", SenderEmailAddress = "/o=Acme/cn=carl", Sender = new Outlook.AddressEntry(carl) }));

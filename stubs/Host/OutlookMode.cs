@@ -41,7 +41,6 @@ namespace Host
 
             var services = new Services();
             Outlook.Application outlook = services.Outlook;
-            outlook.GetNamespace("MAPI").ExchangeUsers.Add(new Outlook.ExchangeUser { Name = "Robin Vance", PrimarySmtpAddress = "robin.vance@example.com" });
             var addIn = new ValsaLin.OutlookAddin.ThisAddIn(new Microsoft.Office.Tools.Outlook.Factory(), services);
             addIn.Start();
             IRibbonExtensibility ribbon = addIn.RequestRibbon();

@@ -19,14 +19,11 @@ namespace Microsoft.Office.Interop.Outlook
     public class Application
     {
         private readonly Explorer explorer = new Explorer();
-        private readonly NameSpace session = new NameSpace();
 
         public string Version { get; set; } = "16.0.0.0";
 
         public Explorer ActiveExplorer() { return explorer; }
 
-        // The stand-in has one namespace ("MAPI"), whatever the name asked.
-        public NameSpace GetNamespace(string type) { return session; }
     }
 
     public class Explorer
@@ -52,17 +49,6 @@ namespace Microsoft.Office.Interop.Outlook
         public void Clear() { items.Clear(); }
 
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
-    }
-
-    // The address book: exchange users found by name.
-    public class NameSpace
-    {
-        public List<ExchangeUser> ExchangeUsers { get; } = new List<ExchangeUser>();
-
-        public Recipient CreateRecipient(string recipientName)
-        {
-            return new Recipient(recipientName) { AddressEntry = new AddressEntry(ExchangeUsers.FirstOrDefault(u => u.Name == recipientName)) };
-        }
     }
 
     public class AddressEntry
@@ -92,7 +78,6 @@ namespace Microsoft.Office.Interop.Outlook
         public string Address { get; set; }
         public int Type { get; set; } = (int)OlMailRecipientType.olTo;
         public PropertyAccessor PropertyAccessor { get; }
-        public AddressEntry AddressEntry { get; set; }
     }
 
     // A recipient's properties: those set, else its address (the only one the stand-in keeps).
