@@ -41,8 +41,9 @@ namespace GALVONIX.Tests
             Assert.Equal("back at 10:30", mine.Message);
             Assert.Equal(new DateTime(2020, 10, 20, 10, 30, 0), mine.LastUpdated);
 
+            // The update need not carry the passcode: the client puts its own on.
             mine.Available = false;
-            status.PutApiObject(new ApiObject { Passcode = Passcode, StatusItem = mine });
+            status.PutApiObject(new ApiObject { StatusItem = mine });
 
             Assert.False(status.GetStatusItems().Single().Available);
         }

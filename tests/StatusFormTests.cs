@@ -1,6 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Act.UI;
@@ -228,12 +232,64 @@ namespace GALVONIX.Tests
         }
 
         [Fact]
-        public void FailedBroadcastPollIsNotRethrownOnTheUiThread()
+        public void FailedBroadcastPollIsNotRethrownOnTheUiThreadAndPollingGoesOn()
         {
             StatusForm statusForm = ShowStatusForm();
 
             statusForm.GetType().GetMethod("statusUpdateComplete", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(statusForm, new object[] { null, new System.ComponentModel.RunWorkerCompletedEventArgs(null, new System.Net.WebException(), false) });
+                .Invoke(statusForm, new object[] { null, new RunWorkerCompletedEventArgs(null, new WebException(), false) });
+
+            // The service goes away and the poll starts again: it fails, and waits for the next.
+            server.Dispose();
+            statusForm.GetType().GetMethod("InitializeBackgroundWorker", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(statusForm, null);
+            var poll = (BackgroundWorker)typeof(StatusForm).GetField("bgInitConnection", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.False(PumpUntil(() => !poll.IsBusy, 2));
+        }
+
+        [Fact]
+        public void UsersNewEntryIsRegisteredOnceWhenTheServiceDoesNotListIt()
+        {
+            // A service that lists no entries and takes the first update without keeping it; any
+            // further update fails.
+            int puts = 0;
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            var service = new HttpListener();
+            service.Prefixes.Add(url);
+            service.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = service.GetContext();
+                        if (context.Request.HttpMethod != "GET" && Interlocked.Increment(ref puts) > 1)
+                            context.Response.StatusCode = 500;
+                        byte[] body = Encoding.UTF8.GetBytes("{\"IsValid\":true,\"Details\":\"\",\"StatusItems\":[],\"BroadcastItemList\":[]}");
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                var statusForm = new StatusForm { GlobalConfig = new GlobalConfig.ConfigurationItem { TicketWebAPIURL = url, TicketWebAPIPasscode = Passcode } };
+                form = statusForm;
+                statusForm.Show();
+
+                Assert.Equal(1, puts);
+                Assert.Equal("ann", Field<StatusItem>(statusForm, "currentStatus").Username);
+            }
+            finally
+            {
+                service.Close();
+            }
         }
 
         [Fact]

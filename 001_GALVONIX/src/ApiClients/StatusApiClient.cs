@@ -245,8 +245,9 @@ namespace ApiClients
 
             String jsonReq = "";
 
-            // Unlike SendApiObject, this method does not set the passcode; the object is sent as
-            // the caller left it.
+            // As in SendApiObject, the client's passcode replaces whatever the caller put on the
+            // object before it is serialized.
+            apiObject.Passcode = passcode;
             jsonReq = JsonConvert.SerializeObject(apiObject);
 
             byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(jsonReq);

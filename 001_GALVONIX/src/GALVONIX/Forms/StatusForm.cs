@@ -129,7 +129,16 @@ namespace GALVONIX.Forms
                 // Broadcasts are fetched only while the current user is available.
                 if (currentStatus.Available)
                 {
-                    StatusAPIResult webAPIResult = (StatusAPIResult)webAPIClient.GetStatus();
+                    StatusAPIResult webAPIResult = null;
+                    // A failed poll, such as during a network outage, finds nothing, so polling
+                    // goes on after the usual wait.
+                    try
+                    {
+                        webAPIResult = (StatusAPIResult)webAPIClient.GetStatus();
+                    }
+                    catch
+                    {
+                    }
                     if (webAPIResult != null)
                     {
                         foreach (BroadcastItem item in webAPIResult.BroadcastItemList)
@@ -227,7 +236,8 @@ namespace GALVONIX.Forms
             else
             {
                 // No entry exists for this user yet, so one is registered as available and the
-                // list is fetched again. The recursion ends once the service returns that entry.
+                // list is fetched again. The registered entry is kept as the user's own, so the
+                // recursion ends there even when the service does not return it.
                 ApiObject webAPISendObject = new ApiObject();
                 webAPISendObject.IsNew = true;
                 webAPISendObject.Passcode = this.GlobalConfig.TicketWebAPIPasscode;
@@ -236,6 +246,7 @@ namespace GALVONIX.Forms
                 webAPISendObject.StatusItem.LastUpdated = DateTime.UtcNow;
                 webAPISendObject.StatusItem.Username = this.username;
                 webAPIClient.PutApiObject(webAPISendObject);
+                this.currentStatus = webAPISendObject.StatusItem;
                 ReloadStatusListUI();
             }
         }
