@@ -1,8 +1,10 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -65,16 +67,27 @@ namespace GALVONIX.Tests
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             });
+            // The served version is read the same under a culture with a decimal comma.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
             {
                 bool result = new Updater("app", "upd.exe", "dest").CheckForUpdates("http://127.0.0.1:" + port + "/version.txt", (decimal)current);
                 Assert.Equal(expected, result);
+                Assert.Equal(versionFile, File.ReadAllText(Path.Combine(AppData, "GALVONIX", "AbsenceManagerVersion.txt")));
             }
             finally
             {
+                Thread.CurrentThread.CurrentCulture = culture;
                 serve.Wait(5000);
                 listener.Stop();
             }
+        }
+
+        [Fact]
+        public void UpdateStartsTheUpdaterWhenNoAppsAreGivenToStartOrClose()
+        {
+            new Updater("app", "/bin/true", "dest").Update();
         }
     }
 }

@@ -19,6 +19,8 @@ namespace GALVONIX
 			ApplicationName = apName;
 			UpdaterFilePath = updFilePath;
 			DestinationFolder = destFolder;
+			AppsToStart = new List<string>();
+			AppsToClose = new List<string>();
 		}
 		public Updater(string apName, string updFilePath, string destFolder, List<string> apStart, List<string> apClose)
 		{
@@ -48,7 +50,7 @@ namespace GALVONIX
 				string[] loadedFile = File.ReadAllLines(folderName + verName, System.Text.Encoding.Default);
 				string versionLine = loadedFile[0].Trim();
 				VersionNbr = loadedFile[1].Trim();
-				decimal actVersionNew = decimal.Parse(versionLine);
+				decimal actVersionNew = decimal.Parse(versionLine, System.Globalization.CultureInfo.InvariantCulture);
 				if (actVersion < actVersionNew)
 				{
 					return true;
@@ -70,7 +72,7 @@ namespace GALVONIX
 				throw new Exception("Updater at " + UpdaterFilePath + " was not found");
 			}
 			string startAppsPars = "";
-			// Both lists must be set, which the three-argument constructor does not do.
+			// Both lists must be set; the three-argument constructor leaves them empty.
 			for (int i = 0; i < AppsToStart.Count; i++)
 			{
 				startAppsPars += AppsToStart[i].Trim();
