@@ -369,10 +369,15 @@ namespace GALVONIX.Tests
             Assert.Equal(0, templates);
         }
 
-        [Fact]
-        public void NewUsersListOnTheSampleDatabaseShowsTheDefaultColumns()
+        // A new user has no column configuration; an unreadable one gives the same columns.
+        [Theory]
+        [InlineData(null)]
+        [InlineData("{\"TicketFieldNames\":[")]
+        public void NewUsersListOnTheSampleDatabaseShowsTheDefaultColumns(string columnConfig)
         {
             File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\colconfig.json");
+            if (columnConfig != null)
+                File.WriteAllText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\colconfig.json", columnConfig);
             app.LogOn("ActSample", "mhale", "");
 
             Open();

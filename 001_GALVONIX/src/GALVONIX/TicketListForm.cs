@@ -73,7 +73,7 @@ namespace GALVONIX
         void this_Load(object sender, EventArgs e)
         {
             // If loading or seeding the column configuration throws, the error is swallowed and
-            // _m_Fields keeps its previous value, which is null on first load.
+            // the default columns are shown.
             try
             {
                 var x = new ColumnConfigurationManager().LoadConfig();
@@ -87,7 +87,9 @@ namespace GALVONIX
             }
             catch
             {
-                // ignore
+                var x = new ColumnConfigurationItem { };
+                x.Seed();
+                _m_Fields = x.TicketFieldNames;
             }
 
             grdRows.Cursor = Cursors.Hand;
