@@ -287,6 +287,18 @@ namespace GALVONIX.Tests
         }
 
         [Fact]
+        public void TicketFieldWithoutADescriptorKeepsTheDefaultEditor()
+        {
+            using (var layout = new DataLayoutControl { DataSource = new System.Data.DataTable { Columns = { "Incident Description" } } })
+            {
+                layout.FieldRetrieving += (s, e) => FieldLayout.FieldEditorBinder.ApplyFieldEditorType(s, e, app.ActFramework, app.ActFramework.Fields.GetFields(tables.cedSupportCustomTable), tables.GetServiceFields());
+                layout.RetrieveFields();
+
+                Assert.IsType<DevExpress.XtraEditors.TextEdit>(((LayoutControlItem)layout.Items.Last()).Control);
+            }
+        }
+
+        [Fact]
         public void StopwatchTimesIntoItsField()
         {
             var stopwatch = new StopwatchControl { EditValue = 1.5m };

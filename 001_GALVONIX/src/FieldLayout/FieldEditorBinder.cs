@@ -170,8 +170,9 @@ namespace FieldLayout
                 case (FieldDataType)6:
                 case (FieldDataType)16:
                     // Only fields that carry a pick list attribute get a custom editor here; plain
-                    // text or numeric fields of these types keep the default editor.
-                    if (fieldDescriptor.Attributes.Contains((FieldProperty)7))
+                    // text or numeric fields of these types, and fields without a descriptor, keep
+                    // the default editor.
+                    if (fieldDescriptor != null && fieldDescriptor.Attributes.Contains((FieldProperty)7))
                     {
                         PickListAttribute pickListAttribute = (PickListAttribute)fieldDescriptor.Attributes[(FieldProperty)7];
                         if (pickListAttribute.PickListID != Guid.Empty)

@@ -94,9 +94,11 @@ namespace GALVONIX
                 setFieldValue("Ticket Status", customTableManager.GetTicketStatus(TicketID));
                 CustomSubEntity record = (CustomSubEntity)customTableManager.GetServiceRecordByID(TicketID);
                 setFieldValue("Record Creator", record.RecordCreator);
-                // An empty or non-numeric stored duration throws here, which leaves every later
-                // field in this block unset.
-                setFieldValue("Incident Duration", Decimal.Parse((string)customTableManager.GetValue(customTableManager.cefdSRIncidentDuration, record)));
+                // An empty or non-numeric stored duration shows as 0, so the later fields in this
+                // block are still set.
+                decimal duration;
+                Decimal.TryParse((string)customTableManager.GetValue(customTableManager.cefdSRIncidentDuration, record), out duration);
+                setFieldValue("Incident Duration", duration);
                 setFieldValue("Incident Description", customTableManager.GetValue(customTableManager.cefdSRIncidentDescription, record));
                 setFieldValue("Ticket Owner", customTableManager.GetValue(customTableManager.cefdSRTicketOwner, record));
                 setFieldValue("Category", customTableManager.GetValue(customTableManager.cefdSRCategory, record));
