@@ -156,6 +156,39 @@ namespace GALVONIX.Tests
         }
 
         [Fact]
+        public void OpenRefusesAFileNameThatDoesNotExist()
+        {
+            var form = new MailMergeForm(TemplatesWithLetter()) { DataSource = MergeTableOf(T101) };
+            bool refused = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                // The dialog's message is closed, then the dialog is cancelled.
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                if (box != null)
+                {
+                    refused = true;
+                    box.Close();
+                }
+                else if (refused && dialog != null)
+                {
+                    timer.Dispose();
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+                }
+            };
+
+            ShowDriven(form, () =>
+            {
+                timer.Start();
+                AnswerFileDialog("missing.doc");
+                ((Button)form.Controls["buttonsPanel"].Controls["openButton"]).PerformClick();
+            });
+
+            Assert.True(refused);
+        }
+
+        [Fact]
         public void OutlookManagerShowsTheMailItemWithItsRecipientsAndSubject()
         {
             var item = new MailItem();

@@ -74,7 +74,7 @@ namespace GALVONIX
             OpenFileDialog sFileDialog = new OpenFileDialog()
             {
                 Filter = "Word (.doc)|*.doc|All files|*.*",
-                CheckFileExists = false,
+                CheckFileExists = true,
                 CheckPathExists = true,
                 DereferenceLinks = true,
                 ValidateNames = true,
