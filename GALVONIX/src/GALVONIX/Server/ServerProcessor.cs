@@ -70,9 +70,9 @@ namespace GALVONIX.Server
 
         private void ListenRequest()
         {
-            Byte[] bytes = default(Byte[]);
-            Int32 numBytes = default(Int32);
-            ActDataObject dataObj = default(ActDataObject);
+            byte[] bytes;
+            int numBytes;
+            ActDataObject dataObj;
 
             try
             {
@@ -112,7 +112,7 @@ namespace GALVONIX.Server
                                 break;
                             message.Append(Encoding.ASCII.GetString(bytes, 0, numBytes));
                         }
-                        dataObj = (ActDataObject)DataProcessor.DeserializeData(message.ToString());
+                        dataObj = DataProcessor.DeserializeData(message.ToString());
 
                         client.Close();
                         Process_Request(dataObj);
@@ -145,13 +145,13 @@ namespace GALVONIX.Server
                         case CommandType.Quit:
                             return;
                         case CommandType.Normal:
-                            application.Invoke(new MethodInvoker(() => Show_Form((string)((object[])data.Args)[0])));
+                            application.Invoke(new MethodInvoker(() => Show_Form(data.Args[0])));
                             break;
                         case CommandType.GetID:
-                            application.Invoke(new MethodInvoker(() => GetContacts((string[])data.Args)));
+                            application.Invoke(new MethodInvoker(() => GetContacts(data.Args)));
                             break;
                         case CommandType.GetNum:
-                            application.Invoke(new MethodInvoker(() => OpenContact((string[])data.Args)));
+                            application.Invoke(new MethodInvoker(() => OpenContact(data.Args)));
                             break;
                     }
                 }
@@ -179,7 +179,7 @@ namespace GALVONIX.Server
         private void Show_Form(string arg)
         {
             var gid = Guid.Parse(arg);
-            var contact = (Contact)application.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], new Guid[] { gid })[0];
+            var contact = application.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], new Guid[] { gid })[0];
 
             application.UIContactManager.ShowContact(contact);
             application.UIContactManager.ShowDetailView();
