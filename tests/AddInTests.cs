@@ -125,7 +125,7 @@ namespace GALVONIX.Tests
             int ticketWindows = 0;
             var server = new ServerProcessor(app);
             // StartServer stops at the licence check; this is what it runs after the check.
-            typeof(ServerProcessor).GetField("countCallback", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(server, new Func<int>(() => ++ticketWindows));
+            typeof(ServerProcessor).GetField("ticketWindowCallback", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(server, new Func<int>(() => ++ticketWindows));
             new Thread(() => typeof(ServerProcessor).GetMethod("ListenRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(server, null)).Start();
             string portFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\GALVONIX.ACTSupport.addInSettings.txt";
             Assert.True(PumpUntil(() => server.Port != 0 && File.Exists(portFile) && File.ReadAllText(portFile) == server.Port.ToString()));

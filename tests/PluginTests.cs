@@ -115,7 +115,7 @@ namespace GALVONIX.Tests
             SetField("_server", server);
             server.StartServer(plugin.ShowTicketWindow);
             File.Delete(PortFile);
-            typeof(ServerProcessor).GetField("countCallback", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(server, new Func<int>(plugin.ShowTicketWindow));
+            typeof(ServerProcessor).GetField("ticketWindowCallback", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(server, new Func<int>(plugin.ShowTicketWindow));
             listener = new Thread(() => typeof(ServerProcessor).GetMethod("ListenRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(server, null));
             listener.Start();
             Assert.True(PumpUntil(() => File.Exists(PortFile)));

@@ -33,7 +33,7 @@ namespace GALVONIX.Tests
             var server = new ServerProcessor(app);
             File.Delete(PortFile);
             // StartServer stops at the licence check; this is what it runs after the check.
-            typeof(ServerProcessor).GetField("countCallback", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(server, new Func<int>(() => ++ticketWindows));
+            typeof(ServerProcessor).GetField("ticketWindowCallback", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(server, new Func<int>(() => ++ticketWindows));
             var listener = new Thread(() => typeof(ServerProcessor).GetMethod("ListenRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(server, null));
             listener.Start();
             try

@@ -23,7 +23,7 @@ namespace GALVONIX.Server
         private Thread listenerThread;
         private bool isRunning;
         private TcpListener listener;
-        private Func<int> countCallback;
+        private Func<int> ticketWindowCallback;
         private bool disposed;
 
         public int Port
@@ -52,14 +52,14 @@ namespace GALVONIX.Server
             isRunning = true;
         }
 
-        public void StartServer(Func<int> count)
+        public void StartServer(Func<int> showTicketWindow)
         {
             try
             {
                 if (!QLicenseManager.GetInstance.IsLicenseActivated())
                     return;
 
-                countCallback = count;
+                ticketWindowCallback = showTicketWindow;
                 listenerThread = new Thread(ListenRequest);
                 listenerThread.Start();
             }
@@ -77,14 +77,14 @@ namespace GALVONIX.Server
             try
             {
                 var localAddr = IPAddress.Parse(IP);
-                for (int j = 47000; j < 65536; j++)
+                for (int candidatePort = 47000; candidatePort < 65536; candidatePort++)
                 {
                     try
                     {
                         listener = null;
-                        listener = new TcpListener(localAddr, j);
+                        listener = new TcpListener(localAddr, candidatePort);
                         listener.Start();
-                        Port = j;
+                        Port = candidatePort;
                         break;
                     }
                     catch
@@ -115,7 +115,7 @@ namespace GALVONIX.Server
                         dataObj = DataProcessor.DeserializeData(message.ToString());
 
                         client.Close();
-                        Process_Request(dataObj);
+                        ProcessRequest(dataObj);
                     }
                     catch
                     {
@@ -128,7 +128,7 @@ namespace GALVONIX.Server
             }
         }
 
-        private void Process_Request(ActDataObject data)
+        private void ProcessRequest(ActDataObject data)
         {
             try
             {
@@ -145,10 +145,10 @@ namespace GALVONIX.Server
                         case CommandType.Quit:
                             return;
                         case CommandType.Normal:
-                            application.Invoke(new MethodInvoker(() => Show_Form(data.Args[0])));
+                            application.Invoke(new MethodInvoker(() => ShowContact(data.Args[0])));
                             break;
                         case CommandType.GetID:
-                            application.Invoke(new MethodInvoker(() => GetContacts(data.Args)));
+                            application.Invoke(new MethodInvoker(() => ShowContactList(data.Args)));
                             break;
                         case CommandType.GetNum:
                             application.Invoke(new MethodInvoker(() => OpenContact(data.Args)));
@@ -163,11 +163,11 @@ namespace GALVONIX.Server
 
         private void OpenContact(string[] args)
         {
-            Show_Form(args[0]);
-            countCallback();
+            ShowContact(args[0]);
+            ticketWindowCallback();
         }
 
-        private void GetContacts(string[] args)
+        private void ShowContactList(string[] args)
         {
             var guids = args.Select(x => Guid.Parse(x)).ToArray();
             var contactList = application.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], guids);
@@ -176,10 +176,10 @@ namespace GALVONIX.Server
             application.Show();
         }
 
-        private void Show_Form(string arg)
+        private void ShowContact(string contactId)
         {
-            var gid = Guid.Parse(arg);
-            var contact = application.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], new Guid[] { gid })[0];
+            var id = Guid.Parse(contactId);
+            var contact = application.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], new Guid[] { id })[0];
 
             application.UIContactManager.ShowContact(contact);
             application.UIContactManager.ShowDetailView();
