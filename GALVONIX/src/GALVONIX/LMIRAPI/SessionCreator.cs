@@ -44,7 +44,7 @@ namespace GALVONIX.LMIRAPI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SessionCreator(string passPhrase, string token)
         {
-            // The credentials are kept so that AuthenticateApi can sign in again later without the
+            // The credentials are kept so that EnsureAuthenticated can sign in again later without the
             // caller supplying them.
             _passPhrase = passPhrase;
             _token = token;
@@ -67,11 +67,11 @@ namespace GALVONIX.LMIRAPI
         [MethodImpl(MethodImplOptions.NoInlining)]
         bool ApiAuthenticate(string passPhrase, string token)
         {
-            bool hp;
+            bool authenticated;
             byte[] byteArray;
-            WebRequest galvonix_request;
+            WebRequest request;
             string response;
-            int commaIndex;
+            int colonIndex;
             // The licence is checked before any network call. This path returns false without
             // setting LastError, so the constructor's message then ends with empty error text.
             if (!QLicenseManager.GetInstance.IsLicenseActivated())
@@ -84,30 +84,30 @@ namespace GALVONIX.LMIRAPI
                 string lmiLoginUrl = Endpoint + "Auth.asmx/GALVONIX_Auth?pp=" + passPhrase + "&token=" + token;
 
                 byteArray = Encoding.UTF8.GetBytes(lmiLoginUrl);
-                galvonix_request = WebRequest.Create(Endpoint + "Auth.asmx/GALVONIX_Auth");
-                galvonix_request.Method = "POST";
-                galvonix_request.ContentType = "application/x-www-form-urlencoded";
-                galvonix_request.ContentLength = byteArray.Length;
-                using (Stream lmiAppLogin = galvonix_request.GetRequestStream())
+                request = WebRequest.Create(Endpoint + "Auth.asmx/GALVONIX_Auth");
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentLength = byteArray.Length;
+                using (Stream requestStream = request.GetRequestStream())
                 {
-                    lmiAppLogin.Write(byteArray, 0, byteArray.Length);
+                    requestStream.Write(byteArray, 0, byteArray.Length);
                 }
-                response = GetResponse(galvonix_request);
+                response = GetResponse(request);
                 if (response.StartsWith("ERROR"))
                 {
                     LastError = response;
-                    hp = false;
+                    authenticated = false;
                 }
                 else
                 {
                     // The session token is the text after the last colon, so "X:abc" gives "abc".
                     // With no colon, LastIndexOf returns -1 and the whole response is taken.
-                    commaIndex = response.LastIndexOf(':');
-                    _sessionToken = response.Substring(commaIndex + 1, response.Length - commaIndex - 1);
+                    colonIndex = response.LastIndexOf(':');
+                    _sessionToken = response.Substring(colonIndex + 1, response.Length - colonIndex - 1);
                     // The time is only recorded on success. After a failure it keeps its earlier
-                    // value, so the next AuthenticateApi call tries again.
+                    // value, so the next EnsureAuthenticated call tries again.
                     _lastCheck = DateTime.Now;
-                    hp = true;
+                    authenticated = true;
                 }
             }
             catch (Exception ex)
@@ -116,7 +116,7 @@ namespace GALVONIX.LMIRAPI
                 return false;
             }
 
-            return hp;
+            return authenticated;
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace GALVONIX.LMIRAPI
         /// </summary>
         /// <returns>None</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void AuthenticateApi()
+        void EnsureAuthenticated()
         {
             try
             {
@@ -148,15 +148,15 @@ namespace GALVONIX.LMIRAPI
         /// This method is passed a WebRequest, the response is generated and
         /// returned from the API as per the WebRequest type
         /// </summary>
-        /// <param name="method">The type of web request that is to be executed</param>
+        /// <param name="request">The type of web request that is to be executed</param>
         /// <returns>The body of the response, or an empty string when there is no HTTP response</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        string GetResponse(WebRequest method)
+        string GetResponse(WebRequest request)
         {
             string result = "";
             // A non-success HTTP status makes GetResponse throw a WebException before the try
             // block. It reaches the caller, whose catch turns it into LastError.
-            HttpWebResponse httpResponse = method.GetResponse() as HttpWebResponse;
+            HttpWebResponse httpResponse = request.GetResponse() as HttpWebResponse;
             try
             {
                 // A response that is not an HttpWebResponse yields an empty string.
@@ -200,7 +200,7 @@ namespace GALVONIX.LMIRAPI
         public int GenerateNewCode(string email, string request_email, string newsession, string chatuser, string customerName, string customerEmail, string customerPhone, string ipaddress, bool tab, bool reactivate, bool pickup, bool createSupportCase)
         {
             byte[] byteArray;
-            WebRequest galvonix_request;
+            WebRequest request;
             string strResponse;
             int status;
             if (!QLicenseManager.GetInstance.IsLicenseActivated())
@@ -211,7 +211,7 @@ namespace GALVONIX.LMIRAPI
 
             try
             {
-                this.AuthenticateApi();
+                this.EnsureAuthenticated();
                 // The orgid parameter is sent with an empty value.
                 string LMIURLparams = Endpoint + "AppAPI.asmx/GALVONIX_CreateCodeWithOrgId?token=" + _sessionToken + "&orgid=";
                 #region setup lmiurlparams
@@ -239,16 +239,16 @@ namespace GALVONIX.LMIRAPI
                 }
 
                 byteArray = Encoding.UTF8.GetBytes(LMIURLparams);
-                galvonix_request = WebRequest.Create(Endpoint + "AppAPI.asmx/GALVONIX_CreateCodeWithOrgId");
-                galvonix_request.Method = "POST";
-                galvonix_request.ContentType = "application/x-www-form-urlencoded";
-                galvonix_request.ContentLength = byteArray.Length;
-                using (Stream lmiAppLogin = galvonix_request.GetRequestStream())
+                request = WebRequest.Create(Endpoint + "AppAPI.asmx/GALVONIX_CreateCodeWithOrgId");
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentLength = byteArray.Length;
+                using (Stream requestStream = request.GetRequestStream())
                 {
-                    lmiAppLogin.Write(byteArray, 0, byteArray.Length);
+                    requestStream.Write(byteArray, 0, byteArray.Length);
                 }
                 #endregion
-                strResponse = GetResponse(galvonix_request);
+                strResponse = GetResponse(request);
                 if (!strResponse.StartsWith("ERROR"))
                 {
                     // The status is the integer between the first and second colons, so "X:123"
