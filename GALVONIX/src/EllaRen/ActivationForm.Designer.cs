@@ -125,7 +125,7 @@ namespace EllaRen
             this.Name = "ActivationForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Act 4 Support";
-            this.Load += new System.EventHandler(this.LicenseForm_Load);
+            this.Load += new System.EventHandler(this.ActivationForm_Load);
             this.ResumeLayout(false);
 
         }

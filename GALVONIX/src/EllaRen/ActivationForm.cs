@@ -13,7 +13,7 @@ namespace EllaRen
             InitializeComponent();
         }
 
-        private void LicenseForm_Load(object sender, EventArgs e)
+        private void ActivationForm_Load(object sender, EventArgs e)
         {
         }
 
