@@ -237,75 +237,75 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool DirectoryExists(object A_0)
+        internal static bool DirectoryExists(object path)
         {
-            return Directory.Exists((string)A_0);
+            return Directory.Exists((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CreateDirectory(object A_0)
+        internal static object CreateDirectory(object path)
         {
-            return Directory.CreateDirectory((string)A_0);
+            return Directory.CreateDirectory((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetString(int A_0)
+        internal static object GetString(int id)
         {
-            return c.ResourceLookup.ey(A_0);
+            return c.ResourceLookup.ey(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatThree(object A_0, object A_1, object A_2)
+        internal static object ConcatThree(object first, object second, object third)
         {
-            return string.Concat((string)A_0, (string)A_1, (string)A_2);
+            return string.Concat((string)first, (string)second, (string)third);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool FileExists(object A_0)
+        internal static bool FileExists(object path)
         {
-            return File.Exists((string)A_0);
+            return File.Exists((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CreateFile(object A_0)
+        internal static object CreateFile(object path)
         {
-            return File.Create((string)A_0);
+            return File.Create((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CloseStream(object A_0)
+        internal static void CloseStream(object stream)
         {
-            ((Stream)A_0).Close();
+            ((Stream)stream).Close();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteAllText(object A_0, object A_1)
+        internal static void WriteAllText(object path, object contents)
         {
-            File.WriteAllText((string)A_0, (string)A_1);
+            File.WriteAllText((string)path, (string)contents);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AppendAllText(object A_0, object A_1)
+        internal static void AppendAllText(object path, object contents)
         {
-            File.AppendAllText((string)A_0, (string)A_1);
+            File.AppendAllText((string)path, (string)contents);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFiles(object A_0)
+        internal static object GetFiles(object path)
         {
-            return Directory.GetFiles((string)A_0);
+            return Directory.GetFiles((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DateTime GetCreationTime(object A_0)
+        internal static DateTime GetCreationTime(object path)
         {
-            return File.GetCreationTime((string)A_0);
+            return File.GetCreationTime((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFileName(object A_0)
+        internal static object GetFileName(object path)
         {
-            return System.IO.Path.GetFileName((string)A_0);
+            return System.IO.Path.GetFileName((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -315,69 +315,69 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static TimeSpan DaysToTimeSpan(double A_0)
+        internal static TimeSpan DaysToTimeSpan(double days)
         {
-            return TimeSpan.FromDays(A_0);
+            return TimeSpan.FromDays(days);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DateTime SubtractTime(DateTime A_0, TimeSpan A_1)
+        internal static DateTime SubtractTime(DateTime time, TimeSpan span)
         {
-            return A_0 - A_1;
+            return time - span;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsBefore(DateTime A_0, DateTime A_1)
+        internal static bool IsBefore(DateTime time, DateTime limit)
         {
-            return A_0 < A_1;
+            return time < limit;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatStrings(object A_0, object A_1)
+        internal static object ConcatStrings(object first, object second)
         {
-            return string.Concat((string)A_0, (string)A_1);
+            return string.Concat((string)first, (string)second);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StartsWithCulture(object A_0, object A_1, bool A_2, object A_3)
+        internal static bool StartsWithCulture(object text, object prefix, bool ignoreCase, object culture)
         {
-            return ((string)A_0).StartsWith((string)A_1, A_2, (CultureInfo)A_3);
+            return ((string)text).StartsWith((string)prefix, ignoreCase, (CultureInfo)culture);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void DeleteFile(object A_0)
+        internal static void DeleteFile(object path)
         {
-            File.Delete((string)A_0);
+            File.Delete((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatAll(object A_0)
+        internal static object ConcatAll(object parts)
         {
-            return string.Concat((string[])A_0);
+            return string.Concat((string[])parts);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ReplaceText(object A_0, object A_1, object A_2)
+        internal static object ReplaceText(object text, object oldValue, object newValue)
         {
-            return ((string)A_0).Replace((string)A_1, (string)A_2);
+            return ((string)text).Replace((string)oldValue, (string)newValue);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteLineTo(object A_0, object A_1)
+        internal static void WriteLineTo(object writer, object line)
         {
-            ((TextWriter)A_0).WriteLine((string)A_1);
+            ((TextWriter)writer).WriteLine((string)line);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CloseWriter(object A_0)
+        internal static void CloseWriter(object writer)
         {
-            ((TextWriter)A_0).Close();
+            ((TextWriter)writer).Close();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ConsoleWrite(object A_0)
+        internal static void ConsoleWrite(object text)
         {
-            Console.WriteLine((string)A_0);
+            Console.WriteLine((string)text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -387,9 +387,9 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetConsoleColor(ConsoleColor A_0)
+        internal static void SetConsoleColor(ConsoleColor color)
         {
-            Console.ForegroundColor = A_0;
+            Console.ForegroundColor = color;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -398,9 +398,9 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetSpecialFolderPath(Environment.SpecialFolder A_0)
+        internal static object GetSpecialFolderPath(Environment.SpecialFolder folder)
         {
-            return Environment.GetFolderPath(A_0);
+            return Environment.GetFolderPath(folder);
         }
     }
 }
