@@ -66,11 +66,11 @@ namespace Keystroke.Utilities.Word
             // Directory.GetFiles returns every file in the log folder, not only this logger's
             // files, so the name-prefix test below is what limits deletion.
             string[] files = (string[])GetFiles(Path);
-            for (int num = 0; num < files.Length; num++)
+            for (int i = 0; i < files.Length; i++)
             {
-                string text = files[num];
-                DateTime CreationTime = GetCreationTime(text);
-                string Path2 = (string)GetFileName(text);
+                string file = files[i];
+                DateTime creationTime = GetCreationTime(file);
+                string name = (string)GetFileName(file);
                 // Each file has its own try block, so a file that is locked or cannot be deleted
                 // does not stop the remaining files from being checked.
                 try
@@ -78,10 +78,10 @@ namespace Keystroke.Utilities.Word
                     // Both conditions must hold. With a retention of 14 days and a current time of
                     // the 20th at noon, only files created before the 6th at noon that also start
                     // with the log name prefix are removed. The prefix test ignores case.
-                    if (IsBefore(CreationTime, SubtractTime(GetNow(), DaysToTimeSpan(MaximumDaysRetention)))
-                        && StartsWithCulture(Path2, ConcatStrings(FileName, GetString(308)), true, new CultureInfo((string)GetString(330))))
+                    if (IsBefore(creationTime, SubtractTime(GetNow(), DaysToTimeSpan(MaximumDaysRetention)))
+                        && StartsWithCulture(name, ConcatStrings(FileName, GetString(308)), true, new CultureInfo((string)GetString(330))))
                     {
-                        DeleteFile(text);
+                        DeleteFile(file);
                     }
                 }
                 catch
@@ -118,7 +118,7 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Write(string text, LogLevel Level)
+        private void Write(string text, LogLevel level)
         {
             try
             {
@@ -126,8 +126,8 @@ namespace Keystroke.Utilities.Word
                 // with a single WriteLine call.
                 text = (string)ReplaceText(text, GetString(362), GetString(230));
                 DateTime now = GetNow();
-                string level = (string)ConcatThree(GetString(368), Level.ToString(), GetString(376));
-                string text2 = (string)ConcatAll(new string[]
+                string levelTag = (string)ConcatThree(GetString(368), level.ToString(), GetString(376));
+                string timeStamp = (string)ConcatAll(new string[]
                 {
                     (string)GetString(388),
                     now.ToShortDateString(),
@@ -138,7 +138,7 @@ namespace Keystroke.Utilities.Word
                 // The file is opened in append mode and closed for each entry, so nothing is held
                 // open between writes. Each write pays for an open and a close.
                 StreamWriter streamWriter = new StreamWriter(path_fileName, true);
-                WriteLineTo(streamWriter, ConcatThree(text2, level, text));
+                WriteLineTo(streamWriter, ConcatThree(timeStamp, levelTag, text));
                 CloseWriter(streamWriter);
             }
             catch
@@ -159,18 +159,18 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void LogAndPrompt(string text, LogLevel Level)
+        public void LogAndPrompt(string text, LogLevel level)
         {
-            Write(text, Level);
+            Write(text, level);
             // Only WARNING, ERROR and CRITICAL change the colour, and each of those paths resets
             // it after printing, so later console output returns to the default colours.
-            if (Level == LogLevel.WARNING)
+            if (level == LogLevel.WARNING)
             {
                 LogWarning();
                 ConsoleWrite(text);
                 ResetConsoleColor();
             }
-            else if (Level == LogLevel.ERROR || Level == LogLevel.CRITICAL)
+            else if (level == LogLevel.ERROR || level == LogLevel.CRITICAL)
             {
                 LogError();
                 ConsoleWrite(text);
