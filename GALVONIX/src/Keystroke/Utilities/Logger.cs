@@ -38,7 +38,7 @@ namespace Keystroke.Utilities
 
                 // One file per calendar day, named from the local date, for example
                 // MeldelinLogs-3-7-2024.txt with month and day not zero-padded.
-                logFilePath = logFolderPath + '\\' + GetDateTime();
+                logFilePath = logFolderPath + '\\' + GetLogFileName();
                 if (!File.Exists(logFilePath))
                 {
                     File.Create(logFilePath).Close();
@@ -68,7 +68,7 @@ namespace Keystroke.Utilities
             foreach (string file in logfiles)
             {
                 DateTime creationTime = File.GetCreationTime(file);
-                String FileName = Path.GetFileName(file);
+                String fileName = Path.GetFileName(file);
 
                 try
                 {
@@ -78,7 +78,7 @@ namespace Keystroke.Utilities
                     {
                         // Case-insensitive prefix match restricts deletion to this logger's own
                         // files; other files in the folder are kept.
-                        if (FileName.StartsWith(logFolderName + "-", true, new System.Globalization.CultureInfo("en-US")))
+                        if (fileName.StartsWith(logFolderName + "-", true, new System.Globalization.CultureInfo("en-US")))
                         {
 
                             File.Delete(file);
@@ -95,40 +95,40 @@ namespace Keystroke.Utilities
 
         }
 
-        private string GetDateTime()
+        private string GetLogFileName()
         {
-            string dateTime = "";
+            string fileName = "";
             try
             {
 
                 DateTime now = DateTime.Now;
-                dateTime = String.Concat(new string[] { logFolderName, "-", now.Date.Month.ToString(), "-", now.Date.Day.ToString(), "-", now.Date.Year.ToString(), ".txt" });
+                fileName = String.Concat(new string[] { logFolderName, "-", now.Date.Month.ToString(), "-", now.Date.Day.ToString(), "-", now.Date.Year.ToString(), ".txt" });
 
             }
             catch
             {
             }
-            return dateTime;
+            return fileName;
         }
 
 
-        private void TraceWriterLog(string strDesc, LogLevel strLevel)
+        private void TraceWriterLog(string strDesc, LogLevel level)
         {
             DateTime dateTime;
-            string str;
-            string str1;
+            string levelTag;
+            string timeStamp;
             try
             {
                 // Keeps each entry on one line in the file.
                 strDesc = strDesc.Replace(Environment.NewLine, ". ");
                 dateTime = DateTime.Now;
-                str = "[MeldelinLog]:[" + strLevel.ToString() + "]---> ";
-                str1 = String.Concat(new string[] { "[", dateTime.ToShortDateString(), " ", dateTime.ToLongTimeString(), "]:" });
+                levelTag = "[MeldelinLog]:[" + level.ToString() + "]---> ";
+                timeStamp = String.Concat(new string[] { "[", dateTime.ToShortDateString(), " ", dateTime.ToLongTimeString(), "]:" });
                 // The file is reopened in append mode for every entry, so nothing is held open
                 // between calls.
                 using (StreamWriter streamWriter = new StreamWriter(logFilePath, true))
                 {
-                    streamWriter.WriteLine(String.Concat(str1, str, strDesc));
+                    streamWriter.WriteLine(String.Concat(timeStamp, levelTag, strDesc));
                     streamWriter.Close();
                 }
             }
