@@ -94,8 +94,8 @@ namespace Keystroke.Utilities.PRILEDOR
                 {
                     // With daysToKeep at 14, a file created before now minus 14 days is removed;
                     // creation time is used, not last write.
-                    var ii = DateTime.Now.Subtract(TimeSpan.FromDays(daysToKeep));
-                    if (date < ii && name.StartsWith(logDirectoryName + "File", true, new System.Globalization.CultureInfo("en-US")))
+                    var cutoff = DateTime.Now.Subtract(TimeSpan.FromDays(daysToKeep));
+                    if (date < cutoff && name.StartsWith(logDirectoryName + "File", true, new System.Globalization.CultureInfo("en-US")))
                         File.Delete(file);
                 }
                 catch
@@ -108,20 +108,20 @@ namespace Keystroke.Utilities.PRILEDOR
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFilenameDate()
         {
-            var now = "";
+            var fileName = "";
             try
             {
-                var ii = DateTime.Now;
+                var now = DateTime.Now;
                 // Month and day are not zero-padded, so March 5 2024 gives LogFile3-5-2024.txt and
                 // names do not sort by date.
-                now = logDirectoryName + "File" + ii.Date.Month + "-" + ii.Date.Day + "-" + ii.Date.Year + ".txt";
+                fileName = logDirectoryName + "File" + now.Date.Month + "-" + now.Date.Day + "-" + now.Date.Year + ".txt";
             }
             catch
             {
                 // ignored
             }
 
-            return now;
+            return fileName;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -133,16 +133,16 @@ namespace Keystroke.Utilities.PRILEDOR
                 // pass through.
                 message = message.Replace(Environment.NewLine, " ");
                 var now = DateTime.Now;
-                var cdate = "[" + level + "]";
+                var levelTag = "[" + level + "]";
 
                 // Date and time follow the current culture, so the format differs between
                 // machines.
-                var text = now.ToShortDateString() + " " + now.ToLongTimeString() + ":  ";
+                var timeStamp = now.ToShortDateString() + " " + now.ToLongTimeString() + ":  ";
 
                 // The file is opened and closed on every call; any failure, including a null
                 // message, silently drops the entry.
                 var sw = new StreamWriter(filenameFull, true);
-                sw.WriteLine(text + cdate + message);
+                sw.WriteLine(timeStamp + levelTag + message);
                 sw.Close();
             }
             catch
