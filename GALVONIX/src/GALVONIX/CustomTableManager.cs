@@ -3,6 +3,7 @@ using Act.Framework.Activities;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
+using Act.Framework.Database;
 using Act.Framework.MutableEntities;
 using Act.Framework.PickLists;
 using Act.Framework.Users;
@@ -537,13 +538,13 @@ namespace GALVONIX
                 // with the next field.
                 switch ((int)mefd.ACTFieldType)
                 {
-                    case 1:
-                    case 2:
-                    case 3:
-                    case 4:
-                    case 5:
+                    case (int)FieldDataType.Character:
+                    case (int)FieldDataType.Email:
+                    case (int)FieldDataType.Phone:
+                    case (int)FieldDataType.Url:
+                    case (int)FieldDataType.Memo:
                     case 6:
-                    case 16:
+                    case (int)FieldDataType.Collection:
                     case 17:
                         try
                         {
@@ -554,10 +555,10 @@ namespace GALVONIX
                             LogSetValueError(mefd, ex);
                         }
                         break;
-                    case 10:
-                    case 11:
-                    case 12:
-                    case 13:
+                    case (int)FieldDataType.Date:
+                    case (int)FieldDataType.Time:
+                    case (int)FieldDataType.DateTime:
+                    case (int)FieldDataType.MonthDay:
                         try
                         {
                             // The date is parsed with the current culture, the same one used by
@@ -570,8 +571,8 @@ namespace GALVONIX
                             LogSetValueError(mefd, ex);
                         }
                         break;
-                    case 8:
-                    case 9:
+                    case (int)FieldDataType.Currency:
+                    case (int)FieldDataType.Decimal:
                         try
                         {
                             decimal number = Convert.ToDecimal(value);
@@ -582,7 +583,7 @@ namespace GALVONIX
                             LogSetValueError(mefd, ex);
                         }
                         break;
-                    case 7:
+                    case (int)FieldDataType.Number:
                         try
                         {
                             int number = Convert.ToInt32(value);
@@ -593,7 +594,7 @@ namespace GALVONIX
                             LogSetValueError(mefd, ex);
                         }
                         break;
-                    case 0:
+                    case (int)FieldDataType.YesNo:
                         try
                         {
                             // "yes" and "true" in any case, or "1", give true. Anything else,
