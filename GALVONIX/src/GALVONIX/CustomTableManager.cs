@@ -259,9 +259,9 @@ namespace GALVONIX
         {
             try
             {
-                var desc = (CustomEntityDescriptor)framework.CustomEntities.GetEntityDescriptor(customEntityName);
+                var desc = framework.CustomEntities.GetEntityDescriptor(customEntityName);
                 var lse = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>(desc);
-                CustomEntityList<CustomSubEntity> le = ((CustomEntityManager<CustomSubEntity>)lse).GetCustomEntitiesByID(new SortCriteria[0], new Guid[] { id });
+                CustomEntityList<CustomSubEntity> le = lse.GetCustomEntitiesByID(new SortCriteria[0], new Guid[] { id });
                 return le[0];
             }
             catch(Exception ex)
@@ -309,7 +309,7 @@ namespace GALVONIX
         {
             try
             {
-                var customEntityDescriptor = (CustomEntityDescriptor)framework.CustomEntities.GetEntityDescriptor(customEntityManager);
+                var customEntityDescriptor = framework.CustomEntities.GetEntityDescriptor(customEntityManager);
                 CustomEntityFieldDescriptor[] flds = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>(customEntityDescriptor).GetCustomEntityFieldDescriptors();
                 MutableEntityFieldDescriptor ret_props = null;
                 foreach (MutableEntityFieldDescriptor mefd in flds)
@@ -417,8 +417,8 @@ namespace GALVONIX
         void InitCustomTables()
         {
             //Set up custom tables for each module
-            cedServiceCustomTable = (CustomEntityDescriptor)framework.CustomEntities.GetEntityDescriptor("Service");
-            cedSupportCustomTable = (CustomEntityDescriptor)framework.CustomEntities.GetEntityDescriptor("Support");
+            cedServiceCustomTable = framework.CustomEntities.GetEntityDescriptor("Service");
+            cedSupportCustomTable = framework.CustomEntities.GetEntityDescriptor("Support");
 
             if (cedServiceCustomTable == null)
             {
@@ -646,7 +646,7 @@ namespace GALVONIX
         //Gets all the contact field descriptors
         public List<Act.Framework.MutableEntities.MutableEntityFieldDescriptor> GetContactFieldDescriptors()
         {
-            return ((MutableEntityManager)framework.Contacts).GetMutableEntityFieldDescriptors().ToList();
+            return framework.Contacts.GetMutableEntityFieldDescriptors().ToList();
         }
 
         public List<Act.Framework.MutableEntities.MutableEntityFieldDescriptor> GetCustomFieldDescriptors(
@@ -844,7 +844,7 @@ namespace GALVONIX
                 new[] { contact.CompanyID });
             if (companyList != null && companyList.Count > 0)
             {
-                company = (Act.Framework.Companies.Company)companyList[0];
+                company = companyList[0];
                 if (useToday)
                     customSubEntities = SupportCustomTable.GetCustomSubEntities(company, new SortCriteria[0],
                         new IFilterCriteria[] {
@@ -1296,7 +1296,7 @@ namespace GALVONIX
                     return null;
                 if (cl.Count == 0)
                     return null;
-                return (Contact)cl[0];
+                return cl[0];
             }
             catch (Exception e)
             {
