@@ -279,11 +279,11 @@ namespace GALVONIX
             return null;
         }
 
-        public object GetCustomFieldValue(string fieldName, string customEntityManager, CustomSubEntity csm)
+        public object GetCustomFieldValue(string fieldName, string customEntityName, CustomSubEntity entity)
         {
-            MutableEntityFieldDescriptor mefd = GetCEFDForTemplate(fieldName, customEntityManager);
+            MutableEntityFieldDescriptor mefd = GetCEFDForTemplate(fieldName, customEntityName);
             if (mefd != null)
-                return mefd.GetValue(csm);
+                return mefd.GetValue(entity);
             return null;
         }
 
@@ -305,11 +305,11 @@ namespace GALVONIX
         /// Field names match without regard to case. This returns null when no field matches or the
         /// table lookup fails.
         /// </summary>
-        public MutableEntityFieldDescriptor GetCEFDForTemplate(string fieldName, string customEntityManager)
+        public MutableEntityFieldDescriptor GetCEFDForTemplate(string fieldName, string customEntityName)
         {
             try
             {
-                var customEntityDescriptor = framework.CustomEntities.GetEntityDescriptor(customEntityManager);
+                var customEntityDescriptor = framework.CustomEntities.GetEntityDescriptor(customEntityName);
                 CustomEntityFieldDescriptor[] flds = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>(customEntityDescriptor).GetCustomEntityFieldDescriptors();
                 MutableEntityFieldDescriptor ret_props = null;
                 foreach (MutableEntityFieldDescriptor mefd in flds)
@@ -341,20 +341,20 @@ namespace GALVONIX
         /// </summary>
         public List<string> GetTicketStatusOptions()
         {
-            List<string> questionnaryList = new List<string>();
+            List<string> statusOptions = new List<string>();
             try
             {
-                PickList picklistq = framework.PickLists.GetPickListByName("Service-Record-Status");
-                foreach (PickListItem listitem in picklistq.Items)
+                PickList pickList = framework.PickLists.GetPickListByName("Service-Record-Status");
+                foreach (PickListItem listitem in pickList.Items)
                 {
-                    questionnaryList.Add(listitem.ToString());
+                    statusOptions.Add(listitem.ToString());
                 }
             }
             catch (Exception e)
             {
                 priledorLogger.Log("ERROR: " + e.Message, LogLevel.ERROR);
             }
-            return questionnaryList;
+            return statusOptions;
         }
 
         public MutableEntityFieldDescriptor GetContactField(string name)
@@ -397,20 +397,20 @@ namespace GALVONIX
 
         public List<string> LoadTicketOwners()
         {
-            List<string> questionnaryList = new List<string>();
+            List<string> ticketOwners = new List<string>();
             try
             {
-                PickList picklistq = framework.PickLists.GetPickListByName("Ticket Owner");
-                foreach (PickListItem listitem in picklistq.Items)
+                PickList pickList = framework.PickLists.GetPickListByName("Ticket Owner");
+                foreach (PickListItem listitem in pickList.Items)
                 {
-                    questionnaryList.Add(listitem.ToString());
+                    ticketOwners.Add(listitem.ToString());
                 }
             }
             catch (Exception e)
             {
                 priledorLogger.Log("ERROR: " + e.Message, LogLevel.ERROR);
             }
-            return questionnaryList;
+            return ticketOwners;
         }
 
         //Initializes PRILEDOR variables
@@ -689,8 +689,8 @@ namespace GALVONIX
                 priledorLogger.Log("Linked contact and company to service record.", LogLevel.DEBUG);
                 priledorLogger.Log("Setting service record fields.");
 
-                DateTime roundMinute = DateTime.Now;
-                SetValue(roundMinute.ToString(), cefdSRIncidentDate, gsr);
+                DateTime now = DateTime.Now;
+                SetValue(now.ToString(), cefdSRIncidentDate, gsr);
                 SetValue(ticketTitle, cefdSRIncidentDescription, gsr);
                 SetValue("0", cefdSRIncidentDuration, gsr);
                 SetValue(ticketNumber, cefdSRTicketNumber, gsr);
@@ -1325,7 +1325,7 @@ namespace GALVONIX
             return bool.Parse(billedString);
         }
 
-        public CustomEntityList<CustomSubEntity> GetTicketsForUser(string userName, TicketStatus ow)
+        public CustomEntityList<CustomSubEntity> GetTicketsForUser(string userName, TicketStatus status)
         {
             try
             {
@@ -1338,7 +1338,7 @@ namespace GALVONIX
                      ComparisonFilterCriteria.Operation.EqualTo, userName);                
                 // Each branch sorts newest first by incident date. A status value not handled here
                 // returns null.
-                if (ow == TicketStatus.All)
+                if (status == TicketStatus.All)
                 {
                     return ServiceCustomTable.GetCustomEntities(new SortCriteria[] { new SortCriteria(cefdSRIncidentDate,
                         System.ComponentModel.ListSortDirection.Descending) }, new IFilterCriteria[]
@@ -1349,7 +1349,7 @@ namespace GALVONIX
                         fc
                         });
                 }
-                else if(ow == TicketStatus.Closed)
+                else if(status == TicketStatus.Closed)
                 {
                     return ServiceCustomTable.GetCustomEntities(new SortCriteria[] { new SortCriteria(cefdSRIncidentDate,
                         System.ComponentModel.ListSortDirection.Descending) }, new IFilterCriteria[]
@@ -1362,7 +1362,7 @@ namespace GALVONIX
                         fc
                         });
                 }
-                else if(ow == TicketStatus.Open)
+                else if(status == TicketStatus.Open)
                 {
                     return ServiceCustomTable.GetCustomEntities(new SortCriteria[] { new SortCriteria(cefdSRIncidentDate,
                         System.ComponentModel.ListSortDirection.Descending) }, new IFilterCriteria[]
