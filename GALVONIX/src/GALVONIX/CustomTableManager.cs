@@ -102,8 +102,8 @@ namespace GALVONIX
             try
             {
                 var actid = Guid.Parse(GetValue(cefdSRFollowupActivity, gsr));
-                var activityTemplate = framework.Activities.GetActivityInstancesByActivityId(new Guid[] { actid });
-                return activityTemplate[0];
+                var activities = framework.Activities.GetActivityInstancesByActivityId(new Guid[] { actid });
+                return activities[0];
             }
             catch { }
             return null;

@@ -56,16 +56,16 @@ namespace GALVONIX
                     File.Delete(strOutputFile);
                 }
 
-                RichEditControl richEditControl1 = new RichEditControl();
+                RichEditControl richEditControl = new RichEditControl();
 
                 // The data source is set before the template loads; each row of dt yields one
                 // merged copy.
-                richEditControl1.Options.MailMerge.DataSource = dt;
-                richEditControl1.LoadDocumentTemplate(strTemplateFile, DevExpress.XtraRichEdit.DocumentFormat.Doc);
-                Document document = richEditControl1.Document;
+                richEditControl.Options.MailMerge.DataSource = dt;
+                richEditControl.LoadDocumentTemplate(strTemplateFile, DevExpress.XtraRichEdit.DocumentFormat.Doc);
+                Document document = richEditControl.Document;
                 MailMergeOptions options = document.CreateMailMergeOptions();
                 document.MailMerge(strOutputFile, DocumentFormat.Doc);
-                richEditControl1.Dispose();
+                richEditControl.Dispose();
                 return strOutputFile;
             }
             return null;
@@ -169,13 +169,13 @@ namespace GALVONIX
                 {
                     foreach ( KeyValuePair<CustomSubEntity, List<MutableEntityFieldDescriptor>> kvp in templateCfds )
                     {
-                        CustomSubEntity warrant2 = kvp.Key;
+                        CustomSubEntity entity = kvp.Key;
                         foreach ( MutableEntityFieldDescriptor mefd in kvp.Value )
                         {
                             // DataColumnCollection.Add throws on a duplicate name, which can
                             // happen if two linked entities share a name; the outer catch then
                             // returns a table with no row.
-                            table.Columns.Add(warrant2.EntityName.ToUpper() + ":" + mefd.DisplayName);
+                            table.Columns.Add(entity.EntityName.ToUpper() + ":" + mefd.DisplayName);
                         }
                     }
                 }
