@@ -24,7 +24,7 @@ namespace Keystroke.Utilities.Word
 
         private static string Path;
 
-        private static string path_fileName;
+        private static string logFilePath;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Logger()
@@ -38,21 +38,21 @@ namespace Keystroke.Utilities.Word
                 }
                 // The file name carries today's date, so the first run on each day starts a new
                 // file and later runs that day append to it.
-                path_fileName = (string)ConcatThree(Path, GetString(130), GetLogFileName());
-                if (!FileExists(path_fileName))
+                logFilePath = (string)ConcatThree(Path, GetString(130), GetLogFileName());
+                if (!FileExists(logFilePath))
                 {
                     // The stream from File.Create is closed at once, so WriteAllText can open the
                     // same file without a sharing conflict.
-                    CloseStream(CreateFile(path_fileName));
+                    CloseStream(CreateFile(logFilePath));
                     string header = (string)ConcatThree(GetString(136), FileName, GetString(172));
-                    WriteAllText(path_fileName, header);
+                    WriteAllText(logFilePath, header);
                     // Cleanup runs only when a new dated file has just been created, which limits
                     // it to the first run of each day.
                     ManageOldLogFiles();
                 }
                 // This runs whether or not the file already existed, so every process start
                 // appends the same marker before its first entry.
-                AppendAllText(path_fileName, GetString(230));
+                AppendAllText(logFilePath, GetString(230));
                 Write((string)GetString(238), LogLevel.INFO);
             }
             catch
@@ -137,7 +137,7 @@ namespace Keystroke.Utilities.Word
                 });
                 // The file is opened in append mode and closed for each entry, so nothing is held
                 // open between writes. Each write pays for an open and a close.
-                StreamWriter streamWriter = new StreamWriter(path_fileName, true);
+                StreamWriter streamWriter = new StreamWriter(logFilePath, true);
                 WriteLineTo(streamWriter, ConcatThree(timeStamp, levelTag, text));
                 CloseWriter(streamWriter);
             }
