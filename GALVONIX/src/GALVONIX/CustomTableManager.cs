@@ -3,6 +3,7 @@ using Act.Framework.Activities;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
+using Act.Framework.Database;
 using Act.Framework.MutableEntities;
 using Act.Framework.PickLists;
 using Act.Framework.Users;
@@ -101,8 +102,8 @@ namespace GALVONIX
             try
             {
                 var actid = Guid.Parse(GetValue(cefdSRFollowupActivity, gsr));
-                var activityTemplate = framework.Activities.GetActivityInstancesByActivityId(new Guid[] { actid });
-                return activityTemplate[0];
+                var activities = framework.Activities.GetActivityInstancesByActivityId(new Guid[] { actid });
+                return activities[0];
             }
             catch { }
             return null;
@@ -258,9 +259,9 @@ namespace GALVONIX
         {
             try
             {
-                var desc = (CustomEntityDescriptor)framework.CustomEntities.GetEntityDescriptor(customEntityName);
+                var desc = framework.CustomEntities.GetEntityDescriptor(customEntityName);
                 var lse = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>(desc);
-                CustomEntityList<CustomSubEntity> le = ((CustomEntityManager<CustomSubEntity>)lse).GetCustomEntitiesByID(new SortCriteria[0], new Guid[] { id });
+                CustomEntityList<CustomSubEntity> le = lse.GetCustomEntitiesByID(new SortCriteria[0], new Guid[] { id });
                 return le[0];
             }
             catch(Exception ex)
@@ -278,11 +279,11 @@ namespace GALVONIX
             return null;
         }
 
-        public object GetCustomFieldValue(string fieldName, string customEntityManager, CustomSubEntity csm)
+        public object GetCustomFieldValue(string fieldName, string customEntityName, CustomSubEntity entity)
         {
-            MutableEntityFieldDescriptor mefd = GetCEFDForTemplate(fieldName, customEntityManager);
+            MutableEntityFieldDescriptor mefd = GetCEFDForTemplate(fieldName, customEntityName);
             if (mefd != null)
-                return mefd.GetValue(csm);
+                return mefd.GetValue(entity);
             return null;
         }
 
@@ -304,11 +305,11 @@ namespace GALVONIX
         /// Field names match without regard to case. This returns null when no field matches or the
         /// table lookup fails.
         /// </summary>
-        public MutableEntityFieldDescriptor GetCEFDForTemplate(string fieldName, string customEntityManager)
+        public MutableEntityFieldDescriptor GetCEFDForTemplate(string fieldName, string customEntityName)
         {
             try
             {
-                var customEntityDescriptor = (CustomEntityDescriptor)framework.CustomEntities.GetEntityDescriptor(customEntityManager);
+                var customEntityDescriptor = framework.CustomEntities.GetEntityDescriptor(customEntityName);
                 CustomEntityFieldDescriptor[] flds = framework.CustomEntities.GetSubEntityManager<CustomSubEntity>(customEntityDescriptor).GetCustomEntityFieldDescriptors();
                 MutableEntityFieldDescriptor ret_props = null;
                 foreach (MutableEntityFieldDescriptor mefd in flds)
@@ -340,20 +341,20 @@ namespace GALVONIX
         /// </summary>
         public List<string> GetTicketStatusOptions()
         {
-            List<string> questionnaryList = new List<string>();
+            List<string> statusOptions = new List<string>();
             try
             {
-                PickList picklistq = framework.PickLists.GetPickListByName("Service-Record-Status");
-                foreach (PickListItem listitem in picklistq.Items)
+                PickList pickList = framework.PickLists.GetPickListByName("Service-Record-Status");
+                foreach (PickListItem listitem in pickList.Items)
                 {
-                    questionnaryList.Add(listitem.ToString());
+                    statusOptions.Add(listitem.ToString());
                 }
             }
             catch (Exception e)
             {
                 priledorLogger.Log("ERROR: " + e.Message, LogLevel.ERROR);
             }
-            return questionnaryList;
+            return statusOptions;
         }
 
         public MutableEntityFieldDescriptor GetContactField(string name)
@@ -396,28 +397,28 @@ namespace GALVONIX
 
         public List<string> LoadTicketOwners()
         {
-            List<string> questionnaryList = new List<string>();
+            List<string> ticketOwners = new List<string>();
             try
             {
-                PickList picklistq = framework.PickLists.GetPickListByName("Ticket Owner");
-                foreach (PickListItem listitem in picklistq.Items)
+                PickList pickList = framework.PickLists.GetPickListByName("Ticket Owner");
+                foreach (PickListItem listitem in pickList.Items)
                 {
-                    questionnaryList.Add(listitem.ToString());
+                    ticketOwners.Add(listitem.ToString());
                 }
             }
             catch (Exception e)
             {
                 priledorLogger.Log("ERROR: " + e.Message, LogLevel.ERROR);
             }
-            return questionnaryList;
+            return ticketOwners;
         }
 
         //Initializes PRILEDOR variables
         void InitCustomTables()
         {
             //Set up custom tables for each module
-            cedServiceCustomTable = (CustomEntityDescriptor)framework.CustomEntities.GetEntityDescriptor("Service");
-            cedSupportCustomTable = (CustomEntityDescriptor)framework.CustomEntities.GetEntityDescriptor("Support");
+            cedServiceCustomTable = framework.CustomEntities.GetEntityDescriptor("Service");
+            cedSupportCustomTable = framework.CustomEntities.GetEntityDescriptor("Support");
 
             if (cedServiceCustomTable == null)
             {
@@ -537,13 +538,13 @@ namespace GALVONIX
                 // with the next field.
                 switch ((int)mefd.ACTFieldType)
                 {
-                    case 1:
-                    case 2:
-                    case 3:
-                    case 4:
-                    case 5:
+                    case (int)FieldDataType.Character:
+                    case (int)FieldDataType.Email:
+                    case (int)FieldDataType.Phone:
+                    case (int)FieldDataType.Url:
+                    case (int)FieldDataType.Memo:
                     case 6:
-                    case 16:
+                    case (int)FieldDataType.Collection:
                     case 17:
                         try
                         {
@@ -554,10 +555,10 @@ namespace GALVONIX
                             LogSetValueError(mefd, ex);
                         }
                         break;
-                    case 10:
-                    case 11:
-                    case 12:
-                    case 13:
+                    case (int)FieldDataType.Date:
+                    case (int)FieldDataType.Time:
+                    case (int)FieldDataType.DateTime:
+                    case (int)FieldDataType.MonthDay:
                         try
                         {
                             // The date is parsed with the current culture, the same one used by
@@ -570,8 +571,8 @@ namespace GALVONIX
                             LogSetValueError(mefd, ex);
                         }
                         break;
-                    case 8:
-                    case 9:
+                    case (int)FieldDataType.Currency:
+                    case (int)FieldDataType.Decimal:
                         try
                         {
                             decimal number = Convert.ToDecimal(value);
@@ -582,7 +583,7 @@ namespace GALVONIX
                             LogSetValueError(mefd, ex);
                         }
                         break;
-                    case 7:
+                    case (int)FieldDataType.Number:
                         try
                         {
                             int number = Convert.ToInt32(value);
@@ -593,7 +594,7 @@ namespace GALVONIX
                             LogSetValueError(mefd, ex);
                         }
                         break;
-                    case 0:
+                    case (int)FieldDataType.YesNo:
                         try
                         {
                             // "yes" and "true" in any case, or "1", give true. Anything else,
@@ -645,7 +646,7 @@ namespace GALVONIX
         //Gets all the contact field descriptors
         public List<Act.Framework.MutableEntities.MutableEntityFieldDescriptor> GetContactFieldDescriptors()
         {
-            return ((MutableEntityManager)framework.Contacts).GetMutableEntityFieldDescriptors().ToList();
+            return framework.Contacts.GetMutableEntityFieldDescriptors().ToList();
         }
 
         public List<Act.Framework.MutableEntities.MutableEntityFieldDescriptor> GetCustomFieldDescriptors(
@@ -688,8 +689,8 @@ namespace GALVONIX
                 priledorLogger.Log("Linked contact and company to service record.", LogLevel.DEBUG);
                 priledorLogger.Log("Setting service record fields.");
 
-                DateTime roundMinute = DateTime.Now;
-                SetValue(roundMinute.ToString(), cefdSRIncidentDate, gsr);
+                DateTime now = DateTime.Now;
+                SetValue(now.ToString(), cefdSRIncidentDate, gsr);
                 SetValue(ticketTitle, cefdSRIncidentDescription, gsr);
                 SetValue("0", cefdSRIncidentDuration, gsr);
                 SetValue(ticketNumber, cefdSRTicketNumber, gsr);
@@ -843,7 +844,7 @@ namespace GALVONIX
                 new[] { contact.CompanyID });
             if (companyList != null && companyList.Count > 0)
             {
-                company = (Act.Framework.Companies.Company)companyList[0];
+                company = companyList[0];
                 if (useToday)
                     customSubEntities = SupportCustomTable.GetCustomSubEntities(company, new SortCriteria[0],
                         new IFilterCriteria[] {
@@ -1295,7 +1296,7 @@ namespace GALVONIX
                     return null;
                 if (cl.Count == 0)
                     return null;
-                return (Contact)cl[0];
+                return cl[0];
             }
             catch (Exception e)
             {
@@ -1324,7 +1325,7 @@ namespace GALVONIX
             return bool.Parse(billedString);
         }
 
-        public CustomEntityList<CustomSubEntity> GetTicketsForUser(string userName, TicketStatus ow)
+        public CustomEntityList<CustomSubEntity> GetTicketsForUser(string userName, TicketStatus status)
         {
             try
             {
@@ -1337,7 +1338,7 @@ namespace GALVONIX
                      ComparisonFilterCriteria.Operation.EqualTo, userName);                
                 // Each branch sorts newest first by incident date. A status value not handled here
                 // returns null.
-                if (ow == TicketStatus.All)
+                if (status == TicketStatus.All)
                 {
                     return ServiceCustomTable.GetCustomEntities(new SortCriteria[] { new SortCriteria(cefdSRIncidentDate,
                         System.ComponentModel.ListSortDirection.Descending) }, new IFilterCriteria[]
@@ -1348,7 +1349,7 @@ namespace GALVONIX
                         fc
                         });
                 }
-                else if(ow == TicketStatus.Closed)
+                else if(status == TicketStatus.Closed)
                 {
                     return ServiceCustomTable.GetCustomEntities(new SortCriteria[] { new SortCriteria(cefdSRIncidentDate,
                         System.ComponentModel.ListSortDirection.Descending) }, new IFilterCriteria[]
@@ -1361,7 +1362,7 @@ namespace GALVONIX
                         fc
                         });
                 }
-                else if(ow == TicketStatus.Open)
+                else if(status == TicketStatus.Open)
                 {
                     return ServiceCustomTable.GetCustomEntities(new SortCriteria[] { new SortCriteria(cefdSRIncidentDate,
                         System.ComponentModel.ListSortDirection.Descending) }, new IFilterCriteria[]

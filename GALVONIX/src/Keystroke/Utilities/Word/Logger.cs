@@ -24,7 +24,7 @@ namespace Keystroke.Utilities.Word
 
         private static string Path;
 
-        private static string path_fileName;
+        private static string logFilePath;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Logger()
@@ -38,21 +38,21 @@ namespace Keystroke.Utilities.Word
                 }
                 // The file name carries today's date, so the first run on each day starts a new
                 // file and later runs that day append to it.
-                path_fileName = (string)ConcatThree(Path, GetString(130), GetLogFileName());
-                if (!FileExists(path_fileName))
+                logFilePath = (string)ConcatThree(Path, GetString(130), GetLogFileName());
+                if (!FileExists(logFilePath))
                 {
                     // The stream from File.Create is closed at once, so WriteAllText can open the
                     // same file without a sharing conflict.
-                    CloseStream(CreateFile(path_fileName));
+                    CloseStream(CreateFile(logFilePath));
                     string header = (string)ConcatThree(GetString(136), FileName, GetString(172));
-                    WriteAllText(path_fileName, header);
+                    WriteAllText(logFilePath, header);
                     // Cleanup runs only when a new dated file has just been created, which limits
                     // it to the first run of each day.
                     ManageOldLogFiles();
                 }
                 // This runs whether or not the file already existed, so every process start
                 // appends the same marker before its first entry.
-                AppendAllText(path_fileName, GetString(230));
+                AppendAllText(logFilePath, GetString(230));
                 Write((string)GetString(238), LogLevel.INFO);
             }
             catch
@@ -66,11 +66,11 @@ namespace Keystroke.Utilities.Word
             // Directory.GetFiles returns every file in the log folder, not only this logger's
             // files, so the name-prefix test below is what limits deletion.
             string[] files = (string[])GetFiles(Path);
-            for (int num = 0; num < files.Length; num++)
+            for (int i = 0; i < files.Length; i++)
             {
-                string text = files[num];
-                DateTime CreationTime = GetCreationTime(text);
-                string Path2 = (string)GetFileName(text);
+                string file = files[i];
+                DateTime creationTime = GetCreationTime(file);
+                string name = (string)GetFileName(file);
                 // Each file has its own try block, so a file that is locked or cannot be deleted
                 // does not stop the remaining files from being checked.
                 try
@@ -78,10 +78,10 @@ namespace Keystroke.Utilities.Word
                     // Both conditions must hold. With a retention of 14 days and a current time of
                     // the 20th at noon, only files created before the 6th at noon that also start
                     // with the log name prefix are removed. The prefix test ignores case.
-                    if (IsBefore(CreationTime, SubtractTime(GetNow(), DaysToTimeSpan(MaximumDaysRetention)))
-                        && StartsWithCulture(Path2, ConcatStrings(FileName, GetString(308)), true, new CultureInfo((string)GetString(330))))
+                    if (IsBefore(creationTime, SubtractTime(GetNow(), DaysToTimeSpan(MaximumDaysRetention)))
+                        && StartsWithCulture(name, ConcatStrings(FileName, GetString(308)), true, new CultureInfo((string)GetString(330))))
                     {
-                        DeleteFile(text);
+                        DeleteFile(file);
                     }
                 }
                 catch
@@ -118,7 +118,7 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Write(string text, LogLevel Level)
+        private void Write(string text, LogLevel level)
         {
             try
             {
@@ -126,8 +126,8 @@ namespace Keystroke.Utilities.Word
                 // with a single WriteLine call.
                 text = (string)ReplaceText(text, GetString(362), GetString(230));
                 DateTime now = GetNow();
-                string level = (string)ConcatThree(GetString(368), Level.ToString(), GetString(376));
-                string text2 = (string)ConcatAll(new string[]
+                string levelTag = (string)ConcatThree(GetString(368), level.ToString(), GetString(376));
+                string timeStamp = (string)ConcatAll(new string[]
                 {
                     (string)GetString(388),
                     now.ToShortDateString(),
@@ -137,8 +137,8 @@ namespace Keystroke.Utilities.Word
                 });
                 // The file is opened in append mode and closed for each entry, so nothing is held
                 // open between writes. Each write pays for an open and a close.
-                StreamWriter streamWriter = new StreamWriter(path_fileName, true);
-                WriteLineTo(streamWriter, ConcatThree(text2, level, text));
+                StreamWriter streamWriter = new StreamWriter(logFilePath, true);
+                WriteLineTo(streamWriter, ConcatThree(timeStamp, levelTag, text));
                 CloseWriter(streamWriter);
             }
             catch
@@ -159,18 +159,18 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void LogAndPrompt(string text, LogLevel Level)
+        public void LogAndPrompt(string text, LogLevel level)
         {
-            Write(text, Level);
+            Write(text, level);
             // Only WARNING, ERROR and CRITICAL change the colour, and each of those paths resets
             // it after printing, so later console output returns to the default colours.
-            if (Level == LogLevel.WARNING)
+            if (level == LogLevel.WARNING)
             {
                 LogWarning();
                 ConsoleWrite(text);
                 ResetConsoleColor();
             }
-            else if (Level == LogLevel.ERROR || Level == LogLevel.CRITICAL)
+            else if (level == LogLevel.ERROR || level == LogLevel.CRITICAL)
             {
                 LogError();
                 ConsoleWrite(text);
@@ -237,75 +237,75 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool DirectoryExists(object A_0)
+        internal static bool DirectoryExists(object path)
         {
-            return Directory.Exists((string)A_0);
+            return Directory.Exists((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CreateDirectory(object A_0)
+        internal static object CreateDirectory(object path)
         {
-            return Directory.CreateDirectory((string)A_0);
+            return Directory.CreateDirectory((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetString(int A_0)
+        internal static object GetString(int id)
         {
-            return c.ResourceLookup.ey(A_0);
+            return c.ResourceLookup.ey(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatThree(object A_0, object A_1, object A_2)
+        internal static object ConcatThree(object first, object second, object third)
         {
-            return string.Concat((string)A_0, (string)A_1, (string)A_2);
+            return string.Concat((string)first, (string)second, (string)third);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool FileExists(object A_0)
+        internal static bool FileExists(object path)
         {
-            return File.Exists((string)A_0);
+            return File.Exists((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CreateFile(object A_0)
+        internal static object CreateFile(object path)
         {
-            return File.Create((string)A_0);
+            return File.Create((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CloseStream(object A_0)
+        internal static void CloseStream(object stream)
         {
-            ((Stream)A_0).Close();
+            ((Stream)stream).Close();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteAllText(object A_0, object A_1)
+        internal static void WriteAllText(object path, object contents)
         {
-            File.WriteAllText((string)A_0, (string)A_1);
+            File.WriteAllText((string)path, (string)contents);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AppendAllText(object A_0, object A_1)
+        internal static void AppendAllText(object path, object contents)
         {
-            File.AppendAllText((string)A_0, (string)A_1);
+            File.AppendAllText((string)path, (string)contents);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFiles(object A_0)
+        internal static object GetFiles(object path)
         {
-            return Directory.GetFiles((string)A_0);
+            return Directory.GetFiles((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DateTime GetCreationTime(object A_0)
+        internal static DateTime GetCreationTime(object path)
         {
-            return File.GetCreationTime((string)A_0);
+            return File.GetCreationTime((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFileName(object A_0)
+        internal static object GetFileName(object path)
         {
-            return System.IO.Path.GetFileName((string)A_0);
+            return System.IO.Path.GetFileName((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -315,69 +315,69 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static TimeSpan DaysToTimeSpan(double A_0)
+        internal static TimeSpan DaysToTimeSpan(double days)
         {
-            return TimeSpan.FromDays(A_0);
+            return TimeSpan.FromDays(days);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DateTime SubtractTime(DateTime A_0, TimeSpan A_1)
+        internal static DateTime SubtractTime(DateTime time, TimeSpan span)
         {
-            return A_0 - A_1;
+            return time - span;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsBefore(DateTime A_0, DateTime A_1)
+        internal static bool IsBefore(DateTime time, DateTime limit)
         {
-            return A_0 < A_1;
+            return time < limit;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatStrings(object A_0, object A_1)
+        internal static object ConcatStrings(object first, object second)
         {
-            return string.Concat((string)A_0, (string)A_1);
+            return string.Concat((string)first, (string)second);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StartsWithCulture(object A_0, object A_1, bool A_2, object A_3)
+        internal static bool StartsWithCulture(object text, object prefix, bool ignoreCase, object culture)
         {
-            return ((string)A_0).StartsWith((string)A_1, A_2, (CultureInfo)A_3);
+            return ((string)text).StartsWith((string)prefix, ignoreCase, (CultureInfo)culture);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void DeleteFile(object A_0)
+        internal static void DeleteFile(object path)
         {
-            File.Delete((string)A_0);
+            File.Delete((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ConcatAll(object A_0)
+        internal static object ConcatAll(object parts)
         {
-            return string.Concat((string[])A_0);
+            return string.Concat((string[])parts);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ReplaceText(object A_0, object A_1, object A_2)
+        internal static object ReplaceText(object text, object oldValue, object newValue)
         {
-            return ((string)A_0).Replace((string)A_1, (string)A_2);
+            return ((string)text).Replace((string)oldValue, (string)newValue);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteLineTo(object A_0, object A_1)
+        internal static void WriteLineTo(object writer, object line)
         {
-            ((TextWriter)A_0).WriteLine((string)A_1);
+            ((TextWriter)writer).WriteLine((string)line);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CloseWriter(object A_0)
+        internal static void CloseWriter(object writer)
         {
-            ((TextWriter)A_0).Close();
+            ((TextWriter)writer).Close();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ConsoleWrite(object A_0)
+        internal static void ConsoleWrite(object text)
         {
-            Console.WriteLine((string)A_0);
+            Console.WriteLine((string)text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -387,9 +387,9 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetConsoleColor(ConsoleColor A_0)
+        internal static void SetConsoleColor(ConsoleColor color)
         {
-            Console.ForegroundColor = A_0;
+            Console.ForegroundColor = color;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -398,9 +398,9 @@ namespace Keystroke.Utilities.Word
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetSpecialFolderPath(Environment.SpecialFolder A_0)
+        internal static object GetSpecialFolderPath(Environment.SpecialFolder folder)
         {
-            return Environment.GetFolderPath(A_0);
+            return Environment.GetFolderPath(folder);
         }
     }
 }
