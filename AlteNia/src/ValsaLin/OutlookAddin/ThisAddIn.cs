@@ -20,7 +20,7 @@ namespace ValsaLin.OutlookAddin
         public static string filePath = null;
         public static string cLicUrl = null;
 
-        private static bool IsRequireHttpsResolving(string path)
+        private static bool DirectoryHasFiles(string path)
         {
             return Directory.GetFiles(path).Any();
         }
@@ -68,7 +68,7 @@ namespace ValsaLin.OutlookAddin
                         filePath = Path.Combine(sWindowsDir, "EllaRenUtil" + name.Name);
                         foreach (var dir in Directory.GetDirectories(filePath))
                         {
-                            if (IsRequireHttpsResolving(dir))
+                            if (DirectoryHasFiles(dir))
                             {
                                 filePath = Path.Combine(filePath, dir);
                                 break;
