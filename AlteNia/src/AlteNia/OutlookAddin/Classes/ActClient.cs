@@ -123,7 +123,7 @@ namespace AlteNia.OutlookAddin.Classes
         /// Collects a criteria column for every field whose type is email, so an address stored in
         /// any email field can match.
         /// </summary>
-        System.Collections.Generic.List<CriteriaColumn> getDataStructFieldsAsCriteriaColumns ()
+        System.Collections.Generic.List<CriteriaColumn> getEmailFieldsAsCriteriaColumns ()
         {
             ContactFieldDescriptor[] fields = act.Contacts.GetContactFieldDescriptors();
             List<CriteriaColumn> retList = new List<CriteriaColumn>();
@@ -194,7 +194,7 @@ namespace AlteNia.OutlookAddin.Classes
             try
             {
                 List<Criteria> criteriaList = new List<Criteria>();
-                foreach (CriteriaColumn column in getDataStructFieldsAsCriteriaColumns())
+                foreach (CriteriaColumn column in getEmailFieldsAsCriteriaColumns())
                 {
                     criteriaList.Add(new Criteria(LogicalOperator.Or, 0, 0, column, OperatorEnum.EqualTo, email));
                 }
