@@ -79,7 +79,7 @@ namespace AlteNia.OutlookAddin
         }
         
 
-        private void TextBox1_TextChanged(object sender, EventArgs e)
+        private void btnOK_Click(object sender, EventArgs e)
         {
             ContactList lct;
 
@@ -253,7 +253,7 @@ namespace AlteNia.OutlookAddin
             this.btnOK.TabIndex = 2;
             this.btnOK.Text = "OK";
             this.btnOK.UseVisualStyleBackColor = true;
-            this.btnOK.Click += new System.EventHandler(this.TextBox1_TextChanged);
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
             // btnCancel
             // 
