@@ -401,8 +401,8 @@ namespace ValsaLin.OutlookAddin
             closeLoginForm();
             try
             {
-                System.Threading.Thread thred = new System.Threading.Thread(new System.Threading.ThreadStart(runLoadingThread));
-                thred.Start();
+                System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(runLoadingThread));
+                thread.Start();
                 // Waits until the new thread has assigned frm and loaded it, so the caller's SetText
                 // acts on it.
                 loaderShown.WaitOne();
