@@ -94,7 +94,7 @@ namespace AddInGlobals {
         /// <summary>
         /// Gets the collection of form regions that have been created so far for Explorer and Inspector windows.
         /// </summary>
-        internal static global::FormRegionHolders.FormRegionCollection FormRegions2 {
+        internal static global::FormRegionHolders.FormRegionCollection FormRegions {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 // Created lazily on first read and then cached; it depends on ThisAddIn already
