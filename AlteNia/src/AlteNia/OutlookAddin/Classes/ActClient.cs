@@ -43,12 +43,12 @@ namespace AlteNia.OutlookAddin.Classes
             if (ado.Command == GALVONIX.DataStruct.CommandType.CreateTicket)
             {
                 // Build a CreateTicket command to activate the ACT! ticket form
-                data = DataProcessor.SerializeData(DataProcessor.CreateCreateTicketObject(new Guid((string)((object[])ado.Args)[0])));
+                data = DataProcessor.SerializeData(DataProcessor.CreateCreateTicketObject(new Guid(ado.Args[0])));
             }
             if (ado.Command == GALVONIX.DataStruct.CommandType.GoToContact)
             {
                 // Build a GoToContact command to show the contact in ACT!
-                data = DataProcessor.SerializeData(DataProcessor.CreateGoToContactObject(new Guid((string)((object[])ado.Args)[0])));
+                data = DataProcessor.SerializeData(DataProcessor.CreateGoToContactObject(new Guid(ado.Args[0])));
             }
 
             // The port is read from the per-user settings file on every call, so the desktop
