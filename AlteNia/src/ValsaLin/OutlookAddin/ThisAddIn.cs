@@ -55,7 +55,7 @@ namespace ValsaLin.OutlookAddin
             try
             {
 
-                var sWindowsDir = Environment.GetEnvironmentVariable("APPDATA");
+                var appDataDir = Environment.GetEnvironmentVariable("APPDATA");
                 var filePath = string.Empty;
 
                 //This resolver ensures plugin ribbons will load the right version of the framework dlls.
@@ -65,7 +65,7 @@ namespace ValsaLin.OutlookAddin
                     //The dlls are placed in a directory somewhere in appdata.
                     if (name.Name == "Act.Framework" || name.Name == "ASSEMBLY_NAME_2" || name.Name == "ASSEMBLY_NAME_3")
                     {
-                        filePath = Path.Combine(sWindowsDir, "EllaRenUtil" + name.Name);
+                        filePath = Path.Combine(appDataDir, "EllaRenUtil" + name.Name);
                         foreach (var dir in Directory.GetDirectories(filePath))
                         {
                             if (DirectoryHasFiles(dir))
@@ -74,7 +74,7 @@ namespace ValsaLin.OutlookAddin
                                 break;
                             }
                         }
-                        filePath = Path.Combine(filePath, (String)name.Name + ".dll");
+                        filePath = Path.Combine(filePath, name.Name + ".dll");
                         return Assembly.LoadFrom(filePath);
                     }
                     return null;
