@@ -1,5 +1,5 @@
 // Stand-in for the e-mail client's object model (Microsoft.Office.Interop.Outlook): plain classes
-// with the members the add-in (part 010) and the plug-in's mail code use. Mail items keep their
+// with the members the e-mail add-in and the plug-in's mail code use. Mail items keep their
 // recipients, subject and sender for real; Display() marks the item displayed.
 using System;
 using System.Collections;

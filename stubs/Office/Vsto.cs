@@ -1,6 +1,6 @@
 // Stand-in for the office add-in runtime (Microsoft.Office.Tools.*, the "VSTO" runtime): the
 // add-in base class, its factory, custom task panes and form-region collections, as plain classes
-// with the members the add-in (part 010) uses, plus the three calls through which the host
+// with the members the e-mail add-in uses, plus the three calls through which the host
 // starts an add-in, asks it for its ribbon and shuts it down.
 using System;
 using System.Collections.Generic;
