@@ -43,12 +43,12 @@ namespace AlteNia.OutlookAddin.Classes
             if (ado.Command == GALVONIX.DataStruct.CommandType.CreateTicket)
             {
                 // Build a CreateTicket command to activate the ACT! ticket form
-                data = DataProcessor.SerializeData(DataProcessor.CreateCreateTicketObject(new Guid((string)((object[])ado.Args)[0])));
+                data = DataProcessor.SerializeData(DataProcessor.CreateCreateTicketObject(new Guid(ado.Args[0])));
             }
             if (ado.Command == GALVONIX.DataStruct.CommandType.GoToContact)
             {
                 // Build a GoToContact command to show the contact in ACT!
-                data = DataProcessor.SerializeData(DataProcessor.CreateGoToContactObject(new Guid((string)((object[])ado.Args)[0])));
+                data = DataProcessor.SerializeData(DataProcessor.CreateGoToContactObject(new Guid(ado.Args[0])));
             }
 
             // The port is read from the per-user settings file on every call, so the desktop
@@ -123,7 +123,7 @@ namespace AlteNia.OutlookAddin.Classes
         /// Collects a criteria column for every field whose type is email, so an address stored in
         /// any email field can match.
         /// </summary>
-        System.Collections.Generic.List<CriteriaColumn> getDataStructFieldsAsCriteriaColumns ()
+        System.Collections.Generic.List<CriteriaColumn> getEmailFieldsAsCriteriaColumns ()
         {
             ContactFieldDescriptor[] fields = act.Contacts.GetContactFieldDescriptors();
             List<CriteriaColumn> retList = new List<CriteriaColumn>();
@@ -194,7 +194,7 @@ namespace AlteNia.OutlookAddin.Classes
             try
             {
                 List<Criteria> criteriaList = new List<Criteria>();
-                foreach (CriteriaColumn column in getDataStructFieldsAsCriteriaColumns())
+                foreach (CriteriaColumn column in getEmailFieldsAsCriteriaColumns())
                 {
                     criteriaList.Add(new Criteria(LogicalOperator.Or, 0, 0, column, OperatorEnum.EqualTo, email));
                 }
