@@ -58,7 +58,7 @@ namespace GALVONIX
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup1;
         private DevExpress.XtraBars.Ribbon.RibbonPage sizablePage1;
         private DevExpress.XtraBars.BarButtonItem barButtonItem1;
-        private DevExpress.XtraBars.BarButtonItem барЗнятьСВыделенияToolStripMenuItem;
+        private DevExpress.XtraBars.BarButtonItem barButtonItem2;
 
         /// <summary>
         /// Clean up any resources being used.

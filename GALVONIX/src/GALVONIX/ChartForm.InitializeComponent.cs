@@ -17,7 +17,7 @@ namespace GALVONIX
             this.sizablePage1 = new RibbonPage();
             this.ribbonControl = new RibbonControl();
             this.barButtonItem1 = new global::DevExpress.XtraBars.BarButtonItem();
-            this.барЗнятьСВыделенияToolStripMenuItem = new global::DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem2 = new global::DevExpress.XtraBars.BarButtonItem();
             this.chartControl = new global::DevExpress.XtraCharts.ChartControl();
             this.comboBoxRepository = new global::DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
             this.comboBarItem = new global::DevExpress.XtraBars.BarEditItem();
@@ -25,7 +25,7 @@ namespace GALVONIX
             this.SuspendLayout();
             
             this.ribbonPageGroup1.ItemLinks.Add(this.barButtonItem1);
-            this.ribbonPageGroup1.ItemLinks.Add(this.барЗнятьСВыделенияToolStripMenuItem);
+            this.ribbonPageGroup1.ItemLinks.Add(this.barButtonItem2);
             this.ribbonPageGroup1.Name = "ribbonPageGroup1";
             this.ribbonPageGroup1.Text = "ribbonPageGroup1";
 
