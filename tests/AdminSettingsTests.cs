@@ -230,7 +230,7 @@ namespace GALVONIX.Tests
                 Find<CheckBox>(form, check).Checked = true;
                 Find<TextBox>(form, text).Text = " ";
                 Click(form, "saveButton");
-                Assert.Equal(Constants.CONST_14, caption);
+                Assert.Equal(Constants.SETTINGS_CAPTION, caption);
                 Assert.Equal("layoutTab", Find<TabControl>(form, "mainTabs").SelectedTab.Name);
                 Assert.True(form.Visible);
                 Find<TextBox>(form, text).Text = "Label";

@@ -255,13 +255,13 @@ namespace GALVONIX
         private void SaveAndClose(object sender, EventArgs e)
         {
             // The checks below apply only in this mode. The text is lower-cased first, so it
-            // matches only if CONST_19 is lower case. In each check, a ticked option needs a
+            // matches only if REMOTE_SUPPORT_TICKET_SYSTEM is lower case. In each check, a ticked option needs a
             // non-blank text field, and whitespace-only text counts as blank.
-            if (formCombo.Text.ToLower() == Constants.CONST_19)
+            if (formCombo.Text.ToLower() == Constants.REMOTE_SUPPORT_TICKET_SYSTEM)
             {
                 if (showGridCheck.Checked && string.IsNullOrEmpty(layoutNameTextBox.Text.Trim()))
                 {
-                    MessageBox.Show(Constants.CONST_13, Constants.CONST_14, MessageBoxButtons.OK,
+                    MessageBox.Show(Constants.MISSING_NAME_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
                     // Index 3 is the fourth page of mainTabs, Layout; reordering the pages changes
                     // which one is shown. Returning without setting DialogResult keeps the dialog open
@@ -271,21 +271,21 @@ namespace GALVONIX
                 }
                 if (wrapTextCheck.Checked && string.IsNullOrEmpty(iconTextBox.Text.Trim()))
                 {
-                    MessageBox.Show(Constants.CONST_15, Constants.CONST_14, MessageBoxButtons.OK,
+                    MessageBox.Show(Constants.MISSING_ICON_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
                     mainTabs.SelectedIndex = 3;
                     return;
                 }
                 if (showHeaderCheck.Checked && string.IsNullOrEmpty(colorTextBox.Text.Trim()))
                 {
-                    MessageBox.Show(Constants.CONST_16, Constants.CONST_14, MessageBoxButtons.OK,
+                    MessageBox.Show(Constants.MISSING_COLOR_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
                     mainTabs.SelectedIndex = 3;
                     return;
                 }
                 if (showFooterCheck.Checked && string.IsNullOrEmpty(fontTextBox.Text.Trim()))
                 {
-                    MessageBox.Show(Constants.CONST_17, Constants.CONST_14, MessageBoxButtons.OK,
+                    MessageBox.Show(Constants.MISSING_FONT_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
                     mainTabs.SelectedIndex = 3;
                     return;

@@ -14,11 +14,11 @@ namespace GALVONIX
         public const string DOC_FILE_FILTER = "Word Documents (*.doc)|*.doc";
         // The administration dialog: the ticket system whose remote-support fields (Layout tab)
         // are checked on save, the checks' messages and their caption.
-        public const string CONST_19 = "lmir";
-        public const string CONST_13 = "Enter a name, or clear its Enabled box.";
-        public const string CONST_15 = "Enter an icon, or clear its Enabled box.";
-        public const string CONST_16 = "Enter a color, or clear its Enabled box.";
-        public const string CONST_17 = "Enter a font, or clear its Enabled box.";
-        public const string CONST_14 = "Settings";
+        public const string REMOTE_SUPPORT_TICKET_SYSTEM = "lmir";
+        public const string MISSING_NAME_MESSAGE = "Enter a name, or clear its Enabled box.";
+        public const string MISSING_ICON_MESSAGE = "Enter an icon, or clear its Enabled box.";
+        public const string MISSING_COLOR_MESSAGE = "Enter a color, or clear its Enabled box.";
+        public const string MISSING_FONT_MESSAGE = "Enter a font, or clear its Enabled box.";
+        public const string SETTINGS_CAPTION = "Settings";
     }
 }
