@@ -236,13 +236,13 @@ namespace GALVONIX.Tests
         {
             StatusForm statusForm = ShowStatusForm();
 
-            statusForm.GetType().GetMethod("statusUpdateComplete", BindingFlags.NonPublic | BindingFlags.Instance)
+            statusForm.GetType().GetMethod("broadcastPollComplete", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(statusForm, new object[] { null, new RunWorkerCompletedEventArgs(null, new WebException(), false) });
 
             // The service goes away and the poll starts again: it fails, and waits for the next.
             server.Dispose();
             statusForm.GetType().GetMethod("InitializeBackgroundWorker", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(statusForm, null);
-            var poll = (BackgroundWorker)typeof(StatusForm).GetField("bgInitConnection", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var poll = (BackgroundWorker)typeof(StatusForm).GetField("bgBroadcastPoll", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             Assert.False(PumpUntil(() => !poll.IsBusy, 2));
         }
 

@@ -39,8 +39,8 @@ namespace GALVONIX.Forms
         /// <summary>
         /// Static, so both workers are shared by every StatusForm instance.
         /// </summary>
-        private static BackgroundWorker bgInitConnection;
-        private static BackgroundWorker bgBroadcast;
+        private static BackgroundWorker bgBroadcastPoll;
+        private static BackgroundWorker bgStatusPrompt;
         private bool obeyStatusUpdatePromptDuration = false;
 
         private System.ComponentModel.IContainer components = null;
@@ -76,13 +76,13 @@ namespace GALVONIX.Forms
             this.webAPIStatusCheckTimer.Tick += WebAPIStatusCheckTimer_Tick;
             Act.Framework.ActFramework actFramework = Act.UI.ActApplication.Instance.ActFramework;
             this.username = actFramework.CurrentUser.UserLogOn;
-            StatusForm.bgBroadcast = new BackgroundWorker();
-            StatusForm.bgBroadcast.DoWork += new DoWorkEventHandler(this.doPromptStatusUpdate);
-            StatusForm.bgBroadcast.WorkerReportsProgress = true;
-            StatusForm.bgBroadcast.ProgressChanged += new ProgressChangedEventHandler(this.bgBroadcast_ProgressChanged);
+            StatusForm.bgStatusPrompt = new BackgroundWorker();
+            StatusForm.bgStatusPrompt.DoWork += new DoWorkEventHandler(this.doPromptStatusUpdate);
+            StatusForm.bgStatusPrompt.WorkerReportsProgress = true;
+            StatusForm.bgStatusPrompt.ProgressChanged += new ProgressChangedEventHandler(this.bgStatusPrompt_ProgressChanged);
         }
 
-        private void bgBroadcast_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void bgStatusPrompt_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // The placeholder is filled with the prompt duration in seconds.
             if (XtraMessageBox.Show(string.Format(ResourceStrings.GetString(45920), this.GlobalConfig.StatusUpdatePromptDuration), "Broadcast message", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -123,8 +123,8 @@ namespace GALVONIX.Forms
         private void doPollBroadcastMessage(object sender, DoWorkEventArgs e)
         {
             // Polls every 20 seconds until cancelled. It returns the first broadcast not yet
-            // declined, which ends the worker and hands the item to statusUpdateComplete.
-            while (!StatusForm.bgInitConnection.CancellationPending)
+            // declined, which ends the worker and hands the item to broadcastPollComplete.
+            while (!StatusForm.bgBroadcastPoll.CancellationPending)
             {
                 // Broadcasts are fetched only while the current user is available.
                 if (currentStatus.Available)
@@ -197,11 +197,11 @@ namespace GALVONIX.Forms
             // Started after the reload, so currentStatus is already set when the poll loop first
             // reads it.
             this.InitializeBackgroundWorker();
-            // bgBroadcast is static and never finishes. Calling RunWorkerAsync on a busy worker
+            // bgStatusPrompt is static and never finishes. Calling RunWorkerAsync on a busy worker
             // throws, so a second Load must not start it again.
-            if (!StatusForm.bgBroadcast.IsBusy)
+            if (!StatusForm.bgStatusPrompt.IsBusy)
             {
-                StatusForm.bgBroadcast.RunWorkerAsync();
+                StatusForm.bgStatusPrompt.RunWorkerAsync();
             }
         }
 
@@ -253,28 +253,28 @@ namespace GALVONIX.Forms
 
         private void InitializeBackgroundWorker()
         {
-            if (StatusForm.bgInitConnection != null)
+            if (StatusForm.bgBroadcastPoll != null)
             {
-                StatusForm.bgInitConnection.Dispose();
+                StatusForm.bgBroadcastPoll.Dispose();
             }
-            StatusForm.bgInitConnection = new BackgroundWorker();
-            StatusForm.bgInitConnection.DoWork -= new DoWorkEventHandler(this.doPollBroadcastMessage);
-            StatusForm.bgInitConnection.DoWork += new DoWorkEventHandler(this.doPollBroadcastMessage);
+            StatusForm.bgBroadcastPoll = new BackgroundWorker();
+            StatusForm.bgBroadcastPoll.DoWork -= new DoWorkEventHandler(this.doPollBroadcastMessage);
+            StatusForm.bgBroadcastPoll.DoWork += new DoWorkEventHandler(this.doPollBroadcastMessage);
 
-            StatusForm.bgInitConnection.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.statusUpdateComplete);
-            StatusForm.bgInitConnection.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.statusUpdateComplete);
+            StatusForm.bgBroadcastPoll.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.broadcastPollComplete);
+            StatusForm.bgBroadcastPoll.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.broadcastPollComplete);
 
             // The poll loop checks CancellationPending, so this must be on for CancelAsync to stop
             // it.
-            StatusForm.bgInitConnection.WorkerSupportsCancellation = true;
-            StatusForm.bgInitConnection.RunWorkerAsync();
+            StatusForm.bgBroadcastPoll.WorkerSupportsCancellation = true;
+            StatusForm.bgBroadcastPoll.RunWorkerAsync();
         }
 
         /// <summary>
         /// Runs on the UI thread when the poll worker ends. Result holds the broadcast found, or
         /// null; after a failed poll it is not read, as that would rethrow the error here.
         /// </summary>
-        private void statusUpdateComplete(object sender, RunWorkerCompletedEventArgs e)
+        private void broadcastPollComplete(object sender, RunWorkerCompletedEventArgs e)
         {
             if (e.Error == null && e.Result != null)
             {
