@@ -134,7 +134,7 @@ namespace GALVONIX.Forms
                     // goes on after the usual wait.
                     try
                     {
-                        webAPIResult = (StatusAPIResult)webAPIClient.GetStatus();
+                        webAPIResult = webAPIClient.GetStatus();
                     }
                     catch
                     {
@@ -428,11 +428,11 @@ namespace GALVONIX.Forms
                     // closes.
                     webAPISendObject.IsNew = true;
                     {
-                        var withBlock = new BroadcastItem();
-                        withBlock.FromUsername = Act.UI.ActApplication.Instance.ActFramework.CurrentUser.UserLogOn;
-                        withBlock.LastUpdated = DateTime.UtcNow;
-                        withBlock.Message = bf.Message;
-                        webAPISendObject.BroadcastItem = withBlock;
+                        var broadcastItem = new BroadcastItem();
+                        broadcastItem.FromUsername = Act.UI.ActApplication.Instance.ActFramework.CurrentUser.UserLogOn;
+                        broadcastItem.LastUpdated = DateTime.UtcNow;
+                        broadcastItem.Message = bf.Message;
+                        webAPISendObject.BroadcastItem = broadcastItem;
                     }
                     webAPIClient.SendApiObject(webAPISendObject);
 
