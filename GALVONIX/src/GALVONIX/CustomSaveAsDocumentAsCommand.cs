@@ -2,7 +2,6 @@ using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.Commands;
 using System.IO;
 using System.Windows.Forms;
-using ConfigForm = GALVONIX.MailMergeForm;
 
 namespace GALVONIX
 {
@@ -25,7 +24,7 @@ namespace GALVONIX
                 ValidateNames = true,
                 AddExtension = true
             };
-            sFileDialog.InitialDirectory = ConfigForm.EP;
+            sFileDialog.InitialDirectory = MailMergeForm.TemplateFolder;
             // Cancelling leaves the document untouched.
             if (sFileDialog.ShowDialog() != DialogResult.OK)
                 return;
@@ -58,7 +57,7 @@ namespace GALVONIX
                 ValidateNames = true,
                 AddExtension = true
             };
-            sFileDialog.InitialDirectory = ConfigForm.EP;
+            sFileDialog.InitialDirectory = MailMergeForm.TemplateFolder;
 
             if (sFileDialog.ShowDialog() != DialogResult.OK) return;
 
@@ -81,7 +80,7 @@ namespace GALVONIX
                 ValidateNames = true,
                 AddExtension = true,
             };
-            sFileDialog.InitialDirectory = ConfigForm.EP;
+            sFileDialog.InitialDirectory = MailMergeForm.TemplateFolder;
             if (sFileDialog.ShowDialog() != DialogResult.OK) 
                 return;
             ((RichEditControl)Control).LoadDocumentTemplate(sFileDialog.FileName, DocumentFormat.Doc);

@@ -19,7 +19,7 @@ namespace GALVONIX
         /// <summary>
         /// The folder the editor's commands start in: the folder of the form created last.
         /// </summary>
-        public static string EP;
+        public static string TemplateFolder;
 
         private readonly string folder;
 
@@ -27,7 +27,7 @@ namespace GALVONIX
         {
             InitializeComponent();
             this.folder = folder;
-            EP = folder;
+            TemplateFolder = folder;
         }
 
         public bool Open { get; set; }
