@@ -35,14 +35,14 @@ namespace GALVONIX
     {
         protected override void ExecuteCore()
         {
-            var x = (RichEditControl)Control;
-            string FullFileName = x.Options.DocumentSaveOptions.CurrentFileName;
+            var editor = (RichEditControl)Control;
+            string fullFileName = editor.Options.DocumentSaveOptions.CurrentFileName;
 
             // A document that already has a file on disk is overwritten in place without a dialog.
-            if (File.Exists(FullFileName))
+            if (File.Exists(fullFileName))
             {
-                x.SaveDocument(FullFileName, DocumentFormat.Doc);
-                x.Modified = false;
+                editor.SaveDocument(fullFileName, DocumentFormat.Doc);
+                editor.Modified = false;
                 return;
             }
 
@@ -61,9 +61,9 @@ namespace GALVONIX
 
             if (sFileDialog.ShowDialog() != DialogResult.OK) return;
 
-            x.SaveDocument(sFileDialog.FileName, DocumentFormat.Doc);
-            x.Options.DocumentSaveOptions.CurrentFileName = sFileDialog.FileName;
-            x.Modified = false;
+            editor.SaveDocument(sFileDialog.FileName, DocumentFormat.Doc);
+            editor.Options.DocumentSaveOptions.CurrentFileName = sFileDialog.FileName;
+            editor.Modified = false;
         }
     }
     public class CustomOpenDocumentCommand : LoadDocumentCommand
@@ -86,11 +86,11 @@ namespace GALVONIX
             ((RichEditControl)Control).LoadDocumentTemplate(sFileDialog.FileName, DocumentFormat.Doc);
             // Shows each field's result instead of its code once the template is loaded.
             new ShowAllFieldResultsCommand((RichEditControl)Control).Execute();
-            RichEditControl x = (RichEditControl)Control;
+            RichEditControl editor = (RichEditControl)Control;
             // Recording the path lets CustomSaveDocumentCommand save back here without a dialog.
-            x.Options.DocumentSaveOptions.CurrentFileName = sFileDialog.FileName;
+            editor.Options.DocumentSaveOptions.CurrentFileName = sFileDialog.FileName;
             // Cleared last, so that loading and updating the fields do not count as user edits.
-            x.Modified = false;
+            editor.Modified = false;
         }
 
     }
