@@ -19,18 +19,18 @@ namespace QueueApi
 		private string apiKey;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public QueueApiClient(string ApiKey, string UrlA)
+		public QueueApiClient(string apiKey, string serviceUrl)
 		{
-			this.apiKey = ApiKey;
+			this.apiKey = apiKey;
 			// The suffix is appended only when it is missing, so baseUrl always ends with it
 			// whichever form the caller passes.
-			if (!UrlA.EndsWith(QueueApiClient.ResolveString(14206)))
+			if (!serviceUrl.EndsWith(QueueApiClient.ResolveString(14206)))
 			{
-				this.baseUrl = UrlA + QueueApiClient.ResolveString(14206);
+				this.baseUrl = serviceUrl + QueueApiClient.ResolveString(14206);
 			}
 			else
 			{
-				this.baseUrl = UrlA;
+				this.baseUrl = serviceUrl;
 			}
 			try
 			{
@@ -49,7 +49,7 @@ namespace QueueApi
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public List<QueueItem> FetchQueueItems()
 		{
-			string text = this.baseUrl + QueueApiClient.ResolveString(49210) + this.apiKey;
+			string url = this.baseUrl + QueueApiClient.ResolveString(49210) + this.apiKey;
 			List<QueueItem> result;
 			using (HttpClient httpClient = new HttpClient())
 			{
@@ -58,7 +58,7 @@ namespace QueueApi
 				{
 					// Blocking on .Result wraps failures in an AggregateException. Rethrowing the
 					// inner exception lets callers see the underlying network error instead.
-					httpResponseMessage = httpClient.GetAsync(text).Result;
+					httpResponseMessage = httpClient.GetAsync(url).Result;
 				}
 				catch (Exception ex)
 				{
