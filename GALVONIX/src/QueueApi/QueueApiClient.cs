@@ -50,7 +50,6 @@ namespace QueueApi
 		public List<QueueItem> FetchQueueItems()
 		{
 			string url = this.baseUrl + QueueApiClient.ResolveString(49210) + this.apiKey;
-			List<QueueItem> result;
 			using (HttpClient httpClient = new HttpClient())
 			{
 				HttpResponseMessage httpResponseMessage = null;
@@ -84,9 +83,8 @@ namespace QueueApi
 				{
 					throw new Exception(queueAPIResult.Details);
 				}
-				result = queueAPIResult.QueueItems;
+				return queueAPIResult.QueueItems;
 			}
-			return result;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -99,7 +97,7 @@ namespace QueueApi
 			byte[] array = Encoding.UTF8.GetBytes(json);
 			// ContentLength counts UTF-8 bytes, not characters, so it is set from the encoded
 			// array before the request stream is opened.
-			webRequest.ContentLength = (long)array.Length;
+			webRequest.ContentLength = array.Length;
 			using (Stream stream = webRequest.GetRequestStream())
 			{
 				stream.Write(array, 0, array.Length);
@@ -157,7 +155,7 @@ namespace QueueApi
 			{
 				if (httpClient != null)
 				{
-					((IDisposable)httpClient).Dispose();
+					httpClient.Dispose();
 				}
 			}
 		}
