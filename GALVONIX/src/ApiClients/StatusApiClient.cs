@@ -355,9 +355,7 @@ namespace ApiClients
                 {
                     var resultValue = response.Content.ReadAsStringAsync().Result;
 
-                    var jsonresult = resultValue;
-
-                    var apiResult = JsonConvert.DeserializeObject<StatusAPIResult>(jsonresult,
+                    var apiResult = JsonConvert.DeserializeObject<StatusAPIResult>(resultValue,
                                 new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
                     if (apiResult.IsValid)
@@ -402,9 +400,7 @@ namespace ApiClients
                 {
                     var resultValue = response.Content.ReadAsStringAsync().Result;
 
-                    var jsonresult = resultValue;
-
-                    var apiResult = JsonConvert.DeserializeObject<StatusAPIResult>(jsonresult,
+                    var apiResult = JsonConvert.DeserializeObject<StatusAPIResult>(resultValue,
                                 new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
                     if (apiResult.IsValid)
