@@ -166,7 +166,7 @@ namespace GALVONIX
                 bIconsLoaded = false;
                 // Read the settings from the configuration folder
                 ConfigManager manager = new ConfigManager(GetConfigFolder());
-                _globalConfig = (GlobalConfig.ConfigurationItem)manager.LoadConfig();
+                _globalConfig = manager.LoadConfig();
                 if (_globalConfig == null)
                 {
                     _globalConfig = new GlobalConfig.ConfigurationItem();
@@ -806,7 +806,7 @@ namespace GALVONIX
                 // and forms already open keep the object they were given.
                 ConfigManager manager = new ConfigManager(GetConfigFolder());
                 GlobalConfig.ConfigurationItem config;
-                config = (GlobalConfig.ConfigurationItem)manager.LoadConfig();
+                config = manager.LoadConfig();
                 if (config == null)
                     config = new GlobalConfig.ConfigurationItem();
                 System.Collections.Generic.List<string> types = GetActivityTypes();
@@ -821,9 +821,9 @@ namespace GALVONIX
 
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    manager.SaveConfig((GlobalConfig.ConfigurationItem)dlg.Config);
+                    manager.SaveConfig(dlg.Config);
 
-                    _globalConfig = (GlobalConfig.ConfigurationItem)dlg.Config;
+                    _globalConfig = dlg.Config;
                 }
                 dlg.Dispose();
             }
