@@ -524,7 +524,7 @@ namespace GALVONIX
             _queueDashboardForm.BringToFront();
         }
 
-        private ContactFieldDescriptor FindContactField(string acBusinessLocation2)
+        private ContactFieldDescriptor FindContactField(string displayName)
         {
             ContactFieldDescriptor[] contactFields = (ContactFieldDescriptor[])_actApp.ActFramework.Contacts.GetContactFieldDescriptors();
             ContactFieldDescriptor contactField;
@@ -534,7 +534,7 @@ namespace GALVONIX
                 contactField = contactFields[insIndex];
                 // Display names are compared case-insensitively. The first match wins, and the
                 // result is null when nothing matches.
-                if (contactField.DisplayName.ToLower() == acBusinessLocation2.ToLower())
+                if (contactField.DisplayName.ToLower() == displayName.ToLower())
                 {
                     return contactField;
                 }
