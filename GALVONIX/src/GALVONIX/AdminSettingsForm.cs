@@ -191,39 +191,39 @@ namespace GALVONIX
                 teamSelectCombo.SelectedIndex = 0;
             }
 
-            formCombo.Text = ConfigExtension.GetDefaultTeamSelectionMode(Config);
-            titleTextBox.Text = ConfigExtension.GetTitle(Config);
-            tooltipTextBox.Text = ConfigExtension.GetTooltip(Config);
+            formCombo.Text = ConfigExtension.GetTicketSystem(Config);
+            titleTextBox.Text = ConfigExtension.GetTicketWebAPIURL(Config);
+            tooltipTextBox.Text = ConfigExtension.GetTicketWebAPIPasscode(Config);
             // NumericUpDown.Value throws ArgumentOutOfRangeException when the stored value lies
             // outside the control's Minimum and Maximum. The same holds for height, opacity and
             // team limit below.
-            widthNumeric.Value = ConfigExtension.GetWindowWidth(Config);
-            heightNumeric.Value = ConfigExtension.GetWindowHigth(Config);
-            customPathRadio.Checked = ConfigExtension.GetCustomPath(Config);
-            defaultPathRadio.Checked = ConfigExtension.GetDefaultPath(Config);
-            pathTextBox.Text = ConfigExtension.GetPath(Config);
-            sortCombo.Text = ConfigExtension.GetOutgoingEmailActivityType(Config);
-            autoSaveCheck.Checked = ConfigExtension.GetAutoSave(Config);
-            opacityNumeric.Value = ConfigExtension.GetOpacity(Config);
-            layoutNameTextBox.Text = ConfigExtension.GetLayoutName(Config);
-            showGridCheck.Checked = ConfigExtension.GetShowGrid(Config);
-            iconTextBox.Text = ConfigExtension.GetIcon(Config);
-            wrapTextCheck.Checked = ConfigExtension.GetWrapText(Config);
-            colorTextBox.Text = ConfigExtension.GetColor(Config);
-            showHeaderCheck.Checked = ConfigExtension.GetShowHeader(Config);
-            fontTextBox.Text = ConfigExtension.GetFont(Config);
-            showFooterCheck.Checked = ConfigExtension.GetShowFooter(Config);
-            showLogoCheck.Checked = ConfigExtension.GetShowLogo(Config);
+            widthNumeric.Value = ConfigExtension.GetTicketMinimumDuration(Config);
+            heightNumeric.Value = ConfigExtension.GetTicketIgnoreValue(Config);
+            customPathRadio.Checked = ConfigExtension.GetTemplateStoredInSharedFolder(Config);
+            defaultPathRadio.Checked = ConfigExtension.GetTemplateStoredInAct(Config);
+            pathTextBox.Text = ConfigExtension.GetTemplateSharedFolderPath(Config);
+            sortCombo.Text = ConfigExtension.GetActivityType(Config);
+            autoSaveCheck.Checked = ConfigExtension.GetEnableAlarm(Config);
+            opacityNumeric.Value = ConfigExtension.GetAlarmDuration(Config);
+            layoutNameTextBox.Text = ConfigExtension.GetLMIRName(Config);
+            showGridCheck.Checked = ConfigExtension.GetLMIRNameRequired(Config);
+            iconTextBox.Text = ConfigExtension.GetLMIREmail(Config);
+            wrapTextCheck.Checked = ConfigExtension.GetLMIREmailRequired(Config);
+            colorTextBox.Text = ConfigExtension.GetLMIRCompany(Config);
+            showHeaderCheck.Checked = ConfigExtension.GetLMIRCompanyRequired(Config);
+            fontTextBox.Text = ConfigExtension.GetLMIRDescription(Config);
+            showFooterCheck.Checked = ConfigExtension.GetLMIRDescriptionRequired(Config);
+            showLogoCheck.Checked = ConfigExtension.GetRecordHistory(Config);
             priorityCombo.Text = ConfigExtension.GetHistoryEntryType(Config);
-            categoryEnabledCheck.Checked = ConfigExtension.GetCategoryEnabled(Config);
+            categoryEnabledCheck.Checked = ConfigExtension.GetNotifyOwnersByEmail(Config);
             colorSettingsList = Config.ColorSettings;
             teamCombo.Text = ConfigExtension.GetDefaultPriority(Config);
             categoryCombo.Text = ConfigExtension.GetDefaultCategory(Config);
-            reportEnabledCheck.Checked = ConfigExtension.GetReportEnabled(Config);
-            gridShowFilterCheck.Checked = ConfigExtension.GetGridShowFilter(Config);
-            gridShowGroupCheck.Checked = ConfigExtension.GetGridShowGroup(Config);
-            gridAllowEditCheck.Checked = ConfigExtension.GetGridAllowEdit(Config);
-            teamLimitNumeric.Value = ConfigExtension.GetTeamLimit(Config);
+            reportEnabledCheck.Checked = ConfigExtension.GetPromptForInvoice(Config);
+            gridShowFilterCheck.Checked = ConfigExtension.GetOpenQueueAutomatically(Config);
+            gridShowGroupCheck.Checked = ConfigExtension.GetPlayAlertSound(Config);
+            gridAllowEditCheck.Checked = ConfigExtension.GetDisplayQueueAlert(Config);
+            teamLimitNumeric.Value = ConfigExtension.GetStatusUpdatePromptDuration(Config);
             // Runs after the combo is filled and overrides the index 0 choice. When no team has
             // the saved id, FirstOrDefault gives null and the combo ends with no selection.
             teamSelectCombo.SelectedItem = teams.FirstOrDefault(t => t.ID == ConfigExtension.GetDefaultTeamId(Config));
@@ -292,36 +292,36 @@ namespace GALVONIX
                 }
             }
 
-            ConfigExtension.SetDefaultTeamSelectionMode(Config, formCombo.Text);
-            ConfigExtension.SetTitle(Config, titleTextBox.Text);
-            ConfigExtension.SetTooltip(Config, tooltipTextBox.Text);
-            ConfigExtension.SetWindowWidth(Config, widthNumeric.Value);
-            ConfigExtension.SetWindowHigth(Config, heightNumeric.Value);
-            ConfigExtension.SetCustomPath(Config, customPathRadio.Checked);
-            ConfigExtension.SetDefaultPath(Config, defaultPathRadio.Checked);
-            ConfigExtension.SetPath(Config, pathTextBox.Text);
-            ConfigExtension.SetOutgoingEmailActivityType(Config, sortCombo.Text);
-            ConfigExtension.SetAutoSave(Config, autoSaveCheck.Checked);
-            ConfigExtension.SetOpacity(Config, (int)opacityNumeric.Value);
-            ConfigExtension.SetLayoutName(Config, layoutNameTextBox.Text);
-            ConfigExtension.SetShowGrid(Config, showGridCheck.Checked);
-            ConfigExtension.SetIcon(Config, iconTextBox.Text);
-            ConfigExtension.SetWrapText(Config, wrapTextCheck.Checked);
-            ConfigExtension.SetColor(Config, colorTextBox.Text);
-            ConfigExtension.SetShowHeader(Config, showHeaderCheck.Checked);
-            ConfigExtension.SetFont(Config, fontTextBox.Text);
-            ConfigExtension.SetShowFooter(Config, showFooterCheck.Checked);
-            ConfigExtension.SetShowLogo(Config, showLogoCheck.Checked);
+            ConfigExtension.SetTicketSystem(Config, formCombo.Text);
+            ConfigExtension.SetTicketWebAPIURL(Config, titleTextBox.Text);
+            ConfigExtension.SetTicketWebAPIPasscode(Config, tooltipTextBox.Text);
+            ConfigExtension.SetTicketMinimumDuration(Config, widthNumeric.Value);
+            ConfigExtension.SetTicketIgnoreValue(Config, heightNumeric.Value);
+            ConfigExtension.SetTemplateStoredInSharedFolder(Config, customPathRadio.Checked);
+            ConfigExtension.SetTemplateStoredInAct(Config, defaultPathRadio.Checked);
+            ConfigExtension.SetTemplateSharedFolderPath(Config, pathTextBox.Text);
+            ConfigExtension.SetActivityType(Config, sortCombo.Text);
+            ConfigExtension.SetEnableAlarm(Config, autoSaveCheck.Checked);
+            ConfigExtension.SetAlarmDuration(Config, (int)opacityNumeric.Value);
+            ConfigExtension.SetLMIRName(Config, layoutNameTextBox.Text);
+            ConfigExtension.SetLMIRNameRequired(Config, showGridCheck.Checked);
+            ConfigExtension.SetLMIREmail(Config, iconTextBox.Text);
+            ConfigExtension.SetLMIREmailRequired(Config, wrapTextCheck.Checked);
+            ConfigExtension.SetLMIRCompany(Config, colorTextBox.Text);
+            ConfigExtension.SetLMIRCompanyRequired(Config, showHeaderCheck.Checked);
+            ConfigExtension.SetLMIRDescription(Config, fontTextBox.Text);
+            ConfigExtension.SetLMIRDescriptionRequired(Config, showFooterCheck.Checked);
+            ConfigExtension.SetRecordHistory(Config, showLogoCheck.Checked);
             ConfigExtension.SetHistoryEntryType(Config, priorityCombo.Text);
-            ConfigExtension.SetCategoryEnabled(Config, categoryEnabledCheck.Checked);
+            ConfigExtension.SetNotifyOwnersByEmail(Config, categoryEnabledCheck.Checked);
             Config.ColorSettings = colorSettingsList;
             ConfigExtension.SetDefaultPriority(Config, teamCombo.Text);
             ConfigExtension.SetDefaultCategory(Config, categoryCombo.Text);
-            ConfigExtension.SetReportEnabled(Config, reportEnabledCheck.Checked);
-            ConfigExtension.SetGridShowFilter(Config, gridShowFilterCheck.Checked);
-            ConfigExtension.SetGridShowGroup(Config, gridShowGroupCheck.Checked);
-            ConfigExtension.SetGridAllowEdit(Config, gridAllowEditCheck.Checked);
-            ConfigExtension.SetTeamLimit(Config, (int)teamLimitNumeric.Value);
+            ConfigExtension.SetPromptForInvoice(Config, reportEnabledCheck.Checked);
+            ConfigExtension.SetOpenQueueAutomatically(Config, gridShowFilterCheck.Checked);
+            ConfigExtension.SetPlayAlertSound(Config, gridShowGroupCheck.Checked);
+            ConfigExtension.SetDisplayQueueAlert(Config, gridAllowEditCheck.Checked);
+            ConfigExtension.SetStatusUpdatePromptDuration(Config, (int)teamLimitNumeric.Value);
             Team selectedTeam = teamSelectCombo.SelectedItem as Team;
             // With no team selected, Guid.Empty is stored as the default team id.
             ConfigExtension.SetDefaultTeamId(Config, selectedTeam == null ? Guid.Empty : selectedTeam.ID);
