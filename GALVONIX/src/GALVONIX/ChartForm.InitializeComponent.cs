@@ -45,7 +45,7 @@ namespace GALVONIX
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(884, 539);
             this.Controls.Add(this.chartControl);
-            this.Controls.Add((Control)this.ribbonControl);
+            this.Controls.Add(this.ribbonControl);
 
             this.Icon = (Icon)resources.GetObject("$this.Icon");
             this.Name = "ChartForm";

@@ -28,7 +28,7 @@ namespace GALVONIX.Classes
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return ((IQueryable)this.PropertyDescriptorList.AsQueryable<PropertyDescriptor>()).Expression;
+				return this.PropertyDescriptorList.AsQueryable<PropertyDescriptor>().Expression;
 			}
 		}
 
@@ -37,7 +37,7 @@ namespace GALVONIX.Classes
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return ((IQueryable)this.PropertyDescriptorList.AsQueryable<PropertyDescriptor>()).ElementType;
+				return this.PropertyDescriptorList.AsQueryable<PropertyDescriptor>().ElementType;
 			}
 		}
 
@@ -46,7 +46,7 @@ namespace GALVONIX.Classes
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return ((IQueryable)this.PropertyDescriptorList.AsQueryable<PropertyDescriptor>()).Provider;
+				return this.PropertyDescriptorList.AsQueryable<PropertyDescriptor>().Provider;
 			}
 		}
 
