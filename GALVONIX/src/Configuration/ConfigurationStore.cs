@@ -49,18 +49,17 @@ namespace Configuration
                 // rethrown with the original as the inner exception.
                 if (File.Exists(ConfigPath))
                 {
-                    string serverJson = "";
+                    string json = "";
 
                     using (StreamReader reader = new StreamReader(ConfigPath, Encoding.UTF8))
                     {
-                        string temp;
-                        while ((temp = reader.ReadLine()) != null)
+                        string line;
+                        while ((line = reader.ReadLine()) != null)
                         {
-                            serverJson = serverJson + temp;
+                            json = json + line;
                         }
                     }
-                    ConfigurationItem configurationItem = JsonConvert.DeserializeObject<ConfigurationItem>(serverJson);
-                    return configurationItem;
+                    return JsonConvert.DeserializeObject<ConfigurationItem>(json);
                 }
                 else
                 {
@@ -78,7 +77,7 @@ namespace Configuration
         {
             try
             {
-                String serverJson = JsonConvert.SerializeObject(configurationItem);
+                String json = JsonConvert.SerializeObject(configurationItem);
 
                 // If writing fails after this delete, no file remains and Load then returns null.
                 if (File.Exists(ConfigPath))
@@ -88,7 +87,7 @@ namespace Configuration
 
                 using (TextWriter writer = File.CreateText(ConfigPath))
                 {
-                    writer.Write(serverJson);
+                    writer.Write(json);
                 }
 
                 // Never returns false, because every failure is rethrown instead.
