@@ -419,9 +419,9 @@ namespace GALVONIX.Forms
 
         private void btnBroadcast_Click(object sender, EventArgs e)
         {
-            using (BroadcastMessageForm bf = new BroadcastMessageForm())
+            using (BroadcastMessageForm broadcastForm = new BroadcastMessageForm())
             {
-                if (bf.ShowDialog() == DialogResult.OK)
+                if (broadcastForm.ShowDialog() == DialogResult.OK)
                 {
                     ApiObject webAPISendObject = new ApiObject();
                     // IsNew true creates a new broadcast. A modal WaitingForm then blocks until it
@@ -431,7 +431,7 @@ namespace GALVONIX.Forms
                         var broadcastItem = new BroadcastItem();
                         broadcastItem.FromUsername = Act.UI.ActApplication.Instance.ActFramework.CurrentUser.UserLogOn;
                         broadcastItem.LastUpdated = DateTime.UtcNow;
-                        broadcastItem.Message = bf.Message;
+                        broadcastItem.Message = broadcastForm.Message;
                         webAPISendObject.BroadcastItem = broadcastItem;
                     }
                     webAPIClient.SendApiObject(webAPISendObject);
