@@ -805,8 +805,7 @@ namespace GALVONIX
                 // The dialog edits a freshly loaded copy. _globalConfig is replaced only on OK,
                 // and forms already open keep the object they were given.
                 ConfigManager manager = new ConfigManager(GetConfigFolder());
-                GlobalConfig.ConfigurationItem config;
-                config = manager.LoadConfig();
+                GlobalConfig.ConfigurationItem config = manager.LoadConfig();
                 if (config == null)
                     config = new GlobalConfig.ConfigurationItem();
                 System.Collections.Generic.List<string> types = GetActivityTypes();
@@ -881,8 +880,7 @@ namespace GALVONIX
 
         private string GetConfigFolder()
         {
-            string retValue = "";
-            retValue = _actApp.ActFramework.SupplementalFileManager.Workgroup.GetTypePath(Act.Framework.SupplementalFiles.SupplementalType.Documents, true);
+            string retValue = _actApp.ActFramework.SupplementalFileManager.Workgroup.GetTypePath(Act.Framework.SupplementalFiles.SupplementalType.Documents, true);
             // A trailing separator is appended when missing. An empty path makes Substring throw
             // here.
             if (!retValue.Substring(retValue.Length - 1, 1).Equals(ResourceStrings.dbTxt(0)))
