@@ -34,7 +34,7 @@ namespace GALVONIX.Forms
         private System.Windows.Forms.Timer webAPIStatusCheckTimer;
         private StatusApiClient webAPIClient = null;
         private GlobalConfig.ConfigurationItem globalConfig;
-        private List<int> lastKnownBroadcastItems = new List<int>();
+        private List<int> declinedBroadcastIds = new List<int>();
 
         /// <summary>
         /// Static, so both workers are shared by every StatusForm instance.
@@ -145,7 +145,7 @@ namespace GALVONIX.Forms
                         {
                             // Ids the user already declined are skipped, so the same broadcast is
                             // not offered twice, and so are the user's own broadcasts.
-                            if (lastKnownBroadcastItems.Contains(item.Id) || item.FromUsername.ToLower() == this.username.ToLower())
+                            if (declinedBroadcastIds.Contains(item.Id) || item.FromUsername.ToLower() == this.username.ToLower())
                                 continue;
 
                             e.Result = item;
@@ -189,7 +189,7 @@ namespace GALVONIX.Forms
         {
             this.AddPropertiesToStatusListGrid();
             // Declined broadcast ids are forgotten on each load.
-            this.lastKnownBroadcastItems = new List<int>();
+            this.declinedBroadcastIds = new List<int>();
             // The client must exist before the reload, because ReloadStatusListUI returns with an
             // empty list without it.
             webAPIClient = new StatusApiClient(this.GlobalConfig.TicketWebAPIPasscode, this.GlobalConfig.TicketWebAPIURL);
@@ -294,7 +294,7 @@ namespace GALVONIX.Forms
                 else
                 {
                     // The id is recorded before restarting, so the new poll skips it.
-                    lastKnownBroadcastItems.Add(broadcastItem.Id);
+                    declinedBroadcastIds.Add(broadcastItem.Id);
                 }
                 InitializeBackgroundWorker();
             }
