@@ -166,7 +166,7 @@ namespace GALVONIX
                 bIconsLoaded = false;
                 // Read the settings from the configuration folder
                 ConfigManager manager = new ConfigManager(GetConfigFolder());
-                _globalConfig = (GlobalConfig.ConfigurationItem)manager.LoadConfig();
+                _globalConfig = manager.LoadConfig();
                 if (_globalConfig == null)
                 {
                     _globalConfig = new GlobalConfig.ConfigurationItem();
@@ -524,7 +524,7 @@ namespace GALVONIX
             _queueDashboardForm.BringToFront();
         }
 
-        private ContactFieldDescriptor FindContactField(string acBusinessLocation2)
+        private ContactFieldDescriptor FindContactField(string displayName)
         {
             ContactFieldDescriptor[] contactFields = (ContactFieldDescriptor[])_actApp.ActFramework.Contacts.GetContactFieldDescriptors();
             ContactFieldDescriptor contactField;
@@ -534,7 +534,7 @@ namespace GALVONIX
                 contactField = contactFields[insIndex];
                 // Display names are compared case-insensitively. The first match wins, and the
                 // result is null when nothing matches.
-                if (contactField.DisplayName.ToLower() == acBusinessLocation2.ToLower())
+                if (contactField.DisplayName.ToLower() == displayName.ToLower())
                 {
                     return contactField;
                 }
@@ -805,8 +805,7 @@ namespace GALVONIX
                 // The dialog edits a freshly loaded copy. _globalConfig is replaced only on OK,
                 // and forms already open keep the object they were given.
                 ConfigManager manager = new ConfigManager(GetConfigFolder());
-                GlobalConfig.ConfigurationItem config;
-                config = (GlobalConfig.ConfigurationItem)manager.LoadConfig();
+                GlobalConfig.ConfigurationItem config = manager.LoadConfig();
                 if (config == null)
                     config = new GlobalConfig.ConfigurationItem();
                 System.Collections.Generic.List<string> types = GetActivityTypes();
@@ -821,9 +820,9 @@ namespace GALVONIX
 
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    manager.SaveConfig((GlobalConfig.ConfigurationItem)dlg.Config);
+                    manager.SaveConfig(dlg.Config);
 
-                    _globalConfig = (GlobalConfig.ConfigurationItem)dlg.Config;
+                    _globalConfig = dlg.Config;
                 }
                 dlg.Dispose();
             }
@@ -881,8 +880,7 @@ namespace GALVONIX
 
         private string GetConfigFolder()
         {
-            string retValue = "";
-            retValue = _actApp.ActFramework.SupplementalFileManager.Workgroup.GetTypePath(Act.Framework.SupplementalFiles.SupplementalType.Documents, true);
+            string retValue = _actApp.ActFramework.SupplementalFileManager.Workgroup.GetTypePath(Act.Framework.SupplementalFiles.SupplementalType.Documents, true);
             // A trailing separator is appended when missing. An empty path makes Substring throw
             // here.
             if (!retValue.Substring(retValue.Length - 1, 1).Equals(ResourceStrings.dbTxt(0)))

@@ -2,7 +2,6 @@ using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.Commands;
 using System.IO;
 using System.Windows.Forms;
-using ConfigForm = GALVONIX.MailMergeForm;
 
 namespace GALVONIX
 {
@@ -25,7 +24,7 @@ namespace GALVONIX
                 ValidateNames = true,
                 AddExtension = true
             };
-            sFileDialog.InitialDirectory = ConfigForm.EP;
+            sFileDialog.InitialDirectory = MailMergeForm.TemplateFolder;
             // Cancelling leaves the document untouched.
             if (sFileDialog.ShowDialog() != DialogResult.OK)
                 return;
@@ -36,14 +35,14 @@ namespace GALVONIX
     {
         protected override void ExecuteCore()
         {
-            var x = (RichEditControl)Control;
-            string FullFileName = x.Options.DocumentSaveOptions.CurrentFileName;
+            var editor = (RichEditControl)Control;
+            string fullFileName = editor.Options.DocumentSaveOptions.CurrentFileName;
 
             // A document that already has a file on disk is overwritten in place without a dialog.
-            if (File.Exists(FullFileName))
+            if (File.Exists(fullFileName))
             {
-                x.SaveDocument(FullFileName, DocumentFormat.Doc);
-                x.Modified = false;
+                editor.SaveDocument(fullFileName, DocumentFormat.Doc);
+                editor.Modified = false;
                 return;
             }
 
@@ -58,13 +57,13 @@ namespace GALVONIX
                 ValidateNames = true,
                 AddExtension = true
             };
-            sFileDialog.InitialDirectory = ConfigForm.EP;
+            sFileDialog.InitialDirectory = MailMergeForm.TemplateFolder;
 
             if (sFileDialog.ShowDialog() != DialogResult.OK) return;
 
-            x.SaveDocument(sFileDialog.FileName, DocumentFormat.Doc);
-            x.Options.DocumentSaveOptions.CurrentFileName = sFileDialog.FileName;
-            x.Modified = false;
+            editor.SaveDocument(sFileDialog.FileName, DocumentFormat.Doc);
+            editor.Options.DocumentSaveOptions.CurrentFileName = sFileDialog.FileName;
+            editor.Modified = false;
         }
     }
     public class CustomOpenDocumentCommand : LoadDocumentCommand
@@ -81,17 +80,17 @@ namespace GALVONIX
                 ValidateNames = true,
                 AddExtension = true,
             };
-            sFileDialog.InitialDirectory = ConfigForm.EP;
+            sFileDialog.InitialDirectory = MailMergeForm.TemplateFolder;
             if (sFileDialog.ShowDialog() != DialogResult.OK) 
                 return;
             ((RichEditControl)Control).LoadDocumentTemplate(sFileDialog.FileName, DocumentFormat.Doc);
             // Shows each field's result instead of its code once the template is loaded.
             new ShowAllFieldResultsCommand((RichEditControl)Control).Execute();
-            RichEditControl x = (RichEditControl)Control;
+            RichEditControl editor = (RichEditControl)Control;
             // Recording the path lets CustomSaveDocumentCommand save back here without a dialog.
-            x.Options.DocumentSaveOptions.CurrentFileName = sFileDialog.FileName;
+            editor.Options.DocumentSaveOptions.CurrentFileName = sFileDialog.FileName;
             // Cleared last, so that loading and updating the fields do not count as user edits.
-            x.Modified = false;
+            editor.Modified = false;
         }
 
     }

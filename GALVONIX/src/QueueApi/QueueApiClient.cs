@@ -19,18 +19,18 @@ namespace QueueApi
 		private string apiKey;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public QueueApiClient(string ApiKey, string UrlA)
+		public QueueApiClient(string apiKey, string serviceUrl)
 		{
-			this.apiKey = ApiKey;
+			this.apiKey = apiKey;
 			// The suffix is appended only when it is missing, so baseUrl always ends with it
 			// whichever form the caller passes.
-			if (!UrlA.EndsWith(QueueApiClient.ResolveString(14206)))
+			if (!serviceUrl.EndsWith(QueueApiClient.ResolveString(14206)))
 			{
-				this.baseUrl = UrlA + QueueApiClient.ResolveString(14206);
+				this.baseUrl = serviceUrl + QueueApiClient.ResolveString(14206);
 			}
 			else
 			{
-				this.baseUrl = UrlA;
+				this.baseUrl = serviceUrl;
 			}
 			try
 			{
@@ -49,8 +49,7 @@ namespace QueueApi
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public List<QueueItem> FetchQueueItems()
 		{
-			string text = this.baseUrl + QueueApiClient.ResolveString(49210) + this.apiKey;
-			List<QueueItem> result;
+			string url = this.baseUrl + QueueApiClient.ResolveString(49210) + this.apiKey;
 			using (HttpClient httpClient = new HttpClient())
 			{
 				HttpResponseMessage httpResponseMessage = null;
@@ -58,7 +57,7 @@ namespace QueueApi
 				{
 					// Blocking on .Result wraps failures in an AggregateException. Rethrowing the
 					// inner exception lets callers see the underlying network error instead.
-					httpResponseMessage = httpClient.GetAsync(text).Result;
+					httpResponseMessage = httpClient.GetAsync(url).Result;
 				}
 				catch (Exception ex)
 				{
@@ -84,9 +83,8 @@ namespace QueueApi
 				{
 					throw new Exception(queueAPIResult.Details);
 				}
-				result = queueAPIResult.QueueItems;
+				return queueAPIResult.QueueItems;
 			}
-			return result;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -99,7 +97,7 @@ namespace QueueApi
 			byte[] array = Encoding.UTF8.GetBytes(json);
 			// ContentLength counts UTF-8 bytes, not characters, so it is set from the encoded
 			// array before the request stream is opened.
-			webRequest.ContentLength = (long)array.Length;
+			webRequest.ContentLength = array.Length;
 			using (Stream stream = webRequest.GetRequestStream())
 			{
 				stream.Write(array, 0, array.Length);
@@ -157,7 +155,7 @@ namespace QueueApi
 			{
 				if (httpClient != null)
 				{
-					((IDisposable)httpClient).Dispose();
+					httpClient.Dispose();
 				}
 			}
 		}

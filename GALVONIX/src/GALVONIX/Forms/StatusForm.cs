@@ -34,13 +34,13 @@ namespace GALVONIX.Forms
         private System.Windows.Forms.Timer webAPIStatusCheckTimer;
         private StatusApiClient webAPIClient = null;
         private GlobalConfig.ConfigurationItem globalConfig;
-        private List<int> lastKnownBroadcastItems = new List<int>();
+        private List<int> declinedBroadcastIds = new List<int>();
 
         /// <summary>
         /// Static, so both workers are shared by every StatusForm instance.
         /// </summary>
-        private static BackgroundWorker bgInitConnection;
-        private static BackgroundWorker bgBroadcast;
+        private static BackgroundWorker bgBroadcastPoll;
+        private static BackgroundWorker bgStatusPrompt;
         private bool obeyStatusUpdatePromptDuration = false;
 
         private System.ComponentModel.IContainer components = null;
@@ -76,13 +76,13 @@ namespace GALVONIX.Forms
             this.webAPIStatusCheckTimer.Tick += WebAPIStatusCheckTimer_Tick;
             Act.Framework.ActFramework actFramework = Act.UI.ActApplication.Instance.ActFramework;
             this.username = actFramework.CurrentUser.UserLogOn;
-            StatusForm.bgBroadcast = new BackgroundWorker();
-            StatusForm.bgBroadcast.DoWork += new DoWorkEventHandler(this.doPromptStatusUpdate);
-            StatusForm.bgBroadcast.WorkerReportsProgress = true;
-            StatusForm.bgBroadcast.ProgressChanged += new ProgressChangedEventHandler(this.bgBroadcast_ProgressChanged);
+            StatusForm.bgStatusPrompt = new BackgroundWorker();
+            StatusForm.bgStatusPrompt.DoWork += new DoWorkEventHandler(this.doPromptStatusUpdate);
+            StatusForm.bgStatusPrompt.WorkerReportsProgress = true;
+            StatusForm.bgStatusPrompt.ProgressChanged += new ProgressChangedEventHandler(this.bgStatusPrompt_ProgressChanged);
         }
 
-        private void bgBroadcast_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void bgStatusPrompt_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // The placeholder is filled with the prompt duration in seconds.
             if (XtraMessageBox.Show(string.Format(ResourceStrings.GetString(45920), this.GlobalConfig.StatusUpdatePromptDuration), "Broadcast message", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -123,8 +123,8 @@ namespace GALVONIX.Forms
         private void doPollBroadcastMessage(object sender, DoWorkEventArgs e)
         {
             // Polls every 20 seconds until cancelled. It returns the first broadcast not yet
-            // declined, which ends the worker and hands the item to statusUpdateComplete.
-            while (!StatusForm.bgInitConnection.CancellationPending)
+            // declined, which ends the worker and hands the item to broadcastPollComplete.
+            while (!StatusForm.bgBroadcastPoll.CancellationPending)
             {
                 // Broadcasts are fetched only while the current user is available.
                 if (currentStatus.Available)
@@ -134,7 +134,7 @@ namespace GALVONIX.Forms
                     // goes on after the usual wait.
                     try
                     {
-                        webAPIResult = (StatusAPIResult)webAPIClient.GetStatus();
+                        webAPIResult = webAPIClient.GetStatus();
                     }
                     catch
                     {
@@ -145,7 +145,7 @@ namespace GALVONIX.Forms
                         {
                             // Ids the user already declined are skipped, so the same broadcast is
                             // not offered twice, and so are the user's own broadcasts.
-                            if (lastKnownBroadcastItems.Contains(item.Id) || item.FromUsername.ToLower() == this.username.ToLower())
+                            if (declinedBroadcastIds.Contains(item.Id) || item.FromUsername.ToLower() == this.username.ToLower())
                                 continue;
 
                             e.Result = item;
@@ -189,7 +189,7 @@ namespace GALVONIX.Forms
         {
             this.AddPropertiesToStatusListGrid();
             // Declined broadcast ids are forgotten on each load.
-            this.lastKnownBroadcastItems = new List<int>();
+            this.declinedBroadcastIds = new List<int>();
             // The client must exist before the reload, because ReloadStatusListUI returns with an
             // empty list without it.
             webAPIClient = new StatusApiClient(this.GlobalConfig.TicketWebAPIPasscode, this.GlobalConfig.TicketWebAPIURL);
@@ -197,11 +197,11 @@ namespace GALVONIX.Forms
             // Started after the reload, so currentStatus is already set when the poll loop first
             // reads it.
             this.InitializeBackgroundWorker();
-            // bgBroadcast is static and never finishes. Calling RunWorkerAsync on a busy worker
+            // bgStatusPrompt is static and never finishes. Calling RunWorkerAsync on a busy worker
             // throws, so a second Load must not start it again.
-            if (!StatusForm.bgBroadcast.IsBusy)
+            if (!StatusForm.bgStatusPrompt.IsBusy)
             {
-                StatusForm.bgBroadcast.RunWorkerAsync();
+                StatusForm.bgStatusPrompt.RunWorkerAsync();
             }
         }
 
@@ -253,28 +253,28 @@ namespace GALVONIX.Forms
 
         private void InitializeBackgroundWorker()
         {
-            if (StatusForm.bgInitConnection != null)
+            if (StatusForm.bgBroadcastPoll != null)
             {
-                StatusForm.bgInitConnection.Dispose();
+                StatusForm.bgBroadcastPoll.Dispose();
             }
-            StatusForm.bgInitConnection = new BackgroundWorker();
-            StatusForm.bgInitConnection.DoWork -= new DoWorkEventHandler(this.doPollBroadcastMessage);
-            StatusForm.bgInitConnection.DoWork += new DoWorkEventHandler(this.doPollBroadcastMessage);
+            StatusForm.bgBroadcastPoll = new BackgroundWorker();
+            StatusForm.bgBroadcastPoll.DoWork -= new DoWorkEventHandler(this.doPollBroadcastMessage);
+            StatusForm.bgBroadcastPoll.DoWork += new DoWorkEventHandler(this.doPollBroadcastMessage);
 
-            StatusForm.bgInitConnection.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.statusUpdateComplete);
-            StatusForm.bgInitConnection.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.statusUpdateComplete);
+            StatusForm.bgBroadcastPoll.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.broadcastPollComplete);
+            StatusForm.bgBroadcastPoll.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.broadcastPollComplete);
 
             // The poll loop checks CancellationPending, so this must be on for CancelAsync to stop
             // it.
-            StatusForm.bgInitConnection.WorkerSupportsCancellation = true;
-            StatusForm.bgInitConnection.RunWorkerAsync();
+            StatusForm.bgBroadcastPoll.WorkerSupportsCancellation = true;
+            StatusForm.bgBroadcastPoll.RunWorkerAsync();
         }
 
         /// <summary>
         /// Runs on the UI thread when the poll worker ends. Result holds the broadcast found, or
         /// null; after a failed poll it is not read, as that would rethrow the error here.
         /// </summary>
-        private void statusUpdateComplete(object sender, RunWorkerCompletedEventArgs e)
+        private void broadcastPollComplete(object sender, RunWorkerCompletedEventArgs e)
         {
             if (e.Error == null && e.Result != null)
             {
@@ -294,7 +294,7 @@ namespace GALVONIX.Forms
                 else
                 {
                     // The id is recorded before restarting, so the new poll skips it.
-                    lastKnownBroadcastItems.Add(broadcastItem.Id);
+                    declinedBroadcastIds.Add(broadcastItem.Id);
                 }
                 InitializeBackgroundWorker();
             }
@@ -419,20 +419,20 @@ namespace GALVONIX.Forms
 
         private void btnBroadcast_Click(object sender, EventArgs e)
         {
-            using (BroadcastMessageForm bf = new BroadcastMessageForm())
+            using (BroadcastMessageForm broadcastForm = new BroadcastMessageForm())
             {
-                if (bf.ShowDialog() == DialogResult.OK)
+                if (broadcastForm.ShowDialog() == DialogResult.OK)
                 {
                     ApiObject webAPISendObject = new ApiObject();
                     // IsNew true creates a new broadcast. A modal WaitingForm then blocks until it
                     // closes.
                     webAPISendObject.IsNew = true;
                     {
-                        var withBlock = new BroadcastItem();
-                        withBlock.FromUsername = Act.UI.ActApplication.Instance.ActFramework.CurrentUser.UserLogOn;
-                        withBlock.LastUpdated = DateTime.UtcNow;
-                        withBlock.Message = bf.Message;
-                        webAPISendObject.BroadcastItem = withBlock;
+                        var broadcastItem = new BroadcastItem();
+                        broadcastItem.FromUsername = Act.UI.ActApplication.Instance.ActFramework.CurrentUser.UserLogOn;
+                        broadcastItem.LastUpdated = DateTime.UtcNow;
+                        broadcastItem.Message = broadcastForm.Message;
+                        webAPISendObject.BroadcastItem = broadcastItem;
                     }
                     webAPIClient.SendApiObject(webAPISendObject);
 
