@@ -40,7 +40,7 @@ namespace GALVONIX.Controls
 
         public ActivityControl()
         {
-            _actApp = (ActApplication)ActApplication.Instance;
+            _actApp = ActApplication.Instance;
             InitializeComponent();
         }
 
@@ -58,7 +58,7 @@ namespace GALVONIX.Controls
             }
         }
 
-        private void TextBox1_DoubleClick(object sender, EventArgs e)
+        private void txtActivityInfo_DoubleClick(object sender, EventArgs e)
         {
             // With no activity loaded, a double-click does nothing rather than opening an empty
             // editor.
@@ -104,7 +104,7 @@ namespace GALVONIX.Controls
             txtActivityInfo.Size = new Size(175, 21);
             txtActivityInfo.TabIndex = 27;
             txtActivityInfo.TextAlign = HorizontalAlignment.Center;
-            txtActivityInfo.DoubleClick += TextBox1_DoubleClick;
+            txtActivityInfo.DoubleClick += txtActivityInfo_DoubleClick;
             // 
             // ActivityControl
             // 

@@ -69,7 +69,7 @@ namespace GALVONIX.Controls
             this.PerformLayout();
         }
         
-        #region Static Constructorga
+        #region Static Constructor
         
         static CustomerNotesControl()
         {
