@@ -8,8 +8,8 @@ namespace GALVONIX
     public partial class SupportRecordPickerForm : DevExpress.XtraBars.Ribbon.RibbonForm
     {
         #region PrivateFields
-        private DataTable dl = null;
-        private Guid rid = Guid.Empty;
+        private DataTable dataList = null;
+        private Guid recordId = Guid.Empty;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.DataGridView dgvRecord;
         private System.Windows.Forms.Button btnOK;
@@ -42,9 +42,9 @@ namespace GALVONIX
         {
             try
             {
-                System.Windows.Forms.DataGridViewSelectedRowCollection dgvr = (System.Windows.Forms.DataGridViewSelectedRowCollection)dgvRecord.SelectedRows;
+                System.Windows.Forms.DataGridViewSelectedRowCollection selectedRows = dgvRecord.SelectedRows;
                 // This also covers an empty table, where no row can be selected.
-                if (dgvr == null || dgvr.Count <= 0)
+                if (selectedRows == null || selectedRows.Count <= 0)
                 {
                     _ = DevExpress.XtraEditors.XtraMessageBox.Show(ActUtil.Res(38812), "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return;
@@ -53,7 +53,7 @@ namespace GALVONIX
                 // index 0 is the only selected row. A null cell or unparsable text throws, the
                 // catch below shows the message, the dialog stays open and RecordID keeps its old
                 // value.
-                RecordID = Guid.Parse(dgvr[0].Cells[0].Value.ToString());
+                RecordID = Guid.Parse(selectedRows[0].Cells[0].Value.ToString());
                 // No DialogResult is set, so ShowDialog returns Cancel here too. Callers must read
                 // RecordID, not the result.
                 Close();
@@ -73,7 +73,7 @@ namespace GALVONIX
             // RecordID is left as it was: Guid.Empty unless the caller set it.
             Close();
         }
-        private void RibbonForm_Load(object sender, EventArgs e)
+        private void SupportRecordPickerForm_Shown(object sender, EventArgs e)
         {
         }
 
@@ -115,7 +115,7 @@ namespace GALVONIX
             dgvRecord.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dgvRecord.Cursor = System.Windows.Forms.Cursors.Hand;
             dgvRecord.Location = new System.Drawing.Point(12, 58);
-            dgvRecord.MultiSelect = (false);
+            dgvRecord.MultiSelect = false;
             dgvRecord.Name = "dgvRecord";
             dgvRecord.ReadOnly = true;
             dgvRecord.RowHeadersVisible = false;
@@ -185,7 +185,7 @@ namespace GALVONIX
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             Text = ActUtil.Res(39386);
             Load += new System.EventHandler(this.SupportRecordPickerForm_Load);
-            Shown += new System.EventHandler(this.RibbonForm_Load);
+            Shown += new System.EventHandler(this.SupportRecordPickerForm_Shown);
             ((System.ComponentModel.ISupportInitialize)(dgvRecord)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(ribbonControl1)).EndInit();
             ResumeLayout(false);
@@ -200,7 +200,7 @@ namespace GALVONIX
         /// <value>
         /// The data list.
         /// </value>
-        public DataTable DataList { get => dl; set => dl = value; }
+        public DataTable DataList { get => dataList; set => dataList = value; }
 
         /// <summary>
         /// Gets or sets the record identifier.
@@ -208,7 +208,7 @@ namespace GALVONIX
         /// <value>
         /// The record identifier.
         /// </value>
-        public Guid RecordID { get => rid; set => rid = value; }
+        public Guid RecordID { get => recordId; set => recordId = value; }
         #endregion
     }
 }
