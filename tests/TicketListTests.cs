@@ -173,7 +173,7 @@ namespace GALVONIX.Tests
                 ((Button)picker.Controls["btnCustomFields"]).PerformClick();
                 ((ListBox)picker.Controls["lstFields"]).SelectedIndex = 3;
                 ((Button)picker.Controls["btnMoveUp"]).PerformClick();
-                ((Button)picker.Controls["btnStandardFields"]).PerformClick();
+                ((Button)picker.Controls["btnOK"]).PerformClick();
             }, () => Get<BarButtonItem>("BtnConfigureColumns").PerformClick());
 
             var expected = Maps("Ticket Number", CRecordType.CustomField, "Priority", CRecordType.CustomField, "Ticket Category", CRecordType.CustomField, "Company", CRecordType.Contact);

@@ -23,7 +23,7 @@ namespace GALVONIX
         private Button btnMoveDown;
         private Button btnMoveUp;
         private ListBox lstFields;
-        private Button btnStandardFields;
+        private Button btnOK;
         private Button btnCustomFields;
         private ComboBox cbxCustomFields;
         private Label lblCustomFields;
@@ -141,7 +141,7 @@ namespace GALVONIX
             }
         }
 
-        private void btnStandardFields_Click(object sender, EventArgs e)
+        private void btnOK_Click(object sender, EventArgs e)
         {
             List<GridFieldMap> finalList = new List<GridFieldMap>();
 
@@ -183,7 +183,7 @@ namespace GALVONIX
             this.btnRemove = new System.Windows.Forms.Button();
             this.btnMoveDown = new System.Windows.Forms.Button();
             this.btnMoveUp = new System.Windows.Forms.Button();
-            this.btnStandardFields = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
             this.btnAdd = new System.Windows.Forms.Button();
             this.lstFields = new System.Windows.Forms.ListBox();
             this.btnCustomFields = new System.Windows.Forms.Button();
@@ -279,15 +279,15 @@ namespace GALVONIX
             this.lstFields.Size = new System.Drawing.Size(305, 199);
             this.lstFields.TabIndex = 5;
             // 
-            // btnStandardFields
+            // btnOK
             // 
-            this.btnStandardFields.Location = new System.Drawing.Point(146, 306);
-            this.btnStandardFields.Name = "btnStandardFields";
-            this.btnStandardFields.Size = new System.Drawing.Size(75, 23);
-            this.btnStandardFields.TabIndex = 6;
-            this.btnStandardFields.Text = "OK";
-            this.btnStandardFields.UseVisualStyleBackColor = true;
-            this.btnStandardFields.Click += new System.EventHandler(this.btnStandardFields_Click);
+            this.btnOK.Location = new System.Drawing.Point(146, 306);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(75, 23);
+            this.btnOK.TabIndex = 6;
+            this.btnOK.Text = "OK";
+            this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
             // cbxCustomFields
             // 
@@ -331,7 +331,7 @@ namespace GALVONIX
             this.Controls.Add(this.btnMoveDown);
             this.Controls.Add(this.btnMoveUp);
             this.Controls.Add(this.btnCustomFields);
-            this.Controls.Add(this.btnStandardFields);
+            this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnAdd);
             this.Controls.Add(this.lstFields);
             this.Controls.Add(this.ribbonControl);
