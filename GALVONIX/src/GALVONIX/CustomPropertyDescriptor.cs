@@ -18,10 +18,10 @@ namespace GALVONIX
         readonly Type propertyType;
         readonly Type componentType;
 
-        public CustomPropertyDescriptor(string name, MutableEntityFieldDescriptor fd, CRecordType t, Type propertyType, Type componentType) : base(name, null)
+        public CustomPropertyDescriptor(string name, MutableEntityFieldDescriptor field, CRecordType recordType, Type propertyType, Type componentType) : base(name, null)
         {
-            this.field = fd;
-            this.recordType = t;
+            this.field = field;
+            this.recordType = recordType;
             this.propertyType = propertyType;
             this.componentType = componentType;
         }
