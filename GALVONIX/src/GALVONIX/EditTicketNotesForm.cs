@@ -94,13 +94,13 @@ namespace GALVONIX
             try
             {
                 setFieldValue("Ticket Status", customTableManager.GetTicketStatus(TicketID));
-                CustomSubEntity record = (CustomSubEntity)customTableManager.GetServiceRecordByID(TicketID);
+                CustomSubEntity record = customTableManager.GetServiceRecordByID(TicketID);
                 _contactEmailList = customTableManager.GetValue(customTableManager.cefdSRTicketOwner, record);
                 setFieldValue("Record Creator", record.RecordCreator);
                 // An empty or non-numeric stored duration shows as 0, so the later fields in this
                 // block are still set.
                 decimal duration;
-                Decimal.TryParse((string)customTableManager.GetValue(customTableManager.cefdSRIncidentDuration, record), out duration);
+                Decimal.TryParse(customTableManager.GetValue(customTableManager.cefdSRIncidentDuration, record), out duration);
                 setFieldValue("Incident Duration", duration);
                 setFieldValue("Incident Description", customTableManager.GetValue(customTableManager.cefdSRIncidentDescription, record));
                 setFieldValue("Ticket Owner", customTableManager.GetValue(customTableManager.cefdSRTicketOwner, record));
@@ -181,7 +181,7 @@ namespace GALVONIX
         /// </summary>
         private void loadLayout()
         {
-            CustomSubEntity record = (CustomSubEntity)customTableManager.GetServiceRecordByID(TicketID);
+            CustomSubEntity record = customTableManager.GetServiceRecordByID(TicketID);
             var columns = FieldEditorBinder.BuildColumnTable();
             dataLayoutControl1.DataSource = columns;
             dataLayoutControl1.RetrieveFields();
@@ -249,11 +249,11 @@ namespace GALVONIX
                 }
                 else
                 {
-                    Contact contact = (Contact)customTableManager.GetTicketContact(TicketID);
+                    Contact contact = customTableManager.GetTicketContact(TicketID);
                     contactTxt.Text = contact.ToString();
                     companyTxt.Text = contact.Company;
                     this.Text = "LMIR: " + contact.ToString();
-                    contactList = (ContactList)customTableManager.GetTicketContacts(TicketID);
+                    contactList = customTableManager.GetTicketContacts(TicketID);
                 }
             }
             catch { }
@@ -263,7 +263,7 @@ namespace GALVONIX
         {
             try
             {
-                CustomSubEntity contract = (CustomSubEntity)customTableManager.GetLinkedSupportContract(TicketID);
+                CustomSubEntity contract = customTableManager.GetLinkedSupportContract(TicketID);
                 if (contract != null)
                 {
                     string contractName = getValues(contract.CustomEntityFields["Contract Name", (FieldNameType)2]);
@@ -435,7 +435,7 @@ namespace GALVONIX
         private void createTicket(object sender, EventArgs e)
         {
             CreateTicketForm ticketForm = new CreateTicketForm();
-            CustomSubEntity record = (CustomSubEntity)customTableManager.GetServiceRecordByID(TicketID);
+            CustomSubEntity record = customTableManager.GetServiceRecordByID(TicketID);
             // Uses the first contact linked to the record.
             ticketForm.CurrentContact = (Contact)record.GetContacts((SortCriteria[])null)[0];
             ticketForm.ContactName = ticketForm.CurrentContact.ToString();
@@ -448,7 +448,7 @@ namespace GALVONIX
         }
         private void showContact(object sender, EventArgs e)
         {
-            Contact contact = (Contact)customTableManager.GetTicketContact(TicketID);
+            Contact contact = customTableManager.GetTicketContact(TicketID);
             if (contact == null)
             {
                 XtraMessageBox.Show("No contact is linked to this ticket.", AppInfo.GetStringValue4(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -467,7 +467,7 @@ namespace GALVONIX
             {
                 var framework = ApplicationHost.ActFramework;
                 ActivityTemplate activity = (ActivityTemplate)framework.Activities.CreateActivity();
-                Contact contact = (Contact)customTableManager.GetTicketContact(TicketID);
+                Contact contact = customTableManager.GetTicketContact(TicketID);
                 CalendarDelegateGrantor organizer = null;
                 organizer = framework.CalendarDelegates.GetCalendarDelegateGrantorByAccessorId(framework.CurrentUser.ID);
                 activity.Organizer = organizer;
@@ -556,12 +556,12 @@ namespace GALVONIX
                 // Saves first so the merge reads the stored record; sender is null, so the form
                 // stays open.
                 saveTicket(null, null);
-                CustomSubEntity record = (CustomSubEntity)customTableManager.GetServiceRecordByID(TicketID);
+                CustomSubEntity record = customTableManager.GetServiceRecordByID(TicketID);
                 if (record != null)
                 {
                     // Also replaces mailMergeHelper, which CreateMergeTable below depends on.
                     string templatesFolder = getTemplatesFolder();
-                    Contact contact = (Contact)customTableManager.GetTicketContact(record.ID);
+                    Contact contact = customTableManager.GetTicketContact(record.ID);
                     DataTable mergeTable = mailMergeHelper.CreateMergeTable(contact, record, new Dictionary<string, string>() { { "TicketID", "TicketID" } });
                     string folder = GlobalConfig.TemplateStoredInAct ? templatesFolder : GlobalConfig.TemplateSharedFolderPath;
                     OpenFileDialog dialog = new OpenFileDialog();
@@ -590,7 +590,7 @@ namespace GALVONIX
                             }
                             List<string> ccList = new List<string>();
                             User[] users = ApplicationHost.ActFramework.Users.Users;
-                            string[] ticketUsers = (string[])customTableManager.GetTicketUsers(record.ID);
+                            string[] ticketUsers = customTableManager.GetTicketUsers(record.ID);
                             if (ticketUsers != null)
                             {
                                 foreach (string ticketUser in ticketUsers)
@@ -633,7 +633,7 @@ namespace GALVONIX
         }
         private void scheduleTicketDropDown(object sender, MouseEventArgs e)
         {
-            DataTable contacts = customTableManager.FindContactSupportRecords((Contact)customTableManager.GetTicketContact(TicketID), true);
+            DataTable contacts = customTableManager.FindContactSupportRecords(customTableManager.GetTicketContact(TicketID), true);
             if (contacts == null)
                 return;
             if (contacts.Rows.Count > 0)
@@ -671,7 +671,7 @@ namespace GALVONIX
         {
             // The picker preselects the ticket's stored contacts and lists all contacts by
             // company, then last name.
-            ContactList selectedContacts = (ContactList)customTableManager.GetTicketContacts(TicketID);
+            ContactList selectedContacts = customTableManager.GetTicketContacts(TicketID);
             var companyFD = (ContactFieldDescriptor)ApplicationHost.ActFramework.Contacts.GetContactFieldDescriptor("Company", true);
             var lastNameFD = (ContactFieldDescriptor)ApplicationHost.ActFramework.Contacts.GetContactFieldDescriptor("LastName", true);
             SortCriteria[] sortCriteria = null;
@@ -699,7 +699,7 @@ namespace GALVONIX
         private void dataLayoutControl1_FieldRetrieving(object sender, DevExpress.XtraDataLayout.FieldRetrievingEventArgs e)
         {
             Act.Framework.Database.FieldDescriptorCollection fdc = ApplicationHost.ActFramework.Fields.GetFields(customTableManager.cedServiceCustomTable);
-            CustomEntityFieldDescriptor[] cefd = (CustomEntityFieldDescriptor[])customTableManager.GetServiceFields();
+            CustomEntityFieldDescriptor[] cefd = customTableManager.GetServiceFields();
             FieldEditorBinder.ApplyFieldEditorType(sender, e, ApplicationHost.ActFramework, fdc, cefd);
         }
         #endregion
