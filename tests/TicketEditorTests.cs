@@ -373,7 +373,7 @@ namespace GALVONIX.Tests
                 shown = Find(create, "contactTxt").Text;
                 Find(create, "descriptionTxt").Text = "Follow-up visit";
                 ((Button)create.AcceptButton).PerformClick();
-            }, () => Item(form, "acceptTicketBarButtonItem").PerformClick()));
+            }, () => Item(form, "newTicketBarButtonItem").PerformClick()));
 
             Assert.Equal("Carl Client", shown);
             Assert.Contains(tables.ServiceCustomTable.GetCustomSubEntities(ContactOf(Carl), null, null), r => tables.GetValue(tables.cefdSRIncidentDescription, r) == "Follow-up visit");

@@ -18,7 +18,7 @@ namespace GALVONIX
         private DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl;
         private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPage1;
         private DevExpress.XtraBars.BarButtonItem contactAltBarButtonItem;
-        private DevExpress.XtraBars.BarButtonItem acceptTicketBarButtonItem;
+        private DevExpress.XtraBars.BarButtonItem newTicketBarButtonItem;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup1;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup2;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup3;
@@ -70,7 +70,7 @@ namespace GALVONIX
             this.closeButton = new System.Windows.Forms.Button();
             this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.contactAltBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
-            this.acceptTicketBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
+            this.newTicketBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             this.saveTicketBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             this.contactBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             this.scheduleTicketBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
@@ -139,7 +139,7 @@ namespace GALVONIX
             this.ribbonControl.ExpandCollapseItem,
             this.ribbonControl.SearchEditItem,
             this.contactAltBarButtonItem,
-            this.acceptTicketBarButtonItem,
+            this.newTicketBarButtonItem,
             this.saveTicketBarButtonItem,
             this.contactBarButtonItem,
             this.scheduleTicketBarButtonItem,
@@ -172,12 +172,12 @@ namespace GALVONIX
             this.contactAltBarButtonItem.ImageOptions.LargeImage = AppInfo.contact;
             this.contactAltBarButtonItem.Name = "contactAltBarButtonItem";
             // 
-            // acceptTicketBarButtonItem
+            // newTicketBarButtonItem
             // 
-            this.acceptTicketBarButtonItem.Caption = "New Ticket";
-            this.acceptTicketBarButtonItem.Id = 2;
-            this.acceptTicketBarButtonItem.Name = "acceptTicketBarButtonItem";
-            this.acceptTicketBarButtonItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.createTicket);
+            this.newTicketBarButtonItem.Caption = "New Ticket";
+            this.newTicketBarButtonItem.Id = 2;
+            this.newTicketBarButtonItem.Name = "newTicketBarButtonItem";
+            this.newTicketBarButtonItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.createTicket);
             // 
             // saveTicketBarButtonItem
             // 
@@ -265,7 +265,7 @@ namespace GALVONIX
             // 
             this.ribbonPageGroup1.ItemLinks.Add(this.saveTicketBarButtonItem);
             this.ribbonPageGroup1.ItemLinks.Add(this.deleteTicketBarButtonItem, true);
-            this.ribbonPageGroup1.ItemLinks.Add(this.acceptTicketBarButtonItem, true);
+            this.ribbonPageGroup1.ItemLinks.Add(this.newTicketBarButtonItem, true);
             this.ribbonPageGroup1.Name = "ribbonPageGroup1";
             this.ribbonPageGroup1.Text = "Ticket";
             // 
@@ -332,7 +332,7 @@ namespace GALVONIX
             // ribbonPageGroup3
             // 
             this.ribbonPageGroup3.ItemLinks.Add(this.contactAltBarButtonItem);
-            this.ribbonPageGroup3.ItemLinks.Add(this.acceptTicketBarButtonItem);
+            this.ribbonPageGroup3.ItemLinks.Add(this.newTicketBarButtonItem);
             this.ribbonPageGroup3.Name = "ribbonPageGroup3";
             this.ribbonPageGroup3.Text = "Ticket";
             // 
@@ -358,8 +358,8 @@ namespace GALVONIX
             this.contractTxt.Size = new System.Drawing.Size(173, 21);
             this.contractTxt.TabIndex = 12;
             this.contractTxt.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.contractTxt.MouseDoubleClick += new MouseEventHandler(this.scheduleTicketDropDown);
-            this.contractTxt.KeyDown += new KeyEventHandler(this.scheduleTicketLabel_KeyDown);
+            this.contractTxt.MouseDoubleClick += new MouseEventHandler(this.contractTxt_MouseDoubleClick);
+            this.contractTxt.KeyDown += new KeyEventHandler(this.contractTxt_KeyDown);
             // 
             // remainingLabel
             // 

@@ -31,7 +31,7 @@ namespace GALVONIX
         private string _sessionCode;
         private GlobalConfig.ConfigurationItem _globalConfig;
         private MailMergeHelper mailMergeHelper;
-        private string _contactEmailList;
+        private string _ticketOwners;
         private bool _isNew;
         private Guid ticketID;
         public string SessionCode
@@ -55,7 +55,7 @@ namespace GALVONIX
         /// </summary>
         public EditTicketNotesForm()
         {
-            _contactEmailList = "";
+            _ticketOwners = "";
             InitializeComponent();
         }
         public Guid TicketID
@@ -95,7 +95,7 @@ namespace GALVONIX
             {
                 setFieldValue("Ticket Status", customTableManager.GetTicketStatus(TicketID));
                 CustomSubEntity record = customTableManager.GetServiceRecordByID(TicketID);
-                _contactEmailList = customTableManager.GetValue(customTableManager.cefdSRTicketOwner, record);
+                _ticketOwners = customTableManager.GetValue(customTableManager.cefdSRTicketOwner, record);
                 setFieldValue("Record Creator", record.RecordCreator);
                 // An empty or non-numeric stored duration shows as 0, so the later fields in this
                 // block are still set.
@@ -205,10 +205,10 @@ namespace GALVONIX
         /// </summary>
         private Control findControlByName(string name)
         {
-            var controls = ((IEnumerable<DevExpress.XtraLayout.BaseLayoutItem>)dataLayoutControl1.Items).FirstOrDefault(x => x.Tag?.ToString() == name) as DevExpress.XtraLayout.LayoutControlItem;
-            if (controls == null)
+            var item = ((IEnumerable<DevExpress.XtraLayout.BaseLayoutItem>)dataLayoutControl1.Items).FirstOrDefault(x => x.Tag?.ToString() == name) as DevExpress.XtraLayout.LayoutControlItem;
+            if (item == null)
                 return null;
-            return controls.Control;
+            return item.Control;
         }
 
         /// <summary>
@@ -266,7 +266,7 @@ namespace GALVONIX
                 CustomSubEntity contract = customTableManager.GetLinkedSupportContract(TicketID);
                 if (contract != null)
                 {
-                    string contractName = getValues(contract.CustomEntityFields["Contract Name", (FieldNameType)2]);
+                    string contractName = getValues(contract.CustomEntityFields["Contract Name", FieldNameType.Display]);
                     contractTxt.Text = "Contract: " + contractName;
                 }
                 else
@@ -373,11 +373,11 @@ namespace GALVONIX
                 // never included.
                 if (GlobalConfig.NotifyOwnersByEmail)
                 {
-                    string contactEmail = getFieldValue("Ticket Owner")?.ToString();
-                    if (contactEmail != _contactEmailList)
+                    string owners = getFieldValue("Ticket Owner")?.ToString();
+                    if (owners != _ticketOwners)
                     {
-                        List<string> prevTechs = _contactEmailList.Split(new char[] { ';' }).ToList();
-                        string[] added = contactEmail.Split(new char[] { ';' });
+                        List<string> prevTechs = _ticketOwners.Split(new char[] { ';' }).ToList();
+                        string[] added = owners.Split(new char[] { ';' });
                         User[] techs = ApplicationHost.ActFramework.Users.ActiveUsers;
                         string currentEmail = ApplicationHost.ActFramework.CurrentUser.Contact.ValidEmailAddress;
                         List<string> curTechs = new List<string>();
@@ -398,7 +398,7 @@ namespace GALVONIX
                             {
                             }
                         }
-                        _contactEmailList = contactEmail;
+                        _ticketOwners = owners;
                     }
                 }
                 if (sender != null)
@@ -468,8 +468,7 @@ namespace GALVONIX
                 var framework = ApplicationHost.ActFramework;
                 ActivityTemplate activity = (ActivityTemplate)framework.Activities.CreateActivity();
                 Contact contact = customTableManager.GetTicketContact(TicketID);
-                CalendarDelegateGrantor organizer = null;
-                organizer = framework.CalendarDelegates.GetCalendarDelegateGrantorByAccessorId(framework.CurrentUser.ID);
+                CalendarDelegateGrantor organizer = framework.CalendarDelegates.GetCalendarDelegateGrantorByAccessorId(framework.CurrentUser.ID);
                 activity.Organizer = organizer;
                 // Start and end are both now, so the activity has zero length until it is edited.
                 activity.StartTime = DateTime.Now;
@@ -631,22 +630,22 @@ namespace GALVONIX
                 XtraMessageBox.Show("Exception: EditSession - " + exp.ToString(), AppInfo.GetStringValue4(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
-        private void scheduleTicketDropDown(object sender, MouseEventArgs e)
+        private void contractTxt_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             DataTable contacts = customTableManager.FindContactSupportRecords(customTableManager.GetTicketContact(TicketID), true);
             if (contacts == null)
                 return;
             if (contacts.Rows.Count > 0)
             {
-                SupportRecordPickerForm srpf = new SupportRecordPickerForm();
-                srpf.DataList = contacts;
-                srpf.lblInfo.Text = "Found possible service contract(s) associated with this contact.";
-                srpf.StartPosition = FormStartPosition.CenterParent;
-                srpf.ShowDialog();
+                SupportRecordPickerForm picker = new SupportRecordPickerForm();
+                picker.DataList = contacts;
+                picker.lblInfo.Text = "Found possible service contract(s) associated with this contact.";
+                picker.StartPosition = FormStartPosition.CenterParent;
+                picker.ShowDialog();
                 // Guid.Empty means nothing was picked, so the link is left unchanged.
-                if (srpf.RecordID != Guid.Empty)
+                if (picker.RecordID != Guid.Empty)
                 {
-                    customTableManager.AttachServiceToSupportRecord(TicketID, srpf.RecordID);
+                    customTableManager.AttachServiceToSupportRecord(TicketID, picker.RecordID);
                     updateSupportContract();
                     updateRemainingTime();
                 }
@@ -657,7 +656,7 @@ namespace GALVONIX
             }
         }
 
-        private void scheduleTicketLabel_KeyDown(object sender, KeyEventArgs e)
+        private void contractTxt_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode != Keys.Delete) return;
             if (XtraMessageBox.Show("Remove Support Record?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
@@ -674,8 +673,7 @@ namespace GALVONIX
             ContactList selectedContacts = customTableManager.GetTicketContacts(TicketID);
             var companyFD = (ContactFieldDescriptor)ApplicationHost.ActFramework.Contacts.GetContactFieldDescriptor("Company", true);
             var lastNameFD = (ContactFieldDescriptor)ApplicationHost.ActFramework.Contacts.GetContactFieldDescriptor("LastName", true);
-            SortCriteria[] sortCriteria = null;
-            sortCriteria = new SortCriteria[] { new SortCriteria(companyFD, ListSortDirection.Ascending), new SortCriteria(lastNameFD, ListSortDirection.Ascending) };
+            SortCriteria[] sortCriteria = new SortCriteria[] { new SortCriteria(companyFD, ListSortDirection.Ascending), new SortCriteria(lastNameFD, ListSortDirection.Ascending) };
             var contactPickerDialog = new ContactPickerDialog(ApplicationHost, (ContactList)ApplicationHost.ActFramework.Contacts.GetContacts(sortCriteria), selectedContacts);
 
             if (contactPickerDialog.ShowDialog() == DialogResult.OK)
@@ -698,9 +696,9 @@ namespace GALVONIX
         /// </summary>
         private void dataLayoutControl1_FieldRetrieving(object sender, DevExpress.XtraDataLayout.FieldRetrievingEventArgs e)
         {
-            Act.Framework.Database.FieldDescriptorCollection fdc = ApplicationHost.ActFramework.Fields.GetFields(customTableManager.cedServiceCustomTable);
-            CustomEntityFieldDescriptor[] cefd = customTableManager.GetServiceFields();
-            FieldEditorBinder.ApplyFieldEditorType(sender, e, ApplicationHost.ActFramework, fdc, cefd);
+            Act.Framework.Database.FieldDescriptorCollection fieldDescriptors = ApplicationHost.ActFramework.Fields.GetFields(customTableManager.cedServiceCustomTable);
+            CustomEntityFieldDescriptor[] serviceFields = customTableManager.GetServiceFields();
+            FieldEditorBinder.ApplyFieldEditorType(sender, e, ApplicationHost.ActFramework, fieldDescriptors, serviceFields);
         }
         #endregion
     }
