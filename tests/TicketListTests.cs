@@ -322,7 +322,7 @@ namespace GALVONIX.Tests
             app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { Cora })[0];
             Open();
 
-            Get<BarButtonItem>("repositoryItemMemoExEdit2").PerformClick();
+            Get<BarButtonItem>("BtnCreateTicket").PerformClick();
 
             CreateTicketForm create = Application.OpenForms.OfType<CreateTicketForm>().Single();
             Assert.Equal("Cora Client", create.Controls.Find("contactTxt", true).Single().Text);
@@ -345,7 +345,7 @@ namespace GALVONIX.Tests
         public void CancelClosesTheCreateTicketForm()
         {
             Open();
-            Get<BarButtonItem>("repositoryItemMemoExEdit2").PerformClick();
+            Get<BarButtonItem>("BtnCreateTicket").PerformClick();
             CreateTicketForm create = Application.OpenForms.OfType<CreateTicketForm>().Single();
 
             ((Button)create.CancelButton).PerformClick();

@@ -29,7 +29,7 @@ namespace GALVONIX
         private DevExpress.XtraGrid.GridControl grdRows;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView;
         private DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl;
-        private DevExpress.XtraBars.BarButtonItem repositoryItemMemoExEdit2;
+        private DevExpress.XtraBars.BarButtonItem BtnCreateTicket;
         private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPage2;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup3;
         private DevExpress.XtraBars.BarButtonItem BtnRefresh;
@@ -116,7 +116,7 @@ namespace GALVONIX
             this.rdoUrgency = new System.Windows.Forms.RadioButton();
             this.radPriority = new System.Windows.Forms.RadioButton();
             this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
-            this.repositoryItemMemoExEdit2 = new DevExpress.XtraBars.BarButtonItem();
+            this.BtnCreateTicket = new DevExpress.XtraBars.BarButtonItem();
             this.BtnRefresh = new DevExpress.XtraBars.BarButtonItem();
             this.BtnExportToExcel = new DevExpress.XtraBars.BarButtonItem();
             this.BtnChart = new DevExpress.XtraBars.BarButtonItem();
@@ -313,8 +313,8 @@ namespace GALVONIX
             this.grdTicketStatus.Name = "grdTicketStatus";
             this.grdTicketStatus.Size = new System.Drawing.Size(212, 21);
             this.grdTicketStatus.TabIndex = 14;
-            this.grdTicketStatus.DropDown += new System.EventHandler(this.OnDateSelected);
-            this.grdTicketStatus.Click += new System.EventHandler(this.OnDueDateChanged);
+            this.grdTicketStatus.DropDown += new System.EventHandler(this.grdTicketStatus_DropDown);
+            this.grdTicketStatus.Click += new System.EventHandler(this.grdTicketStatus_Click);
             // 
             // rdoDateRange
             // 
@@ -495,7 +495,7 @@ namespace GALVONIX
             this.ribbonControl.ExpandCollapseItem.Id = 0;
             this.ribbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
             this.ribbonControl.ExpandCollapseItem,
-            this.repositoryItemMemoExEdit2,
+            this.BtnCreateTicket,
             this.BtnRefresh,
             this.BtnExportToExcel,
             this.BtnChart,
@@ -520,14 +520,14 @@ namespace GALVONIX
             this.ribbonControl.Toolbar.ShowCustomizeItem = false;
             this.ribbonControl.ToolbarLocation = DevExpress.XtraBars.Ribbon.RibbonQuickAccessToolbarLocation.Hidden;
             // 
-            // repositoryItemMemoExEdit2
+            // BtnCreateTicket
             // 
-            this.repositoryItemMemoExEdit2.Caption = "Create Ticket";
-            this.repositoryItemMemoExEdit2.Id = 1;
-            this.repositoryItemMemoExEdit2.ImageOptions.Image = global::Resources.AppInfo.GetBitmapImage30();
-            this.repositoryItemMemoExEdit2.ImageOptions.LargeImage = global::Resources.AppInfo.GetBitmapImage30();
-            this.repositoryItemMemoExEdit2.Name = "repositoryItemMemoExEdit2";
-            this.repositoryItemMemoExEdit2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CreateNewTicketClicked);
+            this.BtnCreateTicket.Caption = "Create Ticket";
+            this.BtnCreateTicket.Id = 1;
+            this.BtnCreateTicket.ImageOptions.Image = global::Resources.AppInfo.GetBitmapImage30();
+            this.BtnCreateTicket.ImageOptions.LargeImage = global::Resources.AppInfo.GetBitmapImage30();
+            this.BtnCreateTicket.Name = "BtnCreateTicket";
+            this.BtnCreateTicket.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CreateNewTicketClicked);
             // 
             // BtnRefresh
             // 
@@ -597,7 +597,7 @@ namespace GALVONIX
             // 
             // ribbonPageGroup3
             // 
-            this.ribbonPageGroup3.ItemLinks.Add(this.repositoryItemMemoExEdit2);
+            this.ribbonPageGroup3.ItemLinks.Add(this.BtnCreateTicket);
             this.ribbonPageGroup3.ItemLinks.Add(this.BtnRefresh);
             this.ribbonPageGroup3.Name = "ribbonPageGroup3";
             this.ribbonPageGroup3.Text = "Configure Tickets";

@@ -76,20 +76,20 @@ namespace GALVONIX
             // the default columns are shown.
             try
             {
-                var x = new ColumnConfigurationManager().LoadConfig();
-                if (x == null)
+                var columnConfig = new ColumnConfigurationManager().LoadConfig();
+                if (columnConfig == null)
                 {
-                    x = new ColumnConfigurationItem { };
-                    x.Seed();
+                    columnConfig = new ColumnConfigurationItem { };
+                    columnConfig.Seed();
                 }
 
-                _m_Fields = x.TicketFieldNames;
+                _m_Fields = columnConfig.TicketFieldNames;
             }
             catch
             {
-                var x = new ColumnConfigurationItem { };
-                x.Seed();
-                _m_Fields = x.TicketFieldNames;
+                var columnConfig = new ColumnConfigurationItem { };
+                columnConfig.Seed();
+                _m_Fields = columnConfig.TicketFieldNames;
             }
 
             grdRows.Cursor = Cursors.Hand;
@@ -646,14 +646,14 @@ namespace GALVONIX
             SaveColumnWidths();
         }
 
-        void OnDateSelected(object sender, EventArgs e)
+        void grdTicketStatus_DropDown(object sender, EventArgs e)
         {
             // This handler is wired to the status combo's drop-down, so opening the status list
             // checks rdoDateRange, which every query passes on as its date-range flag.
             rdoDateRange.Checked = true;
         }
 
-        void OnDueDateChanged(object sender, EventArgs e)
+        void grdTicketStatus_Click(object sender, EventArgs e)
         {
             rdoDateRange.Checked = true;
         }
@@ -822,7 +822,7 @@ namespace GALVONIX
 
                     // TemplateStoredInAct picks the helper's templates folder; otherwise the
                     // configured shared folder is used.
-                    var pathToUseForMergeTemplate = (string)(this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath);
+                    var pathToUseForMergeTemplate = this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath;
 
                     MailMergeForm form = new MailMergeForm(pathToUseForMergeTemplate);
                     form.DataSource = dataTableForMergeFields;
@@ -901,7 +901,7 @@ namespace GALVONIX
                     Contact currentContact = mPRILEDOR.GetTicketContact(selectedObject.ID);
                     System.Data.DataTable dataTableForMergeFields = _m_Helper.CreateMergeTable(currentContact, selectedObject, new Dictionary<string, string> { { Constants.CEFD_ServiceRecordsAssociatedWithContact_v2, Constants.CEFD_ServiceRecordsAssociatedWithContact_v2 } });
 
-                    var pathToUseForMergeTemplate = (string)(this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath);
+                    var pathToUseForMergeTemplate = this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath;
 
                     MailMergeForm form = new MailMergeForm(pathToUseForMergeTemplate);
                     // The only difference from doOpenMailMerge.
@@ -934,7 +934,7 @@ namespace GALVONIX
                     Contact currentContact = mPRILEDOR.GetTicketContact(selectedObject.ID);
                     System.Data.DataTable dataTableForMergeFields = _m_Helper.CreateMergeTable(currentContact, selectedObject, new Dictionary<string, string> { { Constants.CEFD_ServiceRecordsAssociatedWithContact_v2, Constants.CEFD_ServiceRecordsAssociatedWithContact_v2 } });
 
-                    var pathToUseForMergeTemplate = (string)(this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath);
+                    var pathToUseForMergeTemplate = this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath;
 
                     OpenFileDialog open = new OpenFileDialog();
                     open.Filter = Constants.DOC_FILE_FILTER;
@@ -996,7 +996,7 @@ namespace GALVONIX
                     Contact currentContact = mPRILEDOR.GetTicketContact(selectedObject.ID);
                     System.Data.DataTable dataTableForMergeFields = _m_Helper.CreateMergeTable(currentContact, selectedObject, new Dictionary<string, string> { { Constants.CEFD_ServiceRecordsAssociatedWithContact_v2, Constants.CEFD_ServiceRecordsAssociatedWithContact_v2 } });
 
-                    var pathToUseForMergeTemplate = (string)(this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath);
+                    var pathToUseForMergeTemplate = this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath;
 
                     OpenFileDialog open = new OpenFileDialog();
                     open.Filter = Constants.DOC_FILE_FILTER;
@@ -1011,21 +1011,21 @@ namespace GALVONIX
                     if (open.ShowDialog() == DialogResult.OK)
                     {
                         WordManager wordManager = null;
-                        OutlookManager omg = null;
-                        var id = String.Empty;
+                        OutlookManager outlookManager = null;
+                        var output = String.Empty;
 
                         try
                         {
                             // Assigned inside the try so the delete below still runs when merging
                             // or mailing fails.
-                            id = Path.Combine(Path.GetTempPath(), "MailMergeOutput.doc");
+                            output = Path.Combine(Path.GetTempPath(), "MailMergeOutput.doc");
                             
                             using (var server = new RichEditDocumentServer())
                             {
                                 server.LoadDocumentTemplate(open.FileName, DocumentFormat.Doc);
                                 server.BeginUpdate();
                                 server.Options.MailMerge.DataSource = dataTableForMergeFields;
-                                server.MailMerge(id, DocumentFormat.Doc);
+                                server.MailMerge(output, DocumentFormat.Doc);
                             }
 
                             var additionalEmailList = new List<string> { };
@@ -1050,12 +1050,12 @@ namespace GALVONIX
                             // Both managers are disposed once the mail item is displayed.
                             using (wordManager = new WordManager())
                             {
-                                using (omg = new OutlookManager())
+                                using (outlookManager = new OutlookManager())
                                 {
-                                    var item = wordManager.GetMailItemFromDoc(id);
+                                    var item = wordManager.GetMailItemFromDoc(output);
                                     // The ticket's contact goes in the first recipient list and
                                     // the matched ticket users in the second.
-                                    omg.DisplayMailItem(item, new List<string> { currentContact.ValidEmailAddress }, additionalEmailList, "");
+                                    outlookManager.DisplayMailItem(item, new List<string> { currentContact.ValidEmailAddress }, additionalEmailList, "");
                                 }
                             }
                         }
@@ -1067,7 +1067,7 @@ namespace GALVONIX
                         // Runs whether or not the mail step succeeded.
                         try
                         {
-                            File.Delete(id);
+                            File.Delete(output);
                         }
                         catch
                         {
