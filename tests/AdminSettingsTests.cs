@@ -264,7 +264,7 @@ namespace GALVONIX.Tests
 
             Administer((Is<AdminSettingsForm>, form =>
             {
-                Click(form, "resetButton");
+                Click(form, "priorityColorsButton");
                 Click(form, "saveButton");
             }), (Is<PriorityColorEditor>, editor =>
             {
@@ -289,7 +289,7 @@ namespace GALVONIX.Tests
         {
             Administer((Is<AdminSettingsForm>, form =>
             {
-                Click(form, "addTeamButton");
+                Click(form, "editLayoutButton");
                 Click(form, "saveButton");
             }), (Is<EditLayoutForm>, editor =>
             {
@@ -319,7 +319,7 @@ namespace GALVONIX.Tests
         {
             Administer((Is<AdminSettingsForm>, form =>
             {
-                Click(form, "refreshFormsButton");
+                Click(form, "editTemplateButton");
                 Click(form, "saveButton");
             }), (Is<GALVONIX.Forms.TemplateEditForm>, editor =>
             {

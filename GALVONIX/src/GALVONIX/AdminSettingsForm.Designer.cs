@@ -41,13 +41,13 @@ namespace GALVONIX
             this.pathLabel = new System.Windows.Forms.Label();
             this.sizeGroup = new System.Windows.Forms.GroupBox();
             this.teamStatusLabel = new System.Windows.Forms.Label();
-            this.addTeamButton = new DevExpress.XtraEditors.SimpleButton();
+            this.editLayoutButton = new DevExpress.XtraEditors.SimpleButton();
             this.categoryCombo = new System.Windows.Forms.ComboBox();
             this.teamCombo = new System.Windows.Forms.ComboBox();
             this.categoryLabel = new System.Windows.Forms.Label();
             this.teamComboLabel = new System.Windows.Forms.Label();
-            this.resetButton = new System.Windows.Forms.Button();
-            this.teamLabel = new System.Windows.Forms.Label();
+            this.priorityColorsButton = new System.Windows.Forms.Button();
+            this.layoutLabel = new System.Windows.Forms.Label();
             this.heightNumeric = new System.Windows.Forms.NumericUpDown();
             this.heightLabel = new System.Windows.Forms.Label();
             this.widthNumeric = new System.Windows.Forms.NumericUpDown();
@@ -88,7 +88,7 @@ namespace GALVONIX
             this.valueEditor = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.formsHintLabel = new DevExpress.XtraEditors.LabelControl();
-            this.refreshFormsButton = new DevExpress.XtraEditors.SimpleButton();
+            this.editTemplateButton = new DevExpress.XtraEditors.SimpleButton();
             this.logoTab = new System.Windows.Forms.TabPage();
             this.licenseInfoTextBox = new System.Windows.Forms.TextBox();
             this.ownerTextBox = new System.Windows.Forms.TextBox();
@@ -478,13 +478,13 @@ namespace GALVONIX
             // sizeGroup
             // 
             this.sizeGroup.Controls.Add(this.teamStatusLabel);
-            this.sizeGroup.Controls.Add(this.addTeamButton);
+            this.sizeGroup.Controls.Add(this.editLayoutButton);
             this.sizeGroup.Controls.Add(this.categoryCombo);
             this.sizeGroup.Controls.Add(this.teamCombo);
             this.sizeGroup.Controls.Add(this.categoryLabel);
             this.sizeGroup.Controls.Add(this.teamComboLabel);
-            this.sizeGroup.Controls.Add(this.resetButton);
-            this.sizeGroup.Controls.Add(this.teamLabel);
+            this.sizeGroup.Controls.Add(this.priorityColorsButton);
+            this.sizeGroup.Controls.Add(this.layoutLabel);
             this.sizeGroup.Controls.Add(this.heightNumeric);
             this.sizeGroup.Controls.Add(this.heightLabel);
             this.sizeGroup.Controls.Add(this.widthNumeric);
@@ -505,14 +505,14 @@ namespace GALVONIX
             this.teamStatusLabel.TabIndex = 8;
             this.teamStatusLabel.Text = "Status";
             // 
-            // addTeamButton
+            // editLayoutButton
             // 
-            this.addTeamButton.Location = new System.Drawing.Point(106, 208);
-            this.addTeamButton.Name = "addTeamButton";
-            this.addTeamButton.Size = new System.Drawing.Size(75, 23);
-            this.addTeamButton.TabIndex = 7;
-            this.addTeamButton.Text = "Edit...";
-            this.addTeamButton.Click += new System.EventHandler(this.EditLayout);
+            this.editLayoutButton.Location = new System.Drawing.Point(106, 208);
+            this.editLayoutButton.Name = "editLayoutButton";
+            this.editLayoutButton.Size = new System.Drawing.Size(75, 23);
+            this.editLayoutButton.TabIndex = 7;
+            this.editLayoutButton.Text = "Edit...";
+            this.editLayoutButton.Click += new System.EventHandler(this.EditLayout);
             // 
             // categoryCombo
             // 
@@ -551,24 +551,24 @@ namespace GALVONIX
             this.teamComboLabel.TabIndex = 4;
             this.teamComboLabel.Text = "Team:";
             // 
-            // resetButton
+            // priorityColorsButton
             // 
-            this.resetButton.Location = new System.Drawing.Point(20, 208);
-            this.resetButton.Name = "resetButton";
-            this.resetButton.Size = new System.Drawing.Size(80, 23);
-            this.resetButton.TabIndex = 3;
-            this.resetButton.Text = "Colors...";
-            this.resetButton.UseVisualStyleBackColor = true;
-            this.resetButton.Click += new System.EventHandler(this.EditPriorityColors);
+            this.priorityColorsButton.Location = new System.Drawing.Point(20, 208);
+            this.priorityColorsButton.Name = "priorityColorsButton";
+            this.priorityColorsButton.Size = new System.Drawing.Size(80, 23);
+            this.priorityColorsButton.TabIndex = 3;
+            this.priorityColorsButton.Text = "Colors...";
+            this.priorityColorsButton.UseVisualStyleBackColor = true;
+            this.priorityColorsButton.Click += new System.EventHandler(this.EditPriorityColors);
             // 
-            // teamLabel
+            // layoutLabel
             // 
-            this.teamLabel.AutoSize = true;
-            this.teamLabel.Location = new System.Drawing.Point(17, 192);
-            this.teamLabel.Name = "teamLabel";
-            this.teamLabel.Size = new System.Drawing.Size(74, 13);
-            this.teamLabel.TabIndex = 2;
-            this.teamLabel.Text = "Layout:";
+            this.layoutLabel.AutoSize = true;
+            this.layoutLabel.Location = new System.Drawing.Point(17, 192);
+            this.layoutLabel.Name = "layoutLabel";
+            this.layoutLabel.Size = new System.Drawing.Size(74, 13);
+            this.layoutLabel.TabIndex = 2;
+            this.layoutLabel.Text = "Layout:";
             // 
             // heightNumeric
             // 
@@ -876,7 +876,7 @@ namespace GALVONIX
             this.formsTab.BackColor = System.Drawing.SystemColors.Control;
             this.formsTab.Controls.Add(this.formsGroup);
             this.formsTab.Controls.Add(this.formsHintLabel);
-            this.formsTab.Controls.Add(this.refreshFormsButton);
+            this.formsTab.Controls.Add(this.editTemplateButton);
             this.formsTab.Location = new System.Drawing.Point(4, 22);
             this.formsTab.Name = "formsTab";
             this.formsTab.Padding = new System.Windows.Forms.Padding(3);
@@ -957,14 +957,14 @@ namespace GALVONIX
             this.formsHintLabel.TabIndex = 1;
             this.formsHintLabel.Text = "Forms available to the command.";
             // 
-            // refreshFormsButton
+            // editTemplateButton
             // 
-            this.refreshFormsButton.Location = new System.Drawing.Point(16, 44);
-            this.refreshFormsButton.Name = "refreshFormsButton";
-            this.refreshFormsButton.Size = new System.Drawing.Size(75, 23);
-            this.refreshFormsButton.TabIndex = 0;
-            this.refreshFormsButton.Text = "Template...";
-            this.refreshFormsButton.Click += new System.EventHandler(this.EditTemplate);
+            this.editTemplateButton.Location = new System.Drawing.Point(16, 44);
+            this.editTemplateButton.Name = "editTemplateButton";
+            this.editTemplateButton.Size = new System.Drawing.Size(75, 23);
+            this.editTemplateButton.TabIndex = 0;
+            this.editTemplateButton.Text = "Template...";
+            this.editTemplateButton.Click += new System.EventHandler(this.EditTemplate);
             // 
             // ribbonControl
             // 

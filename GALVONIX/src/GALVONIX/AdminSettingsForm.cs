@@ -95,8 +95,8 @@ namespace GALVONIX
         private Label ownerLabel;
         private TextBox licenseInfoTextBox;
         private Label licenseInfoLabel;
-        private Button resetButton;
-        private Label teamLabel;
+        private Button priorityColorsButton;
+        private Label layoutLabel;
         private ComboBox teamCombo;
         private Label teamComboLabel;
         private ComboBox categoryCombo;
@@ -114,10 +114,10 @@ namespace GALVONIX
         private Label teamLimitLabel;
         private Label teamNoteLabel;
         private Label teamStatusLabel;
-        private SimpleButton addTeamButton;
+        private SimpleButton editLayoutButton;
         private TabPage formsTab;
         private LabelControl formsHintLabel;
-        private SimpleButton refreshFormsButton;
+        private SimpleButton editTemplateButton;
         private GroupControl formsGroup;
         private GridControl formsGrid;
         private GridView formsGridView;
