@@ -85,7 +85,7 @@ namespace FieldLayout
                 // Only a field with a single-select pick list gets a combo box (ApplyFieldEditorType).
                 if (item.Control is ComboBoxEdit combo)
                 {
-                    PickListAttribute pickList = (PickListAttribute)schema.First(x => x.Name == fields[i].DisplayName).Attributes[(FieldProperty)7];
+                    PickListAttribute pickList = (PickListAttribute)schema.First(x => x.Name == fields[i].DisplayName).Attributes[FieldProperty.PickList];
                     combo.Properties.Items.AddRange(framework.PickLists.GetPickList(pickList.PickListID).Items.Select(x => x.Value).ToArray());
                 }
                 item.Control.GetType().GetProperty("EditValue").SetValue(item.Control, fields[i].GetValue(record));
@@ -157,24 +157,24 @@ namespace FieldLayout
 
             switch (customField.ACTFieldType)
             {
-                // Each numeric FieldDataType value picks an editor; any value not listed leaves
+                // Each FieldDataType value picks an editor; any value not listed leaves
                 // Handled false, and the layout's default editor is kept.
-                case (FieldDataType)0:
+                case FieldDataType.YesNo:
                     e.EditorType = typeof(CheckEdit);
                     e.Handled = true;
                     break;
-                case (FieldDataType)1:
-                case (FieldDataType)2:
-                case (FieldDataType)3:
-                case (FieldDataType)4:
+                case FieldDataType.Character:
+                case FieldDataType.Email:
+                case FieldDataType.Phone:
+                case FieldDataType.Url:
                 case (FieldDataType)6:
-                case (FieldDataType)16:
+                case FieldDataType.Collection:
                     // Only fields that carry a pick list attribute get a custom editor here; plain
                     // text or numeric fields of these types, and fields without a descriptor, keep
                     // the default editor.
-                    if (fieldDescriptor != null && fieldDescriptor.Attributes.Contains((FieldProperty)7))
+                    if (fieldDescriptor != null && fieldDescriptor.Attributes.Contains(FieldProperty.PickList))
                     {
-                        PickListAttribute pickListAttribute = (PickListAttribute)fieldDescriptor.Attributes[(FieldProperty)7];
+                        PickListAttribute pickListAttribute = (PickListAttribute)fieldDescriptor.Attributes[FieldProperty.PickList];
                         if (pickListAttribute.PickListID != Guid.Empty)
                         {
                             // Starts as the multi-select editor and drops to ComboBoxEdit for
@@ -190,23 +190,23 @@ namespace FieldLayout
                         }
                     }
                     break;
-                case (FieldDataType)5:
+                case FieldDataType.Memo:
                     e.EditorType = typeof(MemoEdit);
                     e.Handled = true;
                     break;
-                case (FieldDataType)7:
-                case (FieldDataType)8:
-                case (FieldDataType)9:
+                case FieldDataType.Number:
+                case FieldDataType.Currency:
+                case FieldDataType.Decimal:
                     e.EditorType = typeof(SpinEdit);
                     e.Handled = true;
                     break;
-                case (FieldDataType)10:
-                case (FieldDataType)12:
-                case (FieldDataType)13:
+                case FieldDataType.Date:
+                case FieldDataType.DateTime:
+                case FieldDataType.MonthDay:
                     e.EditorType = typeof(DateEdit);
                     e.Handled = true;
                     break;
-                case (FieldDataType)11:
+                case FieldDataType.Time:
                     e.EditorType = typeof(TimeEdit);
                     e.Handled = true;
                     break;
