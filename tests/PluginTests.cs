@@ -250,7 +250,7 @@ namespace GALVONIX.Tests
             Assert.True(form.Visible);
             Assert.Equal(Cora, form.CurrentContact.ID);
             Assert.Equal(("Cora Client", "cora@acme.example", "Acme"), (form.ContactName, form.EMail, form.Company));
-            Assert.Same(app, form._actApp);
+            Assert.Same(app, form.ApplicationHost);
             Assert.Same(Field<GlobalSettings>("_globalConfig"), form.GlobalConfig);
         }
 

@@ -352,7 +352,7 @@ namespace GALVONIX.Tests
         [Fact]
         public void CreatesTicketForContact()
         {
-            var form = new CreateTicketForm { _actApp = app, GlobalConfig = new GlobalConfig.ConfigurationItem { DefaultCategory = "Software" }, CurrentContact = ContactOf(Cora), ContactName = "Cora Client", EMail = "cora@acme.example", Company = "Acme" };
+            var form = new CreateTicketForm { ApplicationHost = app, GlobalConfig = new GlobalConfig.ConfigurationItem { DefaultCategory = "Software" }, CurrentContact = ContactOf(Cora), ContactName = "Cora Client", EMail = "cora@acme.example", Company = "Acme" };
             form.Show();
             Find(form, "descriptionTxt").Text = "Printer jams";
             ((Button)form.AcceptButton).PerformClick();

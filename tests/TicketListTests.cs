@@ -55,7 +55,7 @@ namespace GALVONIX.Tests
 
         TicketListForm Open(Guid? contact = null)
         {
-            form = new TicketListForm { _actApp = app, GlobalConfig = config };
+            form = new TicketListForm { ApplicationHost = app, GlobalConfig = config };
             if (contact != null)
                 form.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { contact.Value })[0];
             form.Show();

@@ -435,7 +435,7 @@ namespace GALVONIX
                 frm.EMail = GetValue(contactEmailValue);
                 frm.Company = currentContact.Company;
 
-                frm._actApp = _actApp;
+                frm.ApplicationHost = _actApp;
 
                 frm.Show();
             }
@@ -589,7 +589,7 @@ namespace GALVONIX
                 }
                 if (_listForm == null)
                     _listForm = new TicketListForm();
-                _listForm._actApp = _actApp;
+                _listForm.ApplicationHost = _actApp;
                 _listForm.GlobalConfig = _globalConfig;
                 _listForm.Show();
             }
@@ -617,7 +617,7 @@ namespace GALVONIX
                 }
                 if (_listForm == null)
                     _listForm = new TicketListForm();
-                _listForm._actApp = _actApp;
+                _listForm.ApplicationHost = _actApp;
                 // The contact list differs from the full list only by this CurrentContact
                 // assignment.
                 _listForm.CurrentContact = (Contact)_actApp.ApplicationState.CurrentContact;
@@ -651,7 +651,7 @@ namespace GALVONIX
                 frm.EMail = GetValue(contactEmailValue);
                 frm.Company = currentContact.Company;
 
-                frm._actApp = _actApp;
+                frm.ApplicationHost = _actApp;
 
                 frm.Show();
             }

@@ -442,7 +442,7 @@ namespace GALVONIX
             ticketForm.Company = ticketForm.CurrentContact.Company == null ? "" : ticketForm.CurrentContact.Company;
             ticketForm.EMail = ticketForm.CurrentContact.ValidEmailAddress;
             ticketForm.CodeOnly = true;
-            ticketForm._actApp = ApplicationHost;
+            ticketForm.ApplicationHost = ApplicationHost;
             ticketForm.GlobalConfig = GlobalConfig;
             ticketForm.ShowDialog();
         }

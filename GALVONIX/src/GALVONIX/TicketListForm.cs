@@ -39,7 +39,7 @@ namespace GALVONIX
         Act.Framework.Contacts.Contact _m_CurrentContact;
         List<ActTicket> _ticketList;
 
-        public ActApplication _actApp
+        public ActApplication ApplicationHost
         {
             get { return m_actApp; }
             set { m_actApp = value; }
@@ -101,7 +101,7 @@ namespace GALVONIX
 
             // Every query goes through mPRILEDOR, so it must exist before _m_FilterChanged is set
             // below.
-            mPRILEDOR = new CustomTableManager(this._actApp.ActFramework);
+            mPRILEDOR = new CustomTableManager(this.ApplicationHost.ActFramework);
 
             // The user list has to be in cmbFilter before the saved filter is applied, because the
             // combo is a DropDownList and only shows text that matches an item.
@@ -194,7 +194,7 @@ namespace GALVONIX
         void LoadFilterUsers()
         {
             // load all active users
-            var users = this._actApp.ActFramework.Users.ActiveUsers.Select(x => x.Contact.ToString()).ToArray();
+            var users = this.ApplicationHost.ActFramework.Users.ActiveUsers.Select(x => x.Contact.ToString()).ToArray();
             cmbFilter.Items.Clear();
             // cmbFilter is Sorted, so "All" is placed alphabetically among the user names rather
             // than kept first.
@@ -203,7 +203,7 @@ namespace GALVONIX
 
             // Defaults the filter to the signed-in user. In contact mode this is replaced by "All"
             // so tickets of every user on that contact are shown.
-            cmbFilter.Text = this._actApp.ActFramework.CurrentUser.Contact.ToString();
+            cmbFilter.Text = this.ApplicationHost.ActFramework.CurrentUser.Contact.ToString();
 
             if (CurrentContact != null)
             {
@@ -478,7 +478,7 @@ namespace GALVONIX
                 // most recent one.
                 _editTicketNotesForm = new EditTicketNotesForm();
                 _editTicketNotesForm.GlobalConfig = this.GlobalConfig;
-                _editTicketNotesForm.ApplicationHost = _actApp;
+                _editTicketNotesForm.ApplicationHost = ApplicationHost;
                 _editTicketNotesForm.TicketID = selectedObject.ID;
                 _editTicketNotesForm.Show();
             }
@@ -684,7 +684,7 @@ namespace GALVONIX
 
                 _editTicketNotesForm = new EditTicketNotesForm();
                 _editTicketNotesForm.GlobalConfig = this.GlobalConfig;
-                _editTicketNotesForm.ApplicationHost = _actApp;
+                _editTicketNotesForm.ApplicationHost = ApplicationHost;
                 _editTicketNotesForm.TicketID = selectedObject.ID;
                 _editTicketNotesForm.Show();
             }
@@ -735,12 +735,12 @@ namespace GALVONIX
                 CreateTicketForm form = new CreateTicketForm();
                 // Uses the host application's current contact, not CurrentContact or the selected
                 // row. When there is none, the exception ends up in the message below.
-                Contact contact = this._actApp.ApplicationState.CurrentContact;
+                Contact contact = this.ApplicationHost.ApplicationState.CurrentContact;
                 form.CurrentContact = contact;
                 form.ContactName = contact.ToString();
                 form.EMail = contact.ValidEmailAddress;
                 form.Company = contact.Company;
-                form._actApp = this._actApp;
+                form.ApplicationHost = this.ApplicationHost;
                 form.GlobalConfig = this.GlobalConfig;
                 form.Show();
             }
@@ -881,7 +881,7 @@ namespace GALVONIX
         string MergeTemplateToFolder()
         {
             // A new helper replaces the previous one on each merge action.
-            _m_Helper = new MailMergeHelper(this._actApp.ActFramework);
+            _m_Helper = new MailMergeHelper(this.ApplicationHost.ActFramework);
             return _m_Helper.GetTemplatesFolder();
         }
 
@@ -1031,7 +1031,7 @@ namespace GALVONIX
                             var additionalEmailList = new List<string> { };
 
                             // All users are searched, not only active ones.
-                            var allUsers = this._actApp.ActFramework.Users.Users;
+                            var allUsers = this.ApplicationHost.ActFramework.Users.Users;
                             var emailTo = mPRILEDOR.GetTicketUsers(selectedObject.ID);
                             if (emailTo != null)
                             {
