@@ -91,7 +91,7 @@ namespace GALVONIX
         private void btnMoveUp_Click(object sender, EventArgs e)
         {
             int index;
-            object obj;
+            object item;
 
             if (lstFields.SelectedIndices != null && lstFields.SelectedIndices.Count > 0)
             {
@@ -99,9 +99,9 @@ namespace GALVONIX
                 index = lstFields.SelectedIndices[0];
                 if (index > 0)
                 {
-                    obj = lstFields.Items[index];
+                    item = lstFields.Items[index];
                     lstFields.Items.RemoveAt(index);
-                    lstFields.Items.Insert(index - 1, obj);
+                    lstFields.Items.Insert(index - 1, item);
                     // Removing the item drops its selection, so it is reselected at its new
                     // position and repeated clicks keep moving the same item.
                     lstFields.SetSelected(index - 1, true);
@@ -112,7 +112,7 @@ namespace GALVONIX
         private void btnMoveDown_Click(object sender, EventArgs e)
         {
             int index;
-            object obj;
+            object item;
 
             if (lstFields.SelectedIndices != null && lstFields.SelectedIndices.Count > 0)
             {
@@ -121,9 +121,9 @@ namespace GALVONIX
                 // the last item past the end.
                 if (index != lstFields.Items.Count - 1)
                 {
-                    obj = lstFields.Items[index];
+                    item = lstFields.Items[index];
                     lstFields.Items.RemoveAt(index);
-                    lstFields.Items.Insert(index + 1, obj);
+                    lstFields.Items.Insert(index + 1, item);
                     lstFields.SetSelected(index + 1, true);
                 }
             }
