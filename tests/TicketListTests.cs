@@ -141,7 +141,7 @@ namespace GALVONIX.Tests
             // Checked statuses and dates wait for the refresh button or F5.
             if (checkedStatus != null)
             {
-                Get<PresentationControls.CheckBoxComboBox>("grdTicketStatus").CheckBoxItems.First(i => i.ToString() == checkedStatus).Checked = true;
+                Get<PresentationControls.CheckBoxComboBox>("cmbTicketStatus").CheckBoxItems.First(i => i.ToString() == checkedStatus).Checked = true;
                 Get<BarButtonItem>("BtnRefresh").PerformClick();
             }
             if (february)

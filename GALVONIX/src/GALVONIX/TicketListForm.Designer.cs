@@ -25,7 +25,7 @@ namespace GALVONIX
         private System.Windows.Forms.ComboBox cmbSortDirection;
         private System.Windows.Forms.Label labSortDirection;
         private System.Windows.Forms.RadioButton rdoDateRange;
-        private PresentationControls.CheckBoxComboBox grdTicketStatus;
+        private PresentationControls.CheckBoxComboBox cmbTicketStatus;
         private DevExpress.XtraGrid.GridControl grdRows;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView;
         private DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl;
@@ -98,7 +98,7 @@ namespace GALVONIX
             this.gridView = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.grpFilter = new System.Windows.Forms.GroupBox();
             this.cmbPriority = new System.Windows.Forms.ComboBox();
-            this.grdTicketStatus = new PresentationControls.CheckBoxComboBox();
+            this.cmbTicketStatus = new PresentationControls.CheckBoxComboBox();
             this.rdoDateRange = new System.Windows.Forms.RadioButton();
             this.cmbSortDirection = new System.Windows.Forms.ComboBox();
             this.labelPriority = new System.Windows.Forms.Label();
@@ -266,7 +266,7 @@ namespace GALVONIX
             this.grpFilter.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.grpFilter.Controls.Add(this.cmbPriority);
-            this.grpFilter.Controls.Add(this.grdTicketStatus);
+            this.grpFilter.Controls.Add(this.cmbTicketStatus);
             this.grpFilter.Controls.Add(this.rdoDateRange);
             this.grpFilter.Controls.Add(this.cmbSortDirection);
             this.grpFilter.Controls.Add(this.labelPriority);
@@ -301,20 +301,20 @@ namespace GALVONIX
             this.cmbPriority.TabIndex = 15;
             this.cmbPriority.SelectedIndexChanged += new System.EventHandler(this.cmbPriority_SelectedIndexChanged);
             // 
-            // grdTicketStatus
+            // cmbTicketStatus
             // 
             checkBoxProperties1.FlatStyle = System.Windows.Forms.FlatStyle.System;
             checkBoxProperties1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdTicketStatus.CheckBoxProperties = checkBoxProperties1;
-            this.grdTicketStatus.DisplayMemberSingleItem = "";
-            this.grdTicketStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.grdTicketStatus.FormattingEnabled = true;
-            this.grdTicketStatus.Location = new System.Drawing.Point(342, 18);
-            this.grdTicketStatus.Name = "grdTicketStatus";
-            this.grdTicketStatus.Size = new System.Drawing.Size(212, 21);
-            this.grdTicketStatus.TabIndex = 14;
-            this.grdTicketStatus.DropDown += new System.EventHandler(this.grdTicketStatus_DropDown);
-            this.grdTicketStatus.Click += new System.EventHandler(this.grdTicketStatus_Click);
+            this.cmbTicketStatus.CheckBoxProperties = checkBoxProperties1;
+            this.cmbTicketStatus.DisplayMemberSingleItem = "";
+            this.cmbTicketStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbTicketStatus.FormattingEnabled = true;
+            this.cmbTicketStatus.Location = new System.Drawing.Point(342, 18);
+            this.cmbTicketStatus.Name = "cmbTicketStatus";
+            this.cmbTicketStatus.Size = new System.Drawing.Size(212, 21);
+            this.cmbTicketStatus.TabIndex = 14;
+            this.cmbTicketStatus.DropDown += new System.EventHandler(this.cmbTicketStatus_DropDown);
+            this.cmbTicketStatus.Click += new System.EventHandler(this.cmbTicketStatus_Click);
             // 
             // rdoDateRange
             // 

@@ -178,7 +178,7 @@ namespace GALVONIX
             try
             {
                 List<string> allTicketStatus = mPRILEDOR.GetTicketStatusOptions();
-                grdTicketStatus.Items.AddRange(allTicketStatus.ToArray());
+                cmbTicketStatus.Items.AddRange(allTicketStatus.ToArray());
 
                 List<string> allPriorities = mPRILEDOR.GetCategories();
                 // "All" is added before the categories so it is the first entry.
@@ -425,7 +425,7 @@ namespace GALVONIX
         {
             List<string> statusFilter = new List<string>();
             // Only checked statuses are passed. With none checked the list is empty.
-            foreach (PresentationControls.CheckBoxComboBoxItem item in ((List<PresentationControls.CheckBoxComboBoxItem>)grdTicketStatus.CheckBoxItems))
+            foreach (PresentationControls.CheckBoxComboBoxItem item in ((List<PresentationControls.CheckBoxComboBoxItem>)cmbTicketStatus.CheckBoxItems))
             {
                 if (item.Checked)
                 {
@@ -443,7 +443,7 @@ namespace GALVONIX
         void DoQueryForTickets(string filterType)
         {
             List<string> statusFilter = new List<string>();
-            foreach (PresentationControls.CheckBoxComboBoxItem item in ((List<PresentationControls.CheckBoxComboBoxItem>)grdTicketStatus.CheckBoxItems))
+            foreach (PresentationControls.CheckBoxComboBoxItem item in ((List<PresentationControls.CheckBoxComboBoxItem>)cmbTicketStatus.CheckBoxItems))
             {
                 if (item.Checked)
                 {
@@ -646,14 +646,14 @@ namespace GALVONIX
             SaveColumnWidths();
         }
 
-        void grdTicketStatus_DropDown(object sender, EventArgs e)
+        void cmbTicketStatus_DropDown(object sender, EventArgs e)
         {
             // This handler is wired to the status combo's drop-down, so opening the status list
             // checks rdoDateRange, which every query passes on as its date-range flag.
             rdoDateRange.Checked = true;
         }
 
-        void grdTicketStatus_Click(object sender, EventArgs e)
+        void cmbTicketStatus_Click(object sender, EventArgs e)
         {
             rdoDateRange.Checked = true;
         }
