@@ -1,8 +1,3 @@
-using DevExpress.XtraEditors;
-
-
-
-
 namespace Editing
 {
     /// <summary>
