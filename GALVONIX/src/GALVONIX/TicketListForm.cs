@@ -318,7 +318,7 @@ namespace GALVONIX
                     field = mPRILEDOR.GetCEFDForTemplate(fieldMap.FieldName, Constants.CONST_TICKET_TRACKER_CEFD_DETAILS);
                     if (field != null)
                     {
-                        var propertyDescriptorType = (Type)null;
+                        Type propertyDescriptorType = null;
 
                         // A field whose display name equals Constants.CheckBox, ignoring case, is
                         // exposed as Boolean so the grid shows it as a check box.
