@@ -243,9 +243,9 @@ namespace GALVONIX
         {
             // BindingList wraps formConfigs without copying it. Rows edited or added in the grid
             // change formConfigs itself, which SaveAndClose stores.
-            BindingList<FormConfig> dst = new BindingList<FormConfig>(formConfigs);
+            BindingList<FormConfig> formConfigBinding = new BindingList<FormConfig>(formConfigs);
             formsGridView.OptionsBehavior.Editable = true;
-            formsGrid.DataSource = dst;
+            formsGrid.DataSource = formConfigBinding;
             // The new-item row at the bottom lets the user add form entries, and AutoFocusNewRow
             // moves focus to a row once it is added.
             formsGridView.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
