@@ -352,7 +352,7 @@ namespace GALVONIX.Tests
         [Fact]
         public void CreatesTicketForContact()
         {
-            var form = new CreateTicketForm { _actApp = app, GlobalConfig = new GlobalConfig.ConfigurationItem { DefaultCategory = "Software" }, CurrentContact = ContactOf(Cora), ContactName = "Cora Client", EMail = "cora@acme.example", Company = "Acme" };
+            var form = new CreateTicketForm { ApplicationHost = app, GlobalConfig = new GlobalConfig.ConfigurationItem { DefaultCategory = "Software" }, CurrentContact = ContactOf(Cora), ContactName = "Cora Client", EMail = "cora@acme.example", Company = "Acme" };
             form.Show();
             Find(form, "descriptionTxt").Text = "Printer jams";
             ((Button)form.AcceptButton).PerformClick();
@@ -373,7 +373,7 @@ namespace GALVONIX.Tests
                 shown = Find(create, "contactTxt").Text;
                 Find(create, "descriptionTxt").Text = "Follow-up visit";
                 ((Button)create.AcceptButton).PerformClick();
-            }, () => Item(form, "acceptTicketBarButtonItem").PerformClick()));
+            }, () => Item(form, "newTicketBarButtonItem").PerformClick()));
 
             Assert.Equal("Carl Client", shown);
             Assert.Contains(tables.ServiceCustomTable.GetCustomSubEntities(ContactOf(Carl), null, null), r => tables.GetValue(tables.cefdSRIncidentDescription, r) == "Follow-up visit");

@@ -55,7 +55,7 @@ namespace GALVONIX.Tests
 
         TicketListForm Open(Guid? contact = null)
         {
-            form = new TicketListForm { _actApp = app, GlobalConfig = config };
+            form = new TicketListForm { ApplicationHost = app, GlobalConfig = config };
             if (contact != null)
                 form.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { contact.Value })[0];
             form.Show();
@@ -141,7 +141,7 @@ namespace GALVONIX.Tests
             // Checked statuses and dates wait for the refresh button or F5.
             if (checkedStatus != null)
             {
-                Get<PresentationControls.CheckBoxComboBox>("grdTicketStatus").CheckBoxItems.First(i => i.ToString() == checkedStatus).Checked = true;
+                Get<PresentationControls.CheckBoxComboBox>("cmbTicketStatus").CheckBoxItems.First(i => i.ToString() == checkedStatus).Checked = true;
                 Get<BarButtonItem>("BtnRefresh").PerformClick();
             }
             if (february)
@@ -173,7 +173,7 @@ namespace GALVONIX.Tests
                 ((Button)picker.Controls["btnCustomFields"]).PerformClick();
                 ((ListBox)picker.Controls["lstFields"]).SelectedIndex = 3;
                 ((Button)picker.Controls["btnMoveUp"]).PerformClick();
-                ((Button)picker.Controls["btnStandardFields"]).PerformClick();
+                ((Button)picker.Controls["btnOK"]).PerformClick();
             }, () => Get<BarButtonItem>("BtnConfigureColumns").PerformClick());
 
             var expected = Maps("Ticket Number", CRecordType.CustomField, "Priority", CRecordType.CustomField, "Ticket Category", CRecordType.CustomField, "Company", CRecordType.Contact);
@@ -322,7 +322,7 @@ namespace GALVONIX.Tests
             app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { Cora })[0];
             Open();
 
-            Get<BarButtonItem>("repositoryItemMemoExEdit2").PerformClick();
+            Get<BarButtonItem>("BtnCreateTicket").PerformClick();
 
             CreateTicketForm create = Application.OpenForms.OfType<CreateTicketForm>().Single();
             Assert.Equal("Cora Client", create.Controls.Find("contactTxt", true).Single().Text);
@@ -345,7 +345,7 @@ namespace GALVONIX.Tests
         public void CancelClosesTheCreateTicketForm()
         {
             Open();
-            Get<BarButtonItem>("repositoryItemMemoExEdit2").PerformClick();
+            Get<BarButtonItem>("BtnCreateTicket").PerformClick();
             CreateTicketForm create = Application.OpenForms.OfType<CreateTicketForm>().Single();
 
             ((Button)create.CancelButton).PerformClick();

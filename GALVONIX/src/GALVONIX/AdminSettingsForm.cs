@@ -95,8 +95,8 @@ namespace GALVONIX
         private Label ownerLabel;
         private TextBox licenseInfoTextBox;
         private Label licenseInfoLabel;
-        private Button resetButton;
-        private Label teamLabel;
+        private Button priorityColorsButton;
+        private Label layoutLabel;
         private ComboBox teamCombo;
         private Label teamComboLabel;
         private ComboBox categoryCombo;
@@ -114,10 +114,10 @@ namespace GALVONIX
         private Label teamLimitLabel;
         private Label teamNoteLabel;
         private Label teamStatusLabel;
-        private SimpleButton addTeamButton;
+        private SimpleButton editLayoutButton;
         private TabPage formsTab;
         private LabelControl formsHintLabel;
-        private SimpleButton refreshFormsButton;
+        private SimpleButton editTemplateButton;
         private GroupControl formsGroup;
         private GridControl formsGrid;
         private GridView formsGridView;
@@ -243,9 +243,9 @@ namespace GALVONIX
         {
             // BindingList wraps formConfigs without copying it. Rows edited or added in the grid
             // change formConfigs itself, which SaveAndClose stores.
-            BindingList<FormConfig> dst = new BindingList<FormConfig>(formConfigs);
+            BindingList<FormConfig> formConfigBinding = new BindingList<FormConfig>(formConfigs);
             formsGridView.OptionsBehavior.Editable = true;
-            formsGrid.DataSource = dst;
+            formsGrid.DataSource = formConfigBinding;
             // The new-item row at the bottom lets the user add form entries, and AutoFocusNewRow
             // moves focus to a row once it is added.
             formsGridView.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;

@@ -25,11 +25,11 @@ namespace GALVONIX
         private System.Windows.Forms.ComboBox cmbSortDirection;
         private System.Windows.Forms.Label labSortDirection;
         private System.Windows.Forms.RadioButton rdoDateRange;
-        private PresentationControls.CheckBoxComboBox grdTicketStatus;
+        private PresentationControls.CheckBoxComboBox cmbTicketStatus;
         private DevExpress.XtraGrid.GridControl grdRows;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView;
         private DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl;
-        private DevExpress.XtraBars.BarButtonItem repositoryItemMemoExEdit2;
+        private DevExpress.XtraBars.BarButtonItem BtnCreateTicket;
         private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPage2;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup3;
         private DevExpress.XtraBars.BarButtonItem BtnRefresh;
@@ -98,7 +98,7 @@ namespace GALVONIX
             this.gridView = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.grpFilter = new System.Windows.Forms.GroupBox();
             this.cmbPriority = new System.Windows.Forms.ComboBox();
-            this.grdTicketStatus = new PresentationControls.CheckBoxComboBox();
+            this.cmbTicketStatus = new PresentationControls.CheckBoxComboBox();
             this.rdoDateRange = new System.Windows.Forms.RadioButton();
             this.cmbSortDirection = new System.Windows.Forms.ComboBox();
             this.labelPriority = new System.Windows.Forms.Label();
@@ -116,7 +116,7 @@ namespace GALVONIX
             this.rdoUrgency = new System.Windows.Forms.RadioButton();
             this.radPriority = new System.Windows.Forms.RadioButton();
             this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
-            this.repositoryItemMemoExEdit2 = new DevExpress.XtraBars.BarButtonItem();
+            this.BtnCreateTicket = new DevExpress.XtraBars.BarButtonItem();
             this.BtnRefresh = new DevExpress.XtraBars.BarButtonItem();
             this.BtnExportToExcel = new DevExpress.XtraBars.BarButtonItem();
             this.BtnChart = new DevExpress.XtraBars.BarButtonItem();
@@ -266,7 +266,7 @@ namespace GALVONIX
             this.grpFilter.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.grpFilter.Controls.Add(this.cmbPriority);
-            this.grpFilter.Controls.Add(this.grdTicketStatus);
+            this.grpFilter.Controls.Add(this.cmbTicketStatus);
             this.grpFilter.Controls.Add(this.rdoDateRange);
             this.grpFilter.Controls.Add(this.cmbSortDirection);
             this.grpFilter.Controls.Add(this.labelPriority);
@@ -301,20 +301,20 @@ namespace GALVONIX
             this.cmbPriority.TabIndex = 15;
             this.cmbPriority.SelectedIndexChanged += new System.EventHandler(this.cmbPriority_SelectedIndexChanged);
             // 
-            // grdTicketStatus
+            // cmbTicketStatus
             // 
             checkBoxProperties1.FlatStyle = System.Windows.Forms.FlatStyle.System;
             checkBoxProperties1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdTicketStatus.CheckBoxProperties = checkBoxProperties1;
-            this.grdTicketStatus.DisplayMemberSingleItem = "";
-            this.grdTicketStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.grdTicketStatus.FormattingEnabled = true;
-            this.grdTicketStatus.Location = new System.Drawing.Point(342, 18);
-            this.grdTicketStatus.Name = "grdTicketStatus";
-            this.grdTicketStatus.Size = new System.Drawing.Size(212, 21);
-            this.grdTicketStatus.TabIndex = 14;
-            this.grdTicketStatus.DropDown += new System.EventHandler(this.OnDateSelected);
-            this.grdTicketStatus.Click += new System.EventHandler(this.OnDueDateChanged);
+            this.cmbTicketStatus.CheckBoxProperties = checkBoxProperties1;
+            this.cmbTicketStatus.DisplayMemberSingleItem = "";
+            this.cmbTicketStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbTicketStatus.FormattingEnabled = true;
+            this.cmbTicketStatus.Location = new System.Drawing.Point(342, 18);
+            this.cmbTicketStatus.Name = "cmbTicketStatus";
+            this.cmbTicketStatus.Size = new System.Drawing.Size(212, 21);
+            this.cmbTicketStatus.TabIndex = 14;
+            this.cmbTicketStatus.DropDown += new System.EventHandler(this.cmbTicketStatus_DropDown);
+            this.cmbTicketStatus.Click += new System.EventHandler(this.cmbTicketStatus_Click);
             // 
             // rdoDateRange
             // 
@@ -495,7 +495,7 @@ namespace GALVONIX
             this.ribbonControl.ExpandCollapseItem.Id = 0;
             this.ribbonControl.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
             this.ribbonControl.ExpandCollapseItem,
-            this.repositoryItemMemoExEdit2,
+            this.BtnCreateTicket,
             this.BtnRefresh,
             this.BtnExportToExcel,
             this.BtnChart,
@@ -520,14 +520,14 @@ namespace GALVONIX
             this.ribbonControl.Toolbar.ShowCustomizeItem = false;
             this.ribbonControl.ToolbarLocation = DevExpress.XtraBars.Ribbon.RibbonQuickAccessToolbarLocation.Hidden;
             // 
-            // repositoryItemMemoExEdit2
+            // BtnCreateTicket
             // 
-            this.repositoryItemMemoExEdit2.Caption = "Create Ticket";
-            this.repositoryItemMemoExEdit2.Id = 1;
-            this.repositoryItemMemoExEdit2.ImageOptions.Image = global::Resources.AppInfo.GetBitmapImage30();
-            this.repositoryItemMemoExEdit2.ImageOptions.LargeImage = global::Resources.AppInfo.GetBitmapImage30();
-            this.repositoryItemMemoExEdit2.Name = "repositoryItemMemoExEdit2";
-            this.repositoryItemMemoExEdit2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CreateNewTicketClicked);
+            this.BtnCreateTicket.Caption = "Create Ticket";
+            this.BtnCreateTicket.Id = 1;
+            this.BtnCreateTicket.ImageOptions.Image = global::Resources.AppInfo.GetBitmapImage30();
+            this.BtnCreateTicket.ImageOptions.LargeImage = global::Resources.AppInfo.GetBitmapImage30();
+            this.BtnCreateTicket.Name = "BtnCreateTicket";
+            this.BtnCreateTicket.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CreateNewTicketClicked);
             // 
             // BtnRefresh
             // 
@@ -597,7 +597,7 @@ namespace GALVONIX
             // 
             // ribbonPageGroup3
             // 
-            this.ribbonPageGroup3.ItemLinks.Add(this.repositoryItemMemoExEdit2);
+            this.ribbonPageGroup3.ItemLinks.Add(this.BtnCreateTicket);
             this.ribbonPageGroup3.ItemLinks.Add(this.BtnRefresh);
             this.ribbonPageGroup3.Name = "ribbonPageGroup3";
             this.ribbonPageGroup3.Text = "Configure Tickets";

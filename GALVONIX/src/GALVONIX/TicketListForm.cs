@@ -39,7 +39,7 @@ namespace GALVONIX
         Act.Framework.Contacts.Contact _m_CurrentContact;
         List<ActTicket> _ticketList;
 
-        public ActApplication _actApp
+        public ActApplication ApplicationHost
         {
             get { return m_actApp; }
             set { m_actApp = value; }
@@ -76,20 +76,20 @@ namespace GALVONIX
             // the default columns are shown.
             try
             {
-                var x = new ColumnConfigurationManager().LoadConfig();
-                if (x == null)
+                var columnConfig = new ColumnConfigurationManager().LoadConfig();
+                if (columnConfig == null)
                 {
-                    x = new ColumnConfigurationItem { };
-                    x.Seed();
+                    columnConfig = new ColumnConfigurationItem { };
+                    columnConfig.Seed();
                 }
 
-                _m_Fields = x.TicketFieldNames;
+                _m_Fields = columnConfig.TicketFieldNames;
             }
             catch
             {
-                var x = new ColumnConfigurationItem { };
-                x.Seed();
-                _m_Fields = x.TicketFieldNames;
+                var columnConfig = new ColumnConfigurationItem { };
+                columnConfig.Seed();
+                _m_Fields = columnConfig.TicketFieldNames;
             }
 
             grdRows.Cursor = Cursors.Hand;
@@ -101,7 +101,7 @@ namespace GALVONIX
 
             // Every query goes through mPRILEDOR, so it must exist before _m_FilterChanged is set
             // below.
-            mPRILEDOR = new CustomTableManager(this._actApp.ActFramework);
+            mPRILEDOR = new CustomTableManager(this.ApplicationHost.ActFramework);
 
             // The user list has to be in cmbFilter before the saved filter is applied, because the
             // combo is a DropDownList and only shows text that matches an item.
@@ -178,7 +178,7 @@ namespace GALVONIX
             try
             {
                 List<string> allTicketStatus = mPRILEDOR.GetTicketStatusOptions();
-                grdTicketStatus.Items.AddRange(allTicketStatus.ToArray());
+                cmbTicketStatus.Items.AddRange(allTicketStatus.ToArray());
 
                 List<string> allPriorities = mPRILEDOR.GetCategories();
                 // "All" is added before the categories so it is the first entry.
@@ -194,7 +194,7 @@ namespace GALVONIX
         void LoadFilterUsers()
         {
             // load all active users
-            var users = this._actApp.ActFramework.Users.ActiveUsers.Select(x => x.Contact.ToString()).ToArray();
+            var users = this.ApplicationHost.ActFramework.Users.ActiveUsers.Select(x => x.Contact.ToString()).ToArray();
             cmbFilter.Items.Clear();
             // cmbFilter is Sorted, so "All" is placed alphabetically among the user names rather
             // than kept first.
@@ -203,7 +203,7 @@ namespace GALVONIX
 
             // Defaults the filter to the signed-in user. In contact mode this is replaced by "All"
             // so tickets of every user on that contact are shown.
-            cmbFilter.Text = this._actApp.ActFramework.CurrentUser.Contact.ToString();
+            cmbFilter.Text = this.ApplicationHost.ActFramework.CurrentUser.Contact.ToString();
 
             if (CurrentContact != null)
             {
@@ -318,7 +318,7 @@ namespace GALVONIX
                     field = mPRILEDOR.GetCEFDForTemplate(fieldMap.FieldName, Constants.CONST_TICKET_TRACKER_CEFD_DETAILS);
                     if (field != null)
                     {
-                        var propertyDescriptorType = (Type)null;
+                        Type propertyDescriptorType = null;
 
                         // A field whose display name equals Constants.CheckBox, ignoring case, is
                         // exposed as Boolean so the grid shows it as a check box.
@@ -425,7 +425,7 @@ namespace GALVONIX
         {
             List<string> statusFilter = new List<string>();
             // Only checked statuses are passed. With none checked the list is empty.
-            foreach (PresentationControls.CheckBoxComboBoxItem item in ((List<PresentationControls.CheckBoxComboBoxItem>)grdTicketStatus.CheckBoxItems))
+            foreach (PresentationControls.CheckBoxComboBoxItem item in ((List<PresentationControls.CheckBoxComboBoxItem>)cmbTicketStatus.CheckBoxItems))
             {
                 if (item.Checked)
                 {
@@ -443,7 +443,7 @@ namespace GALVONIX
         void DoQueryForTickets(string filterType)
         {
             List<string> statusFilter = new List<string>();
-            foreach (PresentationControls.CheckBoxComboBoxItem item in ((List<PresentationControls.CheckBoxComboBoxItem>)grdTicketStatus.CheckBoxItems))
+            foreach (PresentationControls.CheckBoxComboBoxItem item in ((List<PresentationControls.CheckBoxComboBoxItem>)cmbTicketStatus.CheckBoxItems))
             {
                 if (item.Checked)
                 {
@@ -478,7 +478,7 @@ namespace GALVONIX
                 // most recent one.
                 _editTicketNotesForm = new EditTicketNotesForm();
                 _editTicketNotesForm.GlobalConfig = this.GlobalConfig;
-                _editTicketNotesForm.ApplicationHost = _actApp;
+                _editTicketNotesForm.ApplicationHost = ApplicationHost;
                 _editTicketNotesForm.TicketID = selectedObject.ID;
                 _editTicketNotesForm.Show();
             }
@@ -646,14 +646,14 @@ namespace GALVONIX
             SaveColumnWidths();
         }
 
-        void OnDateSelected(object sender, EventArgs e)
+        void cmbTicketStatus_DropDown(object sender, EventArgs e)
         {
             // This handler is wired to the status combo's drop-down, so opening the status list
             // checks rdoDateRange, which every query passes on as its date-range flag.
             rdoDateRange.Checked = true;
         }
 
-        void OnDueDateChanged(object sender, EventArgs e)
+        void cmbTicketStatus_Click(object sender, EventArgs e)
         {
             rdoDateRange.Checked = true;
         }
@@ -684,7 +684,7 @@ namespace GALVONIX
 
                 _editTicketNotesForm = new EditTicketNotesForm();
                 _editTicketNotesForm.GlobalConfig = this.GlobalConfig;
-                _editTicketNotesForm.ApplicationHost = _actApp;
+                _editTicketNotesForm.ApplicationHost = ApplicationHost;
                 _editTicketNotesForm.TicketID = selectedObject.ID;
                 _editTicketNotesForm.Show();
             }
@@ -735,12 +735,12 @@ namespace GALVONIX
                 CreateTicketForm form = new CreateTicketForm();
                 // Uses the host application's current contact, not CurrentContact or the selected
                 // row. When there is none, the exception ends up in the message below.
-                Contact contact = this._actApp.ApplicationState.CurrentContact;
+                Contact contact = this.ApplicationHost.ApplicationState.CurrentContact;
                 form.CurrentContact = contact;
                 form.ContactName = contact.ToString();
                 form.EMail = contact.ValidEmailAddress;
                 form.Company = contact.Company;
-                form._actApp = this._actApp;
+                form.ApplicationHost = this.ApplicationHost;
                 form.GlobalConfig = this.GlobalConfig;
                 form.Show();
             }
@@ -822,7 +822,7 @@ namespace GALVONIX
 
                     // TemplateStoredInAct picks the helper's templates folder; otherwise the
                     // configured shared folder is used.
-                    var pathToUseForMergeTemplate = (string)(this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath);
+                    var pathToUseForMergeTemplate = this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath;
 
                     MailMergeForm form = new MailMergeForm(pathToUseForMergeTemplate);
                     form.DataSource = dataTableForMergeFields;
@@ -881,7 +881,7 @@ namespace GALVONIX
         string MergeTemplateToFolder()
         {
             // A new helper replaces the previous one on each merge action.
-            _m_Helper = new MailMergeHelper(this._actApp.ActFramework);
+            _m_Helper = new MailMergeHelper(this.ApplicationHost.ActFramework);
             return _m_Helper.GetTemplatesFolder();
         }
 
@@ -901,7 +901,7 @@ namespace GALVONIX
                     Contact currentContact = mPRILEDOR.GetTicketContact(selectedObject.ID);
                     System.Data.DataTable dataTableForMergeFields = _m_Helper.CreateMergeTable(currentContact, selectedObject, new Dictionary<string, string> { { Constants.CEFD_ServiceRecordsAssociatedWithContact_v2, Constants.CEFD_ServiceRecordsAssociatedWithContact_v2 } });
 
-                    var pathToUseForMergeTemplate = (string)(this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath);
+                    var pathToUseForMergeTemplate = this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath;
 
                     MailMergeForm form = new MailMergeForm(pathToUseForMergeTemplate);
                     // The only difference from doOpenMailMerge.
@@ -934,7 +934,7 @@ namespace GALVONIX
                     Contact currentContact = mPRILEDOR.GetTicketContact(selectedObject.ID);
                     System.Data.DataTable dataTableForMergeFields = _m_Helper.CreateMergeTable(currentContact, selectedObject, new Dictionary<string, string> { { Constants.CEFD_ServiceRecordsAssociatedWithContact_v2, Constants.CEFD_ServiceRecordsAssociatedWithContact_v2 } });
 
-                    var pathToUseForMergeTemplate = (string)(this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath);
+                    var pathToUseForMergeTemplate = this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath;
 
                     OpenFileDialog open = new OpenFileDialog();
                     open.Filter = Constants.DOC_FILE_FILTER;
@@ -996,7 +996,7 @@ namespace GALVONIX
                     Contact currentContact = mPRILEDOR.GetTicketContact(selectedObject.ID);
                     System.Data.DataTable dataTableForMergeFields = _m_Helper.CreateMergeTable(currentContact, selectedObject, new Dictionary<string, string> { { Constants.CEFD_ServiceRecordsAssociatedWithContact_v2, Constants.CEFD_ServiceRecordsAssociatedWithContact_v2 } });
 
-                    var pathToUseForMergeTemplate = (string)(this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath);
+                    var pathToUseForMergeTemplate = this.GlobalConfig.TemplateStoredInAct ? mergeLocation : this.GlobalConfig.TemplateSharedFolderPath;
 
                     OpenFileDialog open = new OpenFileDialog();
                     open.Filter = Constants.DOC_FILE_FILTER;
@@ -1011,27 +1011,27 @@ namespace GALVONIX
                     if (open.ShowDialog() == DialogResult.OK)
                     {
                         WordManager wordManager = null;
-                        OutlookManager omg = null;
-                        var id = String.Empty;
+                        OutlookManager outlookManager = null;
+                        var output = String.Empty;
 
                         try
                         {
                             // Assigned inside the try so the delete below still runs when merging
                             // or mailing fails.
-                            id = Path.Combine(Path.GetTempPath(), "MailMergeOutput.doc");
+                            output = Path.Combine(Path.GetTempPath(), "MailMergeOutput.doc");
                             
                             using (var server = new RichEditDocumentServer())
                             {
                                 server.LoadDocumentTemplate(open.FileName, DocumentFormat.Doc);
                                 server.BeginUpdate();
                                 server.Options.MailMerge.DataSource = dataTableForMergeFields;
-                                server.MailMerge(id, DocumentFormat.Doc);
+                                server.MailMerge(output, DocumentFormat.Doc);
                             }
 
                             var additionalEmailList = new List<string> { };
 
                             // All users are searched, not only active ones.
-                            var allUsers = this._actApp.ActFramework.Users.Users;
+                            var allUsers = this.ApplicationHost.ActFramework.Users.Users;
                             var emailTo = mPRILEDOR.GetTicketUsers(selectedObject.ID);
                             if (emailTo != null)
                             {
@@ -1050,12 +1050,12 @@ namespace GALVONIX
                             // Both managers are disposed once the mail item is displayed.
                             using (wordManager = new WordManager())
                             {
-                                using (omg = new OutlookManager())
+                                using (outlookManager = new OutlookManager())
                                 {
-                                    var item = wordManager.GetMailItemFromDoc(id);
+                                    var item = wordManager.GetMailItemFromDoc(output);
                                     // The ticket's contact goes in the first recipient list and
                                     // the matched ticket users in the second.
-                                    omg.DisplayMailItem(item, new List<string> { currentContact.ValidEmailAddress }, additionalEmailList, "");
+                                    outlookManager.DisplayMailItem(item, new List<string> { currentContact.ValidEmailAddress }, additionalEmailList, "");
                                 }
                             }
                         }
@@ -1067,7 +1067,7 @@ namespace GALVONIX
                         // Runs whether or not the mail step succeeded.
                         try
                         {
-                            File.Delete(id);
+                            File.Delete(output);
                         }
                         catch
                         {
