@@ -78,7 +78,7 @@ namespace GALVONIX.Tests
             licencePrefixAfterStart = QLicenseManager.GetInstance.LicensePrefix;
             // The start-up worker sets the framework last; nothing is drawn before it is done
             // (Mono's text drawing is not thread-safe).
-            Assert.True(PumpUntil(() => Field(started, "nb") != null));
+            Assert.True(PumpUntil(() => Field(started, "framework") != null));
             return started;
         });
 
@@ -106,8 +106,8 @@ namespace GALVONIX.Tests
             Assert.Equal(new[] { "CreateTicket", "GoToAct", "DatabaseConfigure" }, ui.Descendants().Where(e => e.Name.LocalName == "button").Select(e => (string)e.Attribute("id")));
             Assert.Equal("", r.GetCustomUI("Microsoft.Outlook.Explorer"));
             Assert.NotNull(r.GetTicketIcon(new RibbonControl()));
-            Assert.Equal(Database, ((ConfigurationItem)Field(r, "objec")).DatabaseName);
-            Assert.IsType<ActFramework>(Field(r, "nb"));
+            Assert.Equal(Database, ((ConfigurationItem)Field(r, "configuration")).DatabaseName);
+            Assert.IsType<ActFramework>(Field(r, "framework"));
             Assert.Null(licencePrefixAfterStart);
         }
 

@@ -45,8 +45,8 @@ namespace Host
             addIn.Start();
             IRibbonExtensibility ribbon = addIn.RequestRibbon();
             // Mono's text drawing (libgdiplus) is not thread-safe and the ribbon builds its loading
-            // form on a start-up worker, which sets the CRM framework (nb) after it: wait for that.
-            FieldInfo framework = ribbon.GetType().GetField("nb", BindingFlags.NonPublic | BindingFlags.Instance);
+            // form on a start-up worker, which sets the CRM framework after it: wait for that.
+            FieldInfo framework = ribbon.GetType().GetField("framework", BindingFlags.NonPublic | BindingFlags.Instance);
             for (int i = 0; i < 200 && framework.GetValue(ribbon) == null; i++)
                 Thread.Sleep(50);
             XElement ui = XElement.Parse(ribbon.GetCustomUI("Microsoft.Outlook.Mail.Read"));

@@ -41,8 +41,8 @@ namespace ValsaLin.OutlookAddin
         string executionTitle = Resources.ExecutionMessageBoxTitle;
         bool doneInitializing { get; set; }
         ConfigurationStore configurationStore;
-        ConfigurationItem objec;
-        ActFramework nb;
+        ConfigurationItem configuration;
+        ActFramework framework;
         LoaderForm frm;
         readonly AutoResetEvent loaderShown = new AutoResetEvent(false);
 
@@ -88,9 +88,9 @@ namespace ValsaLin.OutlookAddin
                         configurationStore = new ConfigurationStore();
                         // With no saved configuration, an empty item is used, so the logon and
                         // configure code always has an object to read from.
-                        objec = configurationStore.Load() ?? new ConfigurationItem();
+                        configuration = configurationStore.Load() ?? new ConfigurationItem();
                         frm = new LoaderForm();
-                        nb = new ActFramework();
+                        framework = new ActFramework();
                         try
                         {
                             // A license failure shows its own message and returns before the
@@ -168,11 +168,11 @@ namespace ValsaLin.OutlookAddin
                     {
                         // Logs on only once per session; later clicks reuse the open connection.
                         // The stored password is decrypted just for the call.
-                        if (nb.IsLoggedOn == false)
+                        if (framework.IsLoggedOn == false)
                         {
                             showLoadingScreen();
                             frm.SetText(Resources.LogginIn);
-                            nb.LogOn(objec.DatabaseName, objec.Username, new SimpleAES().DecryptString(objec.Password));
+                            framework.LogOn(configuration.DatabaseName, configuration.Username, new SimpleAES().DecryptString(configuration.Password));
                             frm.SetText(Resources.LoginSuccessfull);
                             closeLoginForm();
                         }
@@ -183,7 +183,7 @@ namespace ValsaLin.OutlookAddin
                         MessageBox.Show(Resources.FailedToLogin + ex.ToString(), executionTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
-                    contacts.Framework = nb;
+                    contacts.Framework = framework;
                     contacts.EmailList = emailList;
                     if (contacts.ShowDialog() == DialogResult.OK)
                     {
@@ -193,7 +193,7 @@ namespace ValsaLin.OutlookAddin
                             Command = GALVONIX.DataStruct.CommandType.SendIntoTicketingFromEmail,
                             Args = new string[] { c.ID.ToString() }
                         };
-                        ActClient client = new ActClient(nb);
+                        ActClient client = new ActClient(framework);
                         client.SendCommandToAct(dataObject);
                     }
                 }
@@ -241,11 +241,11 @@ namespace ValsaLin.OutlookAddin
             {
                 try
                 {
-                    if (nb.IsLoggedOn == false)
+                    if (framework.IsLoggedOn == false)
                     {
                         showLoadingScreen();
                         frm.SetText(Resources.LogginIn);
-                        nb.LogOn(objec.DatabaseName, objec.Username, new SimpleAES().DecryptString(objec.Password));
+                        framework.LogOn(configuration.DatabaseName, configuration.Username, new SimpleAES().DecryptString(configuration.Password));
                         frm.SetText(Resources.LoginSuccessfull);
                         closeLoginForm();
                     }
@@ -253,7 +253,7 @@ namespace ValsaLin.OutlookAddin
                 catch (Exception) { closeLoginForm(); MessageBox.Show(Resources.FailedToLogin, executionTitle, MessageBoxButtons.OK, MessageBoxIcon.Error); return; }
                 Outlook.Selection selection = (Globals.ThisAddIn.Application as Outlook.Application).ActiveExplorer().Selection;
                 LookupContactsForm contacts = new LookupContactsForm();
-                ActClient client = new ActClient(nb);
+                ActClient client = new ActClient(framework);
                 if (selection.Count <= 0)
                 {
                     return;
@@ -264,7 +264,7 @@ namespace ValsaLin.OutlookAddin
                     Outlook.MailItem msg = selectedItem as Outlook.MailItem;
                     string toAddress = getSenderEmailAddress(msg);
 
-                    contacts.Framework = nb;
+                    contacts.Framework = framework;
                     Act.Framework.Contacts.Contact contact = client.LookupContactByEmail(toAddress);
                     // An unknown sender stops here with a warning, and no command is sent.
                     if (contact == null)
@@ -319,15 +319,15 @@ namespace ValsaLin.OutlookAddin
             try
             {
                 ConfigureDatabaseForm frm = new ConfigureDatabaseForm();
-                frm.tbDatabaseName.Text = objec.DatabaseName;
-                frm.tbUsername.Text = objec.Username;
-                frm.tbPassword.Text = new SimpleAES().DecryptString(objec.Password);
+                frm.tbDatabaseName.Text = configuration.DatabaseName;
+                frm.tbUsername.Text = configuration.Username;
+                frm.tbPassword.Text = new SimpleAES().DecryptString(configuration.Password);
                 if (frm.ShowDialog().Equals(DialogResult.Yes))
                 {
-                    objec.DatabaseName = frm.tbDatabaseName.Text;
-                    objec.Username = frm.tbUsername.Text;
-                    objec.Password = new SimpleAES().EncryptToString(frm.tbPassword.Text);
-                    configurationStore.Save(objec);
+                    configuration.DatabaseName = frm.tbDatabaseName.Text;
+                    configuration.Username = frm.tbUsername.Text;
+                    configuration.Password = new SimpleAES().EncryptToString(frm.tbPassword.Text);
+                    configurationStore.Save(configuration);
                 }
             }
             catch (Exception ex)
