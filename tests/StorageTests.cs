@@ -10,8 +10,8 @@ namespace GALVONIX.Tests
     public class StorageTests
     {
         [Theory]
-        [InlineData("GoToContact", CommandType.Normal)]
-        [InlineData("CreateTicket", CommandType.GetNum)]
+        [InlineData("GoToContact", CommandType.GoToContact)]
+        [InlineData("CreateTicket", CommandType.CreateTicket)]
         public void OneContactMessageArrivesAsTheServersCommand(string command, CommandType expected)
         {
             Guid id = Guid.NewGuid();
@@ -25,13 +25,13 @@ namespace GALVONIX.Tests
         }
 
         [Fact]
-        public void LookupMessageArrivesAsGetIdWithEveryContact()
+        public void LookupMessageArrivesWithEveryContact()
         {
             Guid[] ids = { Guid.NewGuid(), Guid.NewGuid() };
 
             ActDataObject read = DataProcessor.DeserializeData(DataProcessor.SerializeData(DataProcessor.CreateLookupContactObject(ids)));
 
-            Assert.Equal(CommandType.GetID, read.Command);
+            Assert.Equal(CommandType.LookupContacts, read.Command);
             Assert.Equal(ids.Select(i => i.ToString()), read.Args);
             Assert.Equal(CommandType.Null, DataProcessor.DeserializeData("").Command);
         }

@@ -190,7 +190,7 @@ namespace ValsaLin.OutlookAddin
                         Act.Framework.Contacts.Contact c = contacts.Contact;
                         ActDataObject dataObject = new ActDataObject()
                         {
-                            Command = GALVONIX.DataStruct.CommandType.SendIntoTicketingFromEmail,
+                            Command = GALVONIX.DataStruct.CommandType.CreateTicket,
                             Args = new string[] { c.ID.ToString() }
                         };
                         ActClient client = new ActClient(framework);
@@ -274,7 +274,7 @@ namespace ValsaLin.OutlookAddin
                     }
                     ActDataObject dataObject = new ActDataObject()
                     {
-                        Command = GALVONIX.DataStruct.CommandType.SearchTicketByContactID,
+                        Command = GALVONIX.DataStruct.CommandType.GoToContact,
                         Args = new string[] { contact.ID.ToString() }
                     };
                     client.SendCommandToAct(dataObject);

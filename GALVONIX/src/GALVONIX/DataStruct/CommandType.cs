@@ -1,21 +1,14 @@
 namespace GALVONIX.DataStruct
 {
     /// <summary>
-    /// The commands between the e-mail add-in and the plug-in's TCP server, sent as numbers. The
-    /// add-in's ribbon, its client and the server name the same command differently, so each
-    /// group of names below is one value.
+    /// The commands between the e-mail add-in and the plug-in's TCP server, sent as numbers.
     /// </summary>
     public enum CommandType
     {
         Null = 0,
-        Normal = 1,
-        GoToContact = Normal,
-        SearchTicketByContactID = Normal,
-        GetID = 2,
-        LookupContacts = GetID,
-        GetNum = 3,
-        CreateTicket = GetNum,
-        SendIntoTicketingFromEmail = GetNum,
+        GoToContact = 1,
+        LookupContacts = 2,
+        CreateTicket = 3,
         Quit = 4,
     }
 }

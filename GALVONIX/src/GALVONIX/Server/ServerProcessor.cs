@@ -144,13 +144,13 @@ namespace GALVONIX.Server
                     {
                         case CommandType.Quit:
                             return;
-                        case CommandType.Normal:
+                        case CommandType.GoToContact:
                             application.Invoke(new MethodInvoker(() => ShowContact(data.Args[0])));
                             break;
-                        case CommandType.GetID:
+                        case CommandType.LookupContacts:
                             application.Invoke(new MethodInvoker(() => ShowContactList(data.Args)));
                             break;
-                        case CommandType.GetNum:
+                        case CommandType.CreateTicket:
                             application.Invoke(new MethodInvoker(() => OpenContact(data.Args)));
                             break;
                     }
