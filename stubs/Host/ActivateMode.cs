@@ -1,4 +1,4 @@
-// Host activate: shows the activation dialog (part 005, EllaRen.ActivationForm), as a program
+// Host activate: shows the activation dialog (EllaRen.ActivationForm), as a program
 // that uses it would. The licence server stand-in refuses every activation.
 using System.Windows.Forms;
 
