@@ -172,8 +172,8 @@ namespace GALVONIX.Tests
             GlobalSettings before = manager.LoadConfig();
             var controls = new (string name, Func<GlobalSettings, object> setting, object changed)[]
             {
-                ("formCombo", c => c.TicketSystem, "LMIR"), ("titleTextBox", c => c.TicketWebAPIURL, "http://127.0.0.1:5001/"),
-                ("tooltipTextBox", c => c.TicketWebAPIPasscode, "pass2"), ("widthNumeric", c => c.TicketMinimumDuration, 7.5m),
+                ("ticketSystemCombo", c => c.TicketSystem, "LMIR"), ("ticketWebAPIURLTextBox", c => c.TicketWebAPIURL, "http://127.0.0.1:5001/"),
+                ("ticketWebAPIPasscodeTextBox", c => c.TicketWebAPIPasscode, "pass2"), ("widthNumeric", c => c.TicketMinimumDuration, 7.5m),
                 ("heightNumeric", c => c.TicketIgnoreValue, 0.5m), ("customPathRadio", c => c.TemplateStoredInSharedFolder, false),
                 ("defaultPathRadio", c => c.TemplateStoredInAct, true), ("pathTextBox", c => c.TemplateSharedFolderPath, "/t2"),
                 ("sortCombo", c => c.ActivityType, "Call"), ("autoSaveCheck", c => c.EnableAlarm, false), ("opacityNumeric", c => c.AlarmDuration, 30m),
@@ -248,7 +248,7 @@ namespace GALVONIX.Tests
 
             DialogResult result = Administer((Is<AdminSettingsForm>, form =>
             {
-                Find<TextBox>(form, "titleTextBox").Text = "http://127.0.0.1:5001/";
+                Find<TextBox>(form, "ticketWebAPIURLTextBox").Text = "http://127.0.0.1:5001/";
                 Find<TextBox>(form, "layoutNameTextBox").Text = "n2";
                 Click(form, "cancelButton");
             }));

@@ -10,13 +10,13 @@ namespace GALVONIX
             this.mainTabs = new System.Windows.Forms.TabControl();
             this.generalTab = new System.Windows.Forms.TabPage();
             this.titleGroup = new System.Windows.Forms.GroupBox();
-            this.tooltipTextBox = new System.Windows.Forms.TextBox();
+            this.ticketWebAPIPasscodeTextBox = new System.Windows.Forms.TextBox();
             this.tooltipLabel = new System.Windows.Forms.Label();
-            this.titleTextBox = new System.Windows.Forms.TextBox();
+            this.ticketWebAPIURLTextBox = new System.Windows.Forms.TextBox();
             this.titleLabel = new System.Windows.Forms.Label();
             this.formGroup = new System.Windows.Forms.GroupBox();
             this.formLabel = new System.Windows.Forms.Label();
-            this.formCombo = new System.Windows.Forms.ComboBox();
+            this.ticketSystemCombo = new System.Windows.Forms.ComboBox();
             this.displayTab = new System.Windows.Forms.TabPage();
             this.reportGroup = new System.Windows.Forms.GroupBox();
             this.reportEnabledCheck = new System.Windows.Forms.CheckBox();
@@ -164,9 +164,9 @@ namespace GALVONIX
             // 
             // titleGroup
             // 
-            this.titleGroup.Controls.Add(this.tooltipTextBox);
+            this.titleGroup.Controls.Add(this.ticketWebAPIPasscodeTextBox);
             this.titleGroup.Controls.Add(this.tooltipLabel);
-            this.titleGroup.Controls.Add(this.titleTextBox);
+            this.titleGroup.Controls.Add(this.ticketWebAPIURLTextBox);
             this.titleGroup.Controls.Add(this.titleLabel);
             this.titleGroup.Location = new System.Drawing.Point(6, 87);
             this.titleGroup.Name = "titleGroup";
@@ -175,13 +175,13 @@ namespace GALVONIX
             this.titleGroup.TabStop = false;
             this.titleGroup.Text = "Title";
             // 
-            // tooltipTextBox
+            // ticketWebAPIPasscodeTextBox
             // 
-            this.tooltipTextBox.Location = new System.Drawing.Point(9, 85);
-            this.tooltipTextBox.Name = "tooltipTextBox";
-            this.tooltipTextBox.PasswordChar = '*';
-            this.tooltipTextBox.Size = new System.Drawing.Size(501, 21);
-            this.tooltipTextBox.TabIndex = 1;
+            this.ticketWebAPIPasscodeTextBox.Location = new System.Drawing.Point(9, 85);
+            this.ticketWebAPIPasscodeTextBox.Name = "ticketWebAPIPasscodeTextBox";
+            this.ticketWebAPIPasscodeTextBox.PasswordChar = '*';
+            this.ticketWebAPIPasscodeTextBox.Size = new System.Drawing.Size(501, 21);
+            this.ticketWebAPIPasscodeTextBox.TabIndex = 1;
             // 
             // tooltipLabel
             // 
@@ -192,12 +192,12 @@ namespace GALVONIX
             this.tooltipLabel.TabIndex = 0;
             this.tooltipLabel.Text = "Tooltip:";
             // 
-            // titleTextBox
+            // ticketWebAPIURLTextBox
             // 
-            this.titleTextBox.Location = new System.Drawing.Point(9, 40);
-            this.titleTextBox.Name = "titleTextBox";
-            this.titleTextBox.Size = new System.Drawing.Size(501, 21);
-            this.titleTextBox.TabIndex = 1;
+            this.ticketWebAPIURLTextBox.Location = new System.Drawing.Point(9, 40);
+            this.ticketWebAPIURLTextBox.Name = "ticketWebAPIURLTextBox";
+            this.ticketWebAPIURLTextBox.Size = new System.Drawing.Size(501, 21);
+            this.ticketWebAPIURLTextBox.TabIndex = 1;
             // 
             // titleLabel
             // 
@@ -211,7 +211,7 @@ namespace GALVONIX
             // formGroup
             // 
             this.formGroup.Controls.Add(this.formLabel);
-            this.formGroup.Controls.Add(this.formCombo);
+            this.formGroup.Controls.Add(this.ticketSystemCombo);
             this.formGroup.Location = new System.Drawing.Point(6, 6);
             this.formGroup.Name = "formGroup";
             this.formGroup.Size = new System.Drawing.Size(527, 75);
@@ -228,17 +228,17 @@ namespace GALVONIX
             this.formLabel.TabIndex = 5;
             this.formLabel.Text = "Form:";
             // 
-            // formCombo
+            // ticketSystemCombo
             // 
-            this.formCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.formCombo.FormattingEnabled = true;
-            this.formCombo.Items.AddRange(new object[] {
+            this.ticketSystemCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.ticketSystemCombo.FormattingEnabled = true;
+            this.ticketSystemCombo.Items.AddRange(new object[] {
             "Parachute",
             "LMIR"});
-            this.formCombo.Location = new System.Drawing.Point(9, 43);
-            this.formCombo.Name = "formCombo";
-            this.formCombo.Size = new System.Drawing.Size(180, 21);
-            this.formCombo.TabIndex = 6;
+            this.ticketSystemCombo.Location = new System.Drawing.Point(9, 43);
+            this.ticketSystemCombo.Name = "ticketSystemCombo";
+            this.ticketSystemCombo.Size = new System.Drawing.Size(180, 21);
+            this.ticketSystemCombo.TabIndex = 6;
             // 
             // displayTab
             // 

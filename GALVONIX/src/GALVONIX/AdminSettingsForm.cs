@@ -38,11 +38,11 @@ namespace GALVONIX
         private TabPage displayTab;
         private Button saveButton;
         private Button cancelButton;
-        private ComboBox formCombo;
+        private ComboBox ticketSystemCombo;
         private Label formLabel;
         private GroupBox formGroup;
         private GroupBox titleGroup;
-        private TextBox titleTextBox;
+        private TextBox ticketWebAPIURLTextBox;
         private Label titleLabel;
         private GroupBox sizeGroup;
         private NumericUpDown widthNumeric;
@@ -77,7 +77,7 @@ namespace GALVONIX
         private Label colorLabel;
         private TextBox iconTextBox;
         private Label iconLabel;
-        private TextBox tooltipTextBox;
+        private TextBox ticketWebAPIPasscodeTextBox;
         private Label tooltipLabel;
         private Label separatorLabel;
         private TabPage logoTab;
@@ -191,9 +191,9 @@ namespace GALVONIX
                 teamSelectCombo.SelectedIndex = 0;
             }
 
-            formCombo.Text = ConfigExtension.GetTicketSystem(Config);
-            titleTextBox.Text = ConfigExtension.GetTicketWebAPIURL(Config);
-            tooltipTextBox.Text = ConfigExtension.GetTicketWebAPIPasscode(Config);
+            ticketSystemCombo.Text = ConfigExtension.GetTicketSystem(Config);
+            ticketWebAPIURLTextBox.Text = ConfigExtension.GetTicketWebAPIURL(Config);
+            ticketWebAPIPasscodeTextBox.Text = ConfigExtension.GetTicketWebAPIPasscode(Config);
             // NumericUpDown.Value throws ArgumentOutOfRangeException when the stored value lies
             // outside the control's Minimum and Maximum. The same holds for height, opacity and
             // team limit below.
@@ -257,7 +257,7 @@ namespace GALVONIX
             // The checks below apply only in this mode. The text is lower-cased first, so it
             // matches only if REMOTE_SUPPORT_TICKET_SYSTEM is lower case. In each check, a ticked option needs a
             // non-blank text field, and whitespace-only text counts as blank.
-            if (formCombo.Text.ToLower() == Constants.REMOTE_SUPPORT_TICKET_SYSTEM)
+            if (ticketSystemCombo.Text.ToLower() == Constants.REMOTE_SUPPORT_TICKET_SYSTEM)
             {
                 if (showGridCheck.Checked && string.IsNullOrEmpty(layoutNameTextBox.Text.Trim()))
                 {
@@ -292,9 +292,9 @@ namespace GALVONIX
                 }
             }
 
-            ConfigExtension.SetTicketSystem(Config, formCombo.Text);
-            ConfigExtension.SetTicketWebAPIURL(Config, titleTextBox.Text);
-            ConfigExtension.SetTicketWebAPIPasscode(Config, tooltipTextBox.Text);
+            ConfigExtension.SetTicketSystem(Config, ticketSystemCombo.Text);
+            ConfigExtension.SetTicketWebAPIURL(Config, ticketWebAPIURLTextBox.Text);
+            ConfigExtension.SetTicketWebAPIPasscode(Config, ticketWebAPIPasscodeTextBox.Text);
             ConfigExtension.SetTicketMinimumDuration(Config, widthNumeric.Value);
             ConfigExtension.SetTicketIgnoreValue(Config, heightNumeric.Value);
             ConfigExtension.SetTemplateStoredInSharedFolder(Config, customPathRadio.Checked);
