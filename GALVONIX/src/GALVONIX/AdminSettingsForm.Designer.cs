@@ -27,11 +27,11 @@ namespace GALVONIX
             this.priorityLabel = new System.Windows.Forms.Label();
             this.showLogoCheck = new System.Windows.Forms.CheckBox();
             this.optionsGroup = new System.Windows.Forms.GroupBox();
-            this.sortCombo = new System.Windows.Forms.ComboBox();
+            this.activityTypeCombo = new System.Windows.Forms.ComboBox();
             this.sortOrderLabel = new System.Windows.Forms.Label();
-            this.autoSaveCheck = new System.Windows.Forms.CheckBox();
-            this.opacityNumeric = new System.Windows.Forms.NumericUpDown();
-            this.opacityLabel = new System.Windows.Forms.Label();
+            this.enableAlarmCheck = new System.Windows.Forms.CheckBox();
+            this.alarmDurationNumeric = new System.Windows.Forms.NumericUpDown();
+            this.alarmDurationUnitsLabel = new System.Windows.Forms.Label();
             this.sortLabel = new System.Windows.Forms.Label();
             this.pathGroup = new System.Windows.Forms.GroupBox();
             this.browseButton = new System.Windows.Forms.Button();
@@ -43,14 +43,14 @@ namespace GALVONIX
             this.teamStatusLabel = new System.Windows.Forms.Label();
             this.editLayoutButton = new DevExpress.XtraEditors.SimpleButton();
             this.categoryCombo = new System.Windows.Forms.ComboBox();
-            this.teamCombo = new System.Windows.Forms.ComboBox();
+            this.defaultPriorityCombo = new System.Windows.Forms.ComboBox();
             this.categoryLabel = new System.Windows.Forms.Label();
-            this.teamComboLabel = new System.Windows.Forms.Label();
+            this.defaultPriorityLabel = new System.Windows.Forms.Label();
             this.priorityColorsButton = new System.Windows.Forms.Button();
             this.layoutLabel = new System.Windows.Forms.Label();
-            this.heightNumeric = new System.Windows.Forms.NumericUpDown();
+            this.ticketIgnoreValueNumeric = new System.Windows.Forms.NumericUpDown();
             this.heightLabel = new System.Windows.Forms.Label();
-            this.widthNumeric = new System.Windows.Forms.NumericUpDown();
+            this.ticketMinimumDurationNumeric = new System.Windows.Forms.NumericUpDown();
             this.widthLabel = new System.Windows.Forms.Label();
             this.gridTab = new System.Windows.Forms.TabPage();
             this.gridAllowEditCheck = new System.Windows.Forms.CheckBox();
@@ -108,11 +108,11 @@ namespace GALVONIX
             this.categoryGroup.SuspendLayout();
             this.licenseGroup.SuspendLayout();
             this.optionsGroup.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.opacityNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.alarmDurationNumeric)).BeginInit();
             this.pathGroup.SuspendLayout();
             this.sizeGroup.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.heightNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.widthNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ticketIgnoreValueNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ticketMinimumDurationNumeric)).BeginInit();
             this.gridTab.SuspendLayout();
             this.layoutTab.SuspendLayout();
             this.layoutGroup.SuspendLayout();
@@ -341,11 +341,11 @@ namespace GALVONIX
             // 
             // optionsGroup
             // 
-            this.optionsGroup.Controls.Add(this.sortCombo);
+            this.optionsGroup.Controls.Add(this.activityTypeCombo);
             this.optionsGroup.Controls.Add(this.sortOrderLabel);
-            this.optionsGroup.Controls.Add(this.autoSaveCheck);
-            this.optionsGroup.Controls.Add(this.opacityNumeric);
-            this.optionsGroup.Controls.Add(this.opacityLabel);
+            this.optionsGroup.Controls.Add(this.enableAlarmCheck);
+            this.optionsGroup.Controls.Add(this.alarmDurationNumeric);
+            this.optionsGroup.Controls.Add(this.alarmDurationUnitsLabel);
             this.optionsGroup.Controls.Add(this.sortLabel);
             this.optionsGroup.Location = new System.Drawing.Point(6, 351);
             this.optionsGroup.Name = "optionsGroup";
@@ -354,15 +354,15 @@ namespace GALVONIX
             this.optionsGroup.TabStop = false;
             this.optionsGroup.Text = "Options";
             // 
-            // sortCombo
+            // activityTypeCombo
             // 
-            this.sortCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.sortCombo.FormattingEnabled = true;
-            this.sortCombo.Location = new System.Drawing.Point(113, 19);
-            this.sortCombo.Name = "sortCombo";
-            this.sortCombo.Size = new System.Drawing.Size(199, 21);
-            this.sortCombo.Sorted = true;
-            this.sortCombo.TabIndex = 7;
+            this.activityTypeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.activityTypeCombo.FormattingEnabled = true;
+            this.activityTypeCombo.Location = new System.Drawing.Point(113, 19);
+            this.activityTypeCombo.Name = "activityTypeCombo";
+            this.activityTypeCombo.Size = new System.Drawing.Size(199, 21);
+            this.activityTypeCombo.Sorted = true;
+            this.activityTypeCombo.TabIndex = 7;
             // 
             // sortOrderLabel
             // 
@@ -373,36 +373,36 @@ namespace GALVONIX
             this.sortOrderLabel.TabIndex = 6;
             this.sortOrderLabel.Text = "Sort order:";
             // 
-            // autoSaveCheck
+            // enableAlarmCheck
             // 
-            this.autoSaveCheck.AutoSize = true;
-            this.autoSaveCheck.Location = new System.Drawing.Point(29, 51);
-            this.autoSaveCheck.Name = "autoSaveCheck";
-            this.autoSaveCheck.Size = new System.Drawing.Size(125, 17);
-            this.autoSaveCheck.TabIndex = 5;
-            this.autoSaveCheck.Text = "Save automatically";
-            this.autoSaveCheck.UseVisualStyleBackColor = true;
+            this.enableAlarmCheck.AutoSize = true;
+            this.enableAlarmCheck.Location = new System.Drawing.Point(29, 51);
+            this.enableAlarmCheck.Name = "enableAlarmCheck";
+            this.enableAlarmCheck.Size = new System.Drawing.Size(125, 17);
+            this.enableAlarmCheck.TabIndex = 5;
+            this.enableAlarmCheck.Text = "Save automatically";
+            this.enableAlarmCheck.UseVisualStyleBackColor = true;
             // 
-            // opacityNumeric
+            // alarmDurationNumeric
             // 
-            this.opacityNumeric.Location = new System.Drawing.Point(113, 72);
-            this.opacityNumeric.Maximum = new decimal(new int[] {
+            this.alarmDurationNumeric.Location = new System.Drawing.Point(113, 72);
+            this.alarmDurationNumeric.Maximum = new decimal(new int[] {
             9999,
             0,
             0,
             0});
-            this.opacityNumeric.Name = "opacityNumeric";
-            this.opacityNumeric.Size = new System.Drawing.Size(59, 21);
-            this.opacityNumeric.TabIndex = 4;
+            this.alarmDurationNumeric.Name = "alarmDurationNumeric";
+            this.alarmDurationNumeric.Size = new System.Drawing.Size(59, 21);
+            this.alarmDurationNumeric.TabIndex = 4;
             // 
-            // opacityLabel
+            // alarmDurationUnitsLabel
             // 
-            this.opacityLabel.AutoSize = true;
-            this.opacityLabel.Location = new System.Drawing.Point(178, 74);
-            this.opacityLabel.Name = "opacityLabel";
-            this.opacityLabel.Size = new System.Drawing.Size(44, 13);
-            this.opacityLabel.TabIndex = 3;
-            this.opacityLabel.Text = "units";
+            this.alarmDurationUnitsLabel.AutoSize = true;
+            this.alarmDurationUnitsLabel.Location = new System.Drawing.Point(178, 74);
+            this.alarmDurationUnitsLabel.Name = "alarmDurationUnitsLabel";
+            this.alarmDurationUnitsLabel.Size = new System.Drawing.Size(44, 13);
+            this.alarmDurationUnitsLabel.TabIndex = 3;
+            this.alarmDurationUnitsLabel.Text = "units";
             // 
             // sortLabel
             // 
@@ -480,14 +480,14 @@ namespace GALVONIX
             this.sizeGroup.Controls.Add(this.teamStatusLabel);
             this.sizeGroup.Controls.Add(this.editLayoutButton);
             this.sizeGroup.Controls.Add(this.categoryCombo);
-            this.sizeGroup.Controls.Add(this.teamCombo);
+            this.sizeGroup.Controls.Add(this.defaultPriorityCombo);
             this.sizeGroup.Controls.Add(this.categoryLabel);
-            this.sizeGroup.Controls.Add(this.teamComboLabel);
+            this.sizeGroup.Controls.Add(this.defaultPriorityLabel);
             this.sizeGroup.Controls.Add(this.priorityColorsButton);
             this.sizeGroup.Controls.Add(this.layoutLabel);
-            this.sizeGroup.Controls.Add(this.heightNumeric);
+            this.sizeGroup.Controls.Add(this.ticketIgnoreValueNumeric);
             this.sizeGroup.Controls.Add(this.heightLabel);
-            this.sizeGroup.Controls.Add(this.widthNumeric);
+            this.sizeGroup.Controls.Add(this.ticketMinimumDurationNumeric);
             this.sizeGroup.Controls.Add(this.widthLabel);
             this.sizeGroup.Location = new System.Drawing.Point(6, 6);
             this.sizeGroup.Name = "sizeGroup";
@@ -524,14 +524,14 @@ namespace GALVONIX
             this.categoryCombo.Sorted = true;
             this.categoryCombo.TabIndex = 6;
             // 
-            // teamCombo
+            // defaultPriorityCombo
             // 
-            this.teamCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.teamCombo.FormattingEnabled = true;
-            this.teamCombo.Location = new System.Drawing.Point(23, 164);
-            this.teamCombo.Name = "teamCombo";
-            this.teamCombo.Size = new System.Drawing.Size(199, 21);
-            this.teamCombo.TabIndex = 5;
+            this.defaultPriorityCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.defaultPriorityCombo.FormattingEnabled = true;
+            this.defaultPriorityCombo.Location = new System.Drawing.Point(23, 164);
+            this.defaultPriorityCombo.Name = "defaultPriorityCombo";
+            this.defaultPriorityCombo.Size = new System.Drawing.Size(199, 21);
+            this.defaultPriorityCombo.TabIndex = 5;
             // 
             // categoryLabel
             // 
@@ -542,14 +542,14 @@ namespace GALVONIX
             this.categoryLabel.TabIndex = 4;
             this.categoryLabel.Text = "Category:";
             // 
-            // teamComboLabel
+            // defaultPriorityLabel
             // 
-            this.teamComboLabel.AutoSize = true;
-            this.teamComboLabel.Location = new System.Drawing.Point(20, 146);
-            this.teamComboLabel.Name = "teamComboLabel";
-            this.teamComboLabel.Size = new System.Drawing.Size(79, 13);
-            this.teamComboLabel.TabIndex = 4;
-            this.teamComboLabel.Text = "Team:";
+            this.defaultPriorityLabel.AutoSize = true;
+            this.defaultPriorityLabel.Location = new System.Drawing.Point(20, 146);
+            this.defaultPriorityLabel.Name = "defaultPriorityLabel";
+            this.defaultPriorityLabel.Size = new System.Drawing.Size(79, 13);
+            this.defaultPriorityLabel.TabIndex = 4;
+            this.defaultPriorityLabel.Text = "Team:";
             // 
             // priorityColorsButton
             // 
@@ -570,18 +570,18 @@ namespace GALVONIX
             this.layoutLabel.TabIndex = 2;
             this.layoutLabel.Text = "Layout:";
             // 
-            // heightNumeric
+            // ticketIgnoreValueNumeric
             // 
-            this.heightNumeric.DecimalPlaces = 1;
-            this.heightNumeric.Increment = new decimal(new int[] {
+            this.ticketIgnoreValueNumeric.DecimalPlaces = 1;
+            this.ticketIgnoreValueNumeric.Increment = new decimal(new int[] {
             1,
             0,
             0,
             65536});
-            this.heightNumeric.Location = new System.Drawing.Point(23, 79);
-            this.heightNumeric.Name = "heightNumeric";
-            this.heightNumeric.Size = new System.Drawing.Size(78, 21);
-            this.heightNumeric.TabIndex = 1;
+            this.ticketIgnoreValueNumeric.Location = new System.Drawing.Point(23, 79);
+            this.ticketIgnoreValueNumeric.Name = "ticketIgnoreValueNumeric";
+            this.ticketIgnoreValueNumeric.Size = new System.Drawing.Size(78, 21);
+            this.ticketIgnoreValueNumeric.TabIndex = 1;
             // 
             // heightLabel
             // 
@@ -592,18 +592,18 @@ namespace GALVONIX
             this.heightLabel.TabIndex = 0;
             this.heightLabel.Text = "Height:";
             // 
-            // widthNumeric
+            // ticketMinimumDurationNumeric
             // 
-            this.widthNumeric.DecimalPlaces = 1;
-            this.widthNumeric.Increment = new decimal(new int[] {
+            this.ticketMinimumDurationNumeric.DecimalPlaces = 1;
+            this.ticketMinimumDurationNumeric.Increment = new decimal(new int[] {
             1,
             0,
             0,
             65536});
-            this.widthNumeric.Location = new System.Drawing.Point(23, 35);
-            this.widthNumeric.Name = "widthNumeric";
-            this.widthNumeric.Size = new System.Drawing.Size(78, 21);
-            this.widthNumeric.TabIndex = 1;
+            this.ticketMinimumDurationNumeric.Location = new System.Drawing.Point(23, 35);
+            this.ticketMinimumDurationNumeric.Name = "ticketMinimumDurationNumeric";
+            this.ticketMinimumDurationNumeric.Size = new System.Drawing.Size(78, 21);
+            this.ticketMinimumDurationNumeric.TabIndex = 1;
             // 
             // widthLabel
             // 
@@ -1114,13 +1114,13 @@ namespace GALVONIX
             this.licenseGroup.PerformLayout();
             this.optionsGroup.ResumeLayout(false);
             this.optionsGroup.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.opacityNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.alarmDurationNumeric)).EndInit();
             this.pathGroup.ResumeLayout(false);
             this.pathGroup.PerformLayout();
             this.sizeGroup.ResumeLayout(false);
             this.sizeGroup.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.heightNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.widthNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ticketIgnoreValueNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ticketMinimumDurationNumeric)).EndInit();
             this.gridTab.ResumeLayout(false);
             this.gridTab.PerformLayout();
             this.layoutTab.ResumeLayout(false);

@@ -45,9 +45,9 @@ namespace GALVONIX
         private TextBox ticketWebAPIURLTextBox;
         private Label titleLabel;
         private GroupBox sizeGroup;
-        private NumericUpDown widthNumeric;
+        private NumericUpDown ticketMinimumDurationNumeric;
         private Label widthLabel;
-        private NumericUpDown heightNumeric;
+        private NumericUpDown ticketIgnoreValueNumeric;
         private Label heightLabel;
         private GroupBox pathGroup;
         private Label pathLabel;
@@ -56,11 +56,11 @@ namespace GALVONIX
         private TextBox pathTextBox;
         private RadioButton defaultPathRadio;
         private GroupBox optionsGroup;
-        private CheckBox autoSaveCheck;
-        private NumericUpDown opacityNumeric;
-        private Label opacityLabel;
+        private CheckBox enableAlarmCheck;
+        private NumericUpDown alarmDurationNumeric;
+        private Label alarmDurationUnitsLabel;
         private Label sortLabel;
-        private ComboBox sortCombo;
+        private ComboBox activityTypeCombo;
         private Label sortOrderLabel;
         private TabPage layoutTab;
         private GroupBox layoutGroup;
@@ -97,8 +97,8 @@ namespace GALVONIX
         private Label licenseInfoLabel;
         private Button priorityColorsButton;
         private Label layoutLabel;
-        private ComboBox teamCombo;
-        private Label teamComboLabel;
+        private ComboBox defaultPriorityCombo;
+        private Label defaultPriorityLabel;
         private ComboBox categoryCombo;
         private Label categoryLabel;
         private GroupBox reportGroup;
@@ -172,16 +172,16 @@ namespace GALVONIX
                 .GetAllTeams()
                 .ToArray();
 
-            teamCombo.Items.Clear();
-            // teamCombo holds the priority names and is saved through SetDefaultPriority.
-            teamCombo.Items.AddRange(PriorityList.ToArray());
+            defaultPriorityCombo.Items.Clear();
+            // defaultPriorityCombo holds the priority names and is saved through SetDefaultPriority.
+            defaultPriorityCombo.Items.AddRange(PriorityList.ToArray());
             categoryCombo.Items.Clear();
             categoryCombo.Items.AddRange(CategoryList.ToArray());
-            sortCombo.Items.Clear();
-            sortCombo.Items.AddRange(ActivityTypes.ToArray());
+            activityTypeCombo.Items.Clear();
+            activityTypeCombo.Items.AddRange(ActivityTypes.ToArray());
             // SelectedIndex 0 throws ArgumentOutOfRangeException on an empty list, so
             // ActivityTypes and HistoryTypes need at least one entry.
-            sortCombo.SelectedIndex = 0;
+            activityTypeCombo.SelectedIndex = 0;
             priorityCombo.Items.Clear();
             priorityCombo.Items.AddRange(HistoryTypes.ToArray());
             priorityCombo.SelectedIndex = 0;
@@ -195,16 +195,16 @@ namespace GALVONIX
             ticketWebAPIURLTextBox.Text = ConfigExtension.GetTicketWebAPIURL(Config);
             ticketWebAPIPasscodeTextBox.Text = ConfigExtension.GetTicketWebAPIPasscode(Config);
             // NumericUpDown.Value throws ArgumentOutOfRangeException when the stored value lies
-            // outside the control's Minimum and Maximum. The same holds for height, opacity and
-            // team limit below.
-            widthNumeric.Value = ConfigExtension.GetTicketMinimumDuration(Config);
-            heightNumeric.Value = ConfigExtension.GetTicketIgnoreValue(Config);
+            // outside the control's Minimum and Maximum. The same holds for the ignore value, alarm
+            // duration and status update prompt duration below.
+            ticketMinimumDurationNumeric.Value = ConfigExtension.GetTicketMinimumDuration(Config);
+            ticketIgnoreValueNumeric.Value = ConfigExtension.GetTicketIgnoreValue(Config);
             customPathRadio.Checked = ConfigExtension.GetTemplateStoredInSharedFolder(Config);
             defaultPathRadio.Checked = ConfigExtension.GetTemplateStoredInAct(Config);
             pathTextBox.Text = ConfigExtension.GetTemplateSharedFolderPath(Config);
-            sortCombo.Text = ConfigExtension.GetActivityType(Config);
-            autoSaveCheck.Checked = ConfigExtension.GetEnableAlarm(Config);
-            opacityNumeric.Value = ConfigExtension.GetAlarmDuration(Config);
+            activityTypeCombo.Text = ConfigExtension.GetActivityType(Config);
+            enableAlarmCheck.Checked = ConfigExtension.GetEnableAlarm(Config);
+            alarmDurationNumeric.Value = ConfigExtension.GetAlarmDuration(Config);
             layoutNameTextBox.Text = ConfigExtension.GetLMIRName(Config);
             showGridCheck.Checked = ConfigExtension.GetLMIRNameRequired(Config);
             iconTextBox.Text = ConfigExtension.GetLMIREmail(Config);
@@ -217,7 +217,7 @@ namespace GALVONIX
             priorityCombo.Text = ConfigExtension.GetHistoryEntryType(Config);
             categoryEnabledCheck.Checked = ConfigExtension.GetNotifyOwnersByEmail(Config);
             colorSettingsList = Config.ColorSettings;
-            teamCombo.Text = ConfigExtension.GetDefaultPriority(Config);
+            defaultPriorityCombo.Text = ConfigExtension.GetDefaultPriority(Config);
             categoryCombo.Text = ConfigExtension.GetDefaultCategory(Config);
             reportEnabledCheck.Checked = ConfigExtension.GetPromptForInvoice(Config);
             gridShowFilterCheck.Checked = ConfigExtension.GetOpenQueueAutomatically(Config);
@@ -295,14 +295,14 @@ namespace GALVONIX
             ConfigExtension.SetTicketSystem(Config, ticketSystemCombo.Text);
             ConfigExtension.SetTicketWebAPIURL(Config, ticketWebAPIURLTextBox.Text);
             ConfigExtension.SetTicketWebAPIPasscode(Config, ticketWebAPIPasscodeTextBox.Text);
-            ConfigExtension.SetTicketMinimumDuration(Config, widthNumeric.Value);
-            ConfigExtension.SetTicketIgnoreValue(Config, heightNumeric.Value);
+            ConfigExtension.SetTicketMinimumDuration(Config, ticketMinimumDurationNumeric.Value);
+            ConfigExtension.SetTicketIgnoreValue(Config, ticketIgnoreValueNumeric.Value);
             ConfigExtension.SetTemplateStoredInSharedFolder(Config, customPathRadio.Checked);
             ConfigExtension.SetTemplateStoredInAct(Config, defaultPathRadio.Checked);
             ConfigExtension.SetTemplateSharedFolderPath(Config, pathTextBox.Text);
-            ConfigExtension.SetActivityType(Config, sortCombo.Text);
-            ConfigExtension.SetEnableAlarm(Config, autoSaveCheck.Checked);
-            ConfigExtension.SetAlarmDuration(Config, (int)opacityNumeric.Value);
+            ConfigExtension.SetActivityType(Config, activityTypeCombo.Text);
+            ConfigExtension.SetEnableAlarm(Config, enableAlarmCheck.Checked);
+            ConfigExtension.SetAlarmDuration(Config, (int)alarmDurationNumeric.Value);
             ConfigExtension.SetLMIRName(Config, layoutNameTextBox.Text);
             ConfigExtension.SetLMIRNameRequired(Config, showGridCheck.Checked);
             ConfigExtension.SetLMIREmail(Config, iconTextBox.Text);
@@ -315,7 +315,7 @@ namespace GALVONIX
             ConfigExtension.SetHistoryEntryType(Config, priorityCombo.Text);
             ConfigExtension.SetNotifyOwnersByEmail(Config, categoryEnabledCheck.Checked);
             Config.ColorSettings = colorSettingsList;
-            ConfigExtension.SetDefaultPriority(Config, teamCombo.Text);
+            ConfigExtension.SetDefaultPriority(Config, defaultPriorityCombo.Text);
             ConfigExtension.SetDefaultCategory(Config, categoryCombo.Text);
             ConfigExtension.SetPromptForInvoice(Config, reportEnabledCheck.Checked);
             ConfigExtension.SetOpenQueueAutomatically(Config, gridShowFilterCheck.Checked);
