@@ -19,13 +19,13 @@ namespace GALVONIX
             this.ticketSystemCombo = new System.Windows.Forms.ComboBox();
             this.displayTab = new System.Windows.Forms.TabPage();
             this.reportGroup = new System.Windows.Forms.GroupBox();
-            this.reportEnabledCheck = new System.Windows.Forms.CheckBox();
+            this.promptForInvoiceCheck = new System.Windows.Forms.CheckBox();
             this.categoryGroup = new System.Windows.Forms.GroupBox();
-            this.categoryEnabledCheck = new System.Windows.Forms.CheckBox();
+            this.notifyOwnersByEmailCheck = new System.Windows.Forms.CheckBox();
             this.licenseGroup = new System.Windows.Forms.GroupBox();
-            this.priorityCombo = new System.Windows.Forms.ComboBox();
+            this.historyEntryTypeCombo = new System.Windows.Forms.ComboBox();
             this.priorityLabel = new System.Windows.Forms.Label();
-            this.showLogoCheck = new System.Windows.Forms.CheckBox();
+            this.recordHistoryCheck = new System.Windows.Forms.CheckBox();
             this.optionsGroup = new System.Windows.Forms.GroupBox();
             this.activityTypeCombo = new System.Windows.Forms.ComboBox();
             this.sortOrderLabel = new System.Windows.Forms.Label();
@@ -260,7 +260,7 @@ namespace GALVONIX
             // 
             // reportGroup
             // 
-            this.reportGroup.Controls.Add(this.reportEnabledCheck);
+            this.reportGroup.Controls.Add(this.promptForInvoiceCheck);
             this.reportGroup.Location = new System.Drawing.Point(6, 608);
             this.reportGroup.Name = "reportGroup";
             this.reportGroup.Size = new System.Drawing.Size(527, 56);
@@ -268,19 +268,19 @@ namespace GALVONIX
             this.reportGroup.TabStop = false;
             this.reportGroup.Text = "Report";
             // 
-            // reportEnabledCheck
+            // promptForInvoiceCheck
             // 
-            this.reportEnabledCheck.AutoSize = true;
-            this.reportEnabledCheck.Location = new System.Drawing.Point(31, 24);
-            this.reportEnabledCheck.Name = "reportEnabledCheck";
-            this.reportEnabledCheck.Size = new System.Drawing.Size(326, 17);
-            this.reportEnabledCheck.TabIndex = 0;
-            this.reportEnabledCheck.Text = "Enable reporting";
-            this.reportEnabledCheck.UseVisualStyleBackColor = true;
+            this.promptForInvoiceCheck.AutoSize = true;
+            this.promptForInvoiceCheck.Location = new System.Drawing.Point(31, 24);
+            this.promptForInvoiceCheck.Name = "promptForInvoiceCheck";
+            this.promptForInvoiceCheck.Size = new System.Drawing.Size(326, 17);
+            this.promptForInvoiceCheck.TabIndex = 0;
+            this.promptForInvoiceCheck.Text = "Enable reporting";
+            this.promptForInvoiceCheck.UseVisualStyleBackColor = true;
             // 
             // categoryGroup
             // 
-            this.categoryGroup.Controls.Add(this.categoryEnabledCheck);
+            this.categoryGroup.Controls.Add(this.notifyOwnersByEmailCheck);
             this.categoryGroup.Location = new System.Drawing.Point(6, 546);
             this.categoryGroup.Name = "categoryGroup";
             this.categoryGroup.Size = new System.Drawing.Size(527, 56);
@@ -288,21 +288,21 @@ namespace GALVONIX
             this.categoryGroup.TabStop = false;
             this.categoryGroup.Text = "Category";
             // 
-            // categoryEnabledCheck
+            // notifyOwnersByEmailCheck
             // 
-            this.categoryEnabledCheck.AutoSize = true;
-            this.categoryEnabledCheck.Location = new System.Drawing.Point(31, 24);
-            this.categoryEnabledCheck.Name = "categoryEnabledCheck";
-            this.categoryEnabledCheck.Size = new System.Drawing.Size(356, 17);
-            this.categoryEnabledCheck.TabIndex = 0;
-            this.categoryEnabledCheck.Text = "Enable categories";
-            this.categoryEnabledCheck.UseVisualStyleBackColor = true;
+            this.notifyOwnersByEmailCheck.AutoSize = true;
+            this.notifyOwnersByEmailCheck.Location = new System.Drawing.Point(31, 24);
+            this.notifyOwnersByEmailCheck.Name = "notifyOwnersByEmailCheck";
+            this.notifyOwnersByEmailCheck.Size = new System.Drawing.Size(356, 17);
+            this.notifyOwnersByEmailCheck.TabIndex = 0;
+            this.notifyOwnersByEmailCheck.Text = "Enable categories";
+            this.notifyOwnersByEmailCheck.UseVisualStyleBackColor = true;
             // 
             // licenseGroup
             // 
-            this.licenseGroup.Controls.Add(this.priorityCombo);
+            this.licenseGroup.Controls.Add(this.historyEntryTypeCombo);
             this.licenseGroup.Controls.Add(this.priorityLabel);
-            this.licenseGroup.Controls.Add(this.showLogoCheck);
+            this.licenseGroup.Controls.Add(this.recordHistoryCheck);
             this.licenseGroup.Location = new System.Drawing.Point(6, 463);
             this.licenseGroup.Name = "licenseGroup";
             this.licenseGroup.Size = new System.Drawing.Size(527, 77);
@@ -310,15 +310,15 @@ namespace GALVONIX
             this.licenseGroup.TabStop = false;
             this.licenseGroup.Text = "License";
             // 
-            // priorityCombo
+            // historyEntryTypeCombo
             // 
-            this.priorityCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.priorityCombo.FormattingEnabled = true;
-            this.priorityCombo.Location = new System.Drawing.Point(113, 43);
-            this.priorityCombo.Name = "priorityCombo";
-            this.priorityCombo.Size = new System.Drawing.Size(199, 21);
-            this.priorityCombo.Sorted = true;
-            this.priorityCombo.TabIndex = 7;
+            this.historyEntryTypeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.historyEntryTypeCombo.FormattingEnabled = true;
+            this.historyEntryTypeCombo.Location = new System.Drawing.Point(113, 43);
+            this.historyEntryTypeCombo.Name = "historyEntryTypeCombo";
+            this.historyEntryTypeCombo.Size = new System.Drawing.Size(199, 21);
+            this.historyEntryTypeCombo.Sorted = true;
+            this.historyEntryTypeCombo.TabIndex = 7;
             // 
             // priorityLabel
             // 
@@ -329,15 +329,15 @@ namespace GALVONIX
             this.priorityLabel.TabIndex = 6;
             this.priorityLabel.Text = "Priority:";
             // 
-            // showLogoCheck
+            // recordHistoryCheck
             // 
-            this.showLogoCheck.AutoSize = true;
-            this.showLogoCheck.Location = new System.Drawing.Point(31, 20);
-            this.showLogoCheck.Name = "showLogoCheck";
-            this.showLogoCheck.Size = new System.Drawing.Size(275, 17);
-            this.showLogoCheck.TabIndex = 0;
-            this.showLogoCheck.Text = "Show logo";
-            this.showLogoCheck.UseVisualStyleBackColor = true;
+            this.recordHistoryCheck.AutoSize = true;
+            this.recordHistoryCheck.Location = new System.Drawing.Point(31, 20);
+            this.recordHistoryCheck.Name = "recordHistoryCheck";
+            this.recordHistoryCheck.Size = new System.Drawing.Size(275, 17);
+            this.recordHistoryCheck.TabIndex = 0;
+            this.recordHistoryCheck.Text = "Show logo";
+            this.recordHistoryCheck.UseVisualStyleBackColor = true;
             // 
             // optionsGroup
             // 

@@ -85,11 +85,11 @@ namespace GALVONIX
         private Label logoLabel;
         private TextBox licenseTextBox;
         private GroupBox licenseGroup;
-        private CheckBox showLogoCheck;
-        private ComboBox priorityCombo;
+        private CheckBox recordHistoryCheck;
+        private ComboBox historyEntryTypeCombo;
         private Label priorityLabel;
         private GroupBox categoryGroup;
-        private CheckBox categoryEnabledCheck;
+        private CheckBox notifyOwnersByEmailCheck;
         private RibbonControl ribbonControl;
         private TextBox ownerTextBox;
         private Label ownerLabel;
@@ -102,7 +102,7 @@ namespace GALVONIX
         private ComboBox categoryCombo;
         private Label categoryLabel;
         private GroupBox reportGroup;
-        private CheckBox reportEnabledCheck;
+        private CheckBox promptForInvoiceCheck;
         private TabPage gridTab;
         private CheckBox gridShowFilterCheck;
         private CheckBox gridShowGroupCheck;
@@ -182,9 +182,9 @@ namespace GALVONIX
             // SelectedIndex 0 throws ArgumentOutOfRangeException on an empty list, so
             // ActivityTypes and HistoryTypes need at least one entry.
             activityTypeCombo.SelectedIndex = 0;
-            priorityCombo.Items.Clear();
-            priorityCombo.Items.AddRange(HistoryTypes.ToArray());
-            priorityCombo.SelectedIndex = 0;
+            historyEntryTypeCombo.Items.Clear();
+            historyEntryTypeCombo.Items.AddRange(HistoryTypes.ToArray());
+            historyEntryTypeCombo.SelectedIndex = 0;
             teamSelectCombo.Items.AddRange(teams);
             if (teamSelectCombo.Items.Count > 0)
             {
@@ -213,13 +213,13 @@ namespace GALVONIX
             showHeaderCheck.Checked = ConfigExtension.GetLMIRCompanyRequired(Config);
             fontTextBox.Text = ConfigExtension.GetLMIRDescription(Config);
             showFooterCheck.Checked = ConfigExtension.GetLMIRDescriptionRequired(Config);
-            showLogoCheck.Checked = ConfigExtension.GetRecordHistory(Config);
-            priorityCombo.Text = ConfigExtension.GetHistoryEntryType(Config);
-            categoryEnabledCheck.Checked = ConfigExtension.GetNotifyOwnersByEmail(Config);
+            recordHistoryCheck.Checked = ConfigExtension.GetRecordHistory(Config);
+            historyEntryTypeCombo.Text = ConfigExtension.GetHistoryEntryType(Config);
+            notifyOwnersByEmailCheck.Checked = ConfigExtension.GetNotifyOwnersByEmail(Config);
             colorSettingsList = Config.ColorSettings;
             defaultPriorityCombo.Text = ConfigExtension.GetDefaultPriority(Config);
             categoryCombo.Text = ConfigExtension.GetDefaultCategory(Config);
-            reportEnabledCheck.Checked = ConfigExtension.GetPromptForInvoice(Config);
+            promptForInvoiceCheck.Checked = ConfigExtension.GetPromptForInvoice(Config);
             gridShowFilterCheck.Checked = ConfigExtension.GetOpenQueueAutomatically(Config);
             gridShowGroupCheck.Checked = ConfigExtension.GetPlayAlertSound(Config);
             gridAllowEditCheck.Checked = ConfigExtension.GetDisplayQueueAlert(Config);
@@ -311,13 +311,13 @@ namespace GALVONIX
             ConfigExtension.SetLMIRCompanyRequired(Config, showHeaderCheck.Checked);
             ConfigExtension.SetLMIRDescription(Config, fontTextBox.Text);
             ConfigExtension.SetLMIRDescriptionRequired(Config, showFooterCheck.Checked);
-            ConfigExtension.SetRecordHistory(Config, showLogoCheck.Checked);
-            ConfigExtension.SetHistoryEntryType(Config, priorityCombo.Text);
-            ConfigExtension.SetNotifyOwnersByEmail(Config, categoryEnabledCheck.Checked);
+            ConfigExtension.SetRecordHistory(Config, recordHistoryCheck.Checked);
+            ConfigExtension.SetHistoryEntryType(Config, historyEntryTypeCombo.Text);
+            ConfigExtension.SetNotifyOwnersByEmail(Config, notifyOwnersByEmailCheck.Checked);
             Config.ColorSettings = colorSettingsList;
             ConfigExtension.SetDefaultPriority(Config, defaultPriorityCombo.Text);
             ConfigExtension.SetDefaultCategory(Config, categoryCombo.Text);
-            ConfigExtension.SetPromptForInvoice(Config, reportEnabledCheck.Checked);
+            ConfigExtension.SetPromptForInvoice(Config, promptForInvoiceCheck.Checked);
             ConfigExtension.SetOpenQueueAutomatically(Config, gridShowFilterCheck.Checked);
             ConfigExtension.SetPlayAlertSound(Config, gridShowGroupCheck.Checked);
             ConfigExtension.SetDisplayQueueAlert(Config, gridAllowEditCheck.Checked);
