@@ -184,8 +184,8 @@ namespace GALVONIX.Tests
                 ("recordHistoryCheck", c => c.RecordHistory, false), ("historyEntryTypeCombo", c => c.HistoryType, "Call Made"),
                 ("notifyOwnersByEmailCheck", c => c.NotifyOwnersByEmail, true), ("promptForInvoiceCheck", c => c.PromptForInvoice, false),
                 ("defaultPriorityCombo", c => c.DefaultPriority, "Low"), ("categoryCombo", c => c.DefaultCategory, "Hardware"),
-                ("gridShowFilterCheck", c => c.OpenQueueAutomatically, false), ("gridShowGroupCheck", c => c.PlayAlertSound, true),
-                ("gridAllowEditCheck", c => c.DisplayQueueAlert, false), ("teamLimitNumeric", c => c.StatusUpdatePromptDuration, 90m),
+                ("openQueueAutomaticallyCheck", c => c.OpenQueueAutomatically, false), ("playAlertSoundCheck", c => c.PlayAlertSound, true),
+                ("displayQueueAlertCheck", c => c.DisplayQueueAlert, false), ("teamLimitNumeric", c => c.StatusUpdatePromptDuration, 90m),
                 ("teamSelectCombo", c => c.TeamId, Alpha),
             };
 

@@ -53,9 +53,9 @@ namespace GALVONIX
             this.ticketMinimumDurationNumeric = new System.Windows.Forms.NumericUpDown();
             this.widthLabel = new System.Windows.Forms.Label();
             this.gridTab = new System.Windows.Forms.TabPage();
-            this.gridAllowEditCheck = new System.Windows.Forms.CheckBox();
-            this.gridShowGroupCheck = new System.Windows.Forms.CheckBox();
-            this.gridShowFilterCheck = new System.Windows.Forms.CheckBox();
+            this.displayQueueAlertCheck = new System.Windows.Forms.CheckBox();
+            this.playAlertSoundCheck = new System.Windows.Forms.CheckBox();
+            this.openQueueAutomaticallyCheck = new System.Windows.Forms.CheckBox();
             this.layoutTab = new System.Windows.Forms.TabPage();
             this.layoutGroup = new System.Windows.Forms.GroupBox();
             this.separatorLabel = new System.Windows.Forms.Label();
@@ -617,9 +617,9 @@ namespace GALVONIX
             // gridTab
             // 
             this.gridTab.BackColor = System.Drawing.SystemColors.Control;
-            this.gridTab.Controls.Add(this.gridAllowEditCheck);
-            this.gridTab.Controls.Add(this.gridShowGroupCheck);
-            this.gridTab.Controls.Add(this.gridShowFilterCheck);
+            this.gridTab.Controls.Add(this.displayQueueAlertCheck);
+            this.gridTab.Controls.Add(this.playAlertSoundCheck);
+            this.gridTab.Controls.Add(this.openQueueAutomaticallyCheck);
             this.gridTab.Location = new System.Drawing.Point(4, 22);
             this.gridTab.Name = "gridTab";
             this.gridTab.Padding = new System.Windows.Forms.Padding(3);
@@ -627,35 +627,35 @@ namespace GALVONIX
             this.gridTab.TabIndex = 4;
             this.gridTab.Text = "Grid";
             // 
-            // gridAllowEditCheck
+            // displayQueueAlertCheck
             // 
-            this.gridAllowEditCheck.AutoSize = true;
-            this.gridAllowEditCheck.Location = new System.Drawing.Point(6, 38);
-            this.gridAllowEditCheck.Name = "gridAllowEditCheck";
-            this.gridAllowEditCheck.Size = new System.Drawing.Size(402, 17);
-            this.gridAllowEditCheck.TabIndex = 2;
-            this.gridAllowEditCheck.Text = "Allow editing";
-            this.gridAllowEditCheck.UseVisualStyleBackColor = true;
+            this.displayQueueAlertCheck.AutoSize = true;
+            this.displayQueueAlertCheck.Location = new System.Drawing.Point(6, 38);
+            this.displayQueueAlertCheck.Name = "displayQueueAlertCheck";
+            this.displayQueueAlertCheck.Size = new System.Drawing.Size(402, 17);
+            this.displayQueueAlertCheck.TabIndex = 2;
+            this.displayQueueAlertCheck.Text = "Allow editing";
+            this.displayQueueAlertCheck.UseVisualStyleBackColor = true;
             // 
-            // gridShowGroupCheck
+            // playAlertSoundCheck
             // 
-            this.gridShowGroupCheck.AutoSize = true;
-            this.gridShowGroupCheck.Location = new System.Drawing.Point(6, 61);
-            this.gridShowGroupCheck.Name = "gridShowGroupCheck";
-            this.gridShowGroupCheck.Size = new System.Drawing.Size(389, 17);
-            this.gridShowGroupCheck.TabIndex = 1;
-            this.gridShowGroupCheck.Text = "Show group panel";
-            this.gridShowGroupCheck.UseVisualStyleBackColor = true;
+            this.playAlertSoundCheck.AutoSize = true;
+            this.playAlertSoundCheck.Location = new System.Drawing.Point(6, 61);
+            this.playAlertSoundCheck.Name = "playAlertSoundCheck";
+            this.playAlertSoundCheck.Size = new System.Drawing.Size(389, 17);
+            this.playAlertSoundCheck.TabIndex = 1;
+            this.playAlertSoundCheck.Text = "Show group panel";
+            this.playAlertSoundCheck.UseVisualStyleBackColor = true;
             // 
-            // gridShowFilterCheck
+            // openQueueAutomaticallyCheck
             // 
-            this.gridShowFilterCheck.AutoSize = true;
-            this.gridShowFilterCheck.Location = new System.Drawing.Point(6, 15);
-            this.gridShowFilterCheck.Name = "gridShowFilterCheck";
-            this.gridShowFilterCheck.Size = new System.Drawing.Size(241, 17);
-            this.gridShowFilterCheck.TabIndex = 0;
-            this.gridShowFilterCheck.Text = "Show filter row";
-            this.gridShowFilterCheck.UseVisualStyleBackColor = true;
+            this.openQueueAutomaticallyCheck.AutoSize = true;
+            this.openQueueAutomaticallyCheck.Location = new System.Drawing.Point(6, 15);
+            this.openQueueAutomaticallyCheck.Name = "openQueueAutomaticallyCheck";
+            this.openQueueAutomaticallyCheck.Size = new System.Drawing.Size(241, 17);
+            this.openQueueAutomaticallyCheck.TabIndex = 0;
+            this.openQueueAutomaticallyCheck.Text = "Show filter row";
+            this.openQueueAutomaticallyCheck.UseVisualStyleBackColor = true;
             // 
             // layoutTab
             // 

@@ -104,9 +104,9 @@ namespace GALVONIX
         private GroupBox reportGroup;
         private CheckBox promptForInvoiceCheck;
         private TabPage gridTab;
-        private CheckBox gridShowFilterCheck;
-        private CheckBox gridShowGroupCheck;
-        private CheckBox gridAllowEditCheck;
+        private CheckBox openQueueAutomaticallyCheck;
+        private CheckBox playAlertSoundCheck;
+        private CheckBox displayQueueAlertCheck;
         private TabPage teamTab;
         private ComboBox teamSelectCombo;
         private Label teamSelectLabel;
@@ -220,9 +220,9 @@ namespace GALVONIX
             defaultPriorityCombo.Text = ConfigExtension.GetDefaultPriority(Config);
             categoryCombo.Text = ConfigExtension.GetDefaultCategory(Config);
             promptForInvoiceCheck.Checked = ConfigExtension.GetPromptForInvoice(Config);
-            gridShowFilterCheck.Checked = ConfigExtension.GetOpenQueueAutomatically(Config);
-            gridShowGroupCheck.Checked = ConfigExtension.GetPlayAlertSound(Config);
-            gridAllowEditCheck.Checked = ConfigExtension.GetDisplayQueueAlert(Config);
+            openQueueAutomaticallyCheck.Checked = ConfigExtension.GetOpenQueueAutomatically(Config);
+            playAlertSoundCheck.Checked = ConfigExtension.GetPlayAlertSound(Config);
+            displayQueueAlertCheck.Checked = ConfigExtension.GetDisplayQueueAlert(Config);
             teamLimitNumeric.Value = ConfigExtension.GetStatusUpdatePromptDuration(Config);
             // Runs after the combo is filled and overrides the index 0 choice. When no team has
             // the saved id, FirstOrDefault gives null and the combo ends with no selection.
@@ -318,9 +318,9 @@ namespace GALVONIX
             ConfigExtension.SetDefaultPriority(Config, defaultPriorityCombo.Text);
             ConfigExtension.SetDefaultCategory(Config, categoryCombo.Text);
             ConfigExtension.SetPromptForInvoice(Config, promptForInvoiceCheck.Checked);
-            ConfigExtension.SetOpenQueueAutomatically(Config, gridShowFilterCheck.Checked);
-            ConfigExtension.SetPlayAlertSound(Config, gridShowGroupCheck.Checked);
-            ConfigExtension.SetDisplayQueueAlert(Config, gridAllowEditCheck.Checked);
+            ConfigExtension.SetOpenQueueAutomatically(Config, openQueueAutomaticallyCheck.Checked);
+            ConfigExtension.SetPlayAlertSound(Config, playAlertSoundCheck.Checked);
+            ConfigExtension.SetDisplayQueueAlert(Config, displayQueueAlertCheck.Checked);
             ConfigExtension.SetStatusUpdatePromptDuration(Config, (int)teamLimitNumeric.Value);
             Team selectedTeam = teamSelectCombo.SelectedItem as Team;
             // With no team selected, Guid.Empty is stored as the default team id.
