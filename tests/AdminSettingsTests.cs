@@ -177,10 +177,10 @@ namespace GALVONIX.Tests
                 ("ticketIgnoreValueNumeric", c => c.TicketIgnoreValue, 0.5m), ("customPathRadio", c => c.TemplateStoredInSharedFolder, false),
                 ("defaultPathRadio", c => c.TemplateStoredInAct, true), ("pathTextBox", c => c.TemplateSharedFolderPath, "/t2"),
                 ("activityTypeCombo", c => c.ActivityType, "Call"), ("enableAlarmCheck", c => c.EnableAlarm, false), ("alarmDurationNumeric", c => c.AlarmDuration, 30m),
-                ("layoutNameTextBox", c => c.LMIRName, "n2"), ("showGridCheck", c => c.LMIRNameRequired, false),
-                ("iconTextBox", c => c.LMIREmail, "e2"), ("wrapTextCheck", c => c.LMIREmailRequired, true),
-                ("colorTextBox", c => c.LMIRCompany, "c2"), ("showHeaderCheck", c => c.LMIRCompanyRequired, false),
-                ("fontTextBox", c => c.LMIRDescription, "d2"), ("showFooterCheck", c => c.LMIRDescriptionRequired, true),
+                ("lmirNameTextBox", c => c.LMIRName, "n2"), ("lmirNameRequiredCheck", c => c.LMIRNameRequired, false),
+                ("lmirEmailTextBox", c => c.LMIREmail, "e2"), ("lmirEmailRequiredCheck", c => c.LMIREmailRequired, true),
+                ("lmirCompanyTextBox", c => c.LMIRCompany, "c2"), ("lmirCompanyRequiredCheck", c => c.LMIRCompanyRequired, false),
+                ("lmirDescriptionTextBox", c => c.LMIRDescription, "d2"), ("lmirDescriptionRequiredCheck", c => c.LMIRDescriptionRequired, true),
                 ("recordHistoryCheck", c => c.RecordHistory, false), ("historyEntryTypeCombo", c => c.HistoryType, "Call Made"),
                 ("notifyOwnersByEmailCheck", c => c.NotifyOwnersByEmail, true), ("promptForInvoiceCheck", c => c.PromptForInvoice, false),
                 ("defaultPriorityCombo", c => c.DefaultPriority, "Low"), ("categoryCombo", c => c.DefaultCategory, "Hardware"),
@@ -216,10 +216,10 @@ namespace GALVONIX.Tests
         }
 
         [Theory]
-        [InlineData("showGridCheck", "layoutNameTextBox")]
-        [InlineData("wrapTextCheck", "iconTextBox")]
-        [InlineData("showHeaderCheck", "colorTextBox")]
-        [InlineData("showFooterCheck", "fontTextBox")]
+        [InlineData("lmirNameRequiredCheck", "lmirNameTextBox")]
+        [InlineData("lmirEmailRequiredCheck", "lmirEmailTextBox")]
+        [InlineData("lmirCompanyRequiredCheck", "lmirCompanyTextBox")]
+        [InlineData("lmirDescriptionRequiredCheck", "lmirDescriptionTextBox")]
         public void RequiredLayoutFieldWithoutTextIsRefusedOnTheLayoutTab(string check, string text)
         {
             manager.SaveConfig(new GlobalSettings { TicketSystem = "LMIR" });
@@ -249,7 +249,7 @@ namespace GALVONIX.Tests
             DialogResult result = Administer((Is<AdminSettingsForm>, form =>
             {
                 Find<TextBox>(form, "ticketWebAPIURLTextBox").Text = "http://127.0.0.1:5001/";
-                Find<TextBox>(form, "layoutNameTextBox").Text = "n2";
+                Find<TextBox>(form, "lmirNameTextBox").Text = "n2";
                 Click(form, "cancelButton");
             }));
 

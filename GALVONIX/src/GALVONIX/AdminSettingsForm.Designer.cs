@@ -60,17 +60,17 @@ namespace GALVONIX
             this.layoutGroup = new System.Windows.Forms.GroupBox();
             this.separatorLabel = new System.Windows.Forms.Label();
             this.columnsLabel = new System.Windows.Forms.Label();
-            this.showFooterCheck = new System.Windows.Forms.CheckBox();
-            this.showHeaderCheck = new System.Windows.Forms.CheckBox();
-            this.wrapTextCheck = new System.Windows.Forms.CheckBox();
-            this.showGridCheck = new System.Windows.Forms.CheckBox();
-            this.fontTextBox = new System.Windows.Forms.TextBox();
+            this.lmirDescriptionRequiredCheck = new System.Windows.Forms.CheckBox();
+            this.lmirCompanyRequiredCheck = new System.Windows.Forms.CheckBox();
+            this.lmirEmailRequiredCheck = new System.Windows.Forms.CheckBox();
+            this.lmirNameRequiredCheck = new System.Windows.Forms.CheckBox();
+            this.lmirDescriptionTextBox = new System.Windows.Forms.TextBox();
             this.fontLabel = new System.Windows.Forms.Label();
-            this.colorTextBox = new System.Windows.Forms.TextBox();
+            this.lmirCompanyTextBox = new System.Windows.Forms.TextBox();
             this.colorLabel = new System.Windows.Forms.Label();
-            this.iconTextBox = new System.Windows.Forms.TextBox();
+            this.lmirEmailTextBox = new System.Windows.Forms.TextBox();
             this.iconLabel = new System.Windows.Forms.Label();
-            this.layoutNameTextBox = new System.Windows.Forms.TextBox();
+            this.lmirNameTextBox = new System.Windows.Forms.TextBox();
             this.layoutNameLabel = new System.Windows.Forms.Label();
             this.teamTab = new System.Windows.Forms.TabPage();
             this.teamLimitNumeric = new System.Windows.Forms.NumericUpDown();
@@ -672,17 +672,17 @@ namespace GALVONIX
             // 
             this.layoutGroup.Controls.Add(this.separatorLabel);
             this.layoutGroup.Controls.Add(this.columnsLabel);
-            this.layoutGroup.Controls.Add(this.showFooterCheck);
-            this.layoutGroup.Controls.Add(this.showHeaderCheck);
-            this.layoutGroup.Controls.Add(this.wrapTextCheck);
-            this.layoutGroup.Controls.Add(this.showGridCheck);
-            this.layoutGroup.Controls.Add(this.fontTextBox);
+            this.layoutGroup.Controls.Add(this.lmirDescriptionRequiredCheck);
+            this.layoutGroup.Controls.Add(this.lmirCompanyRequiredCheck);
+            this.layoutGroup.Controls.Add(this.lmirEmailRequiredCheck);
+            this.layoutGroup.Controls.Add(this.lmirNameRequiredCheck);
+            this.layoutGroup.Controls.Add(this.lmirDescriptionTextBox);
             this.layoutGroup.Controls.Add(this.fontLabel);
-            this.layoutGroup.Controls.Add(this.colorTextBox);
+            this.layoutGroup.Controls.Add(this.lmirCompanyTextBox);
             this.layoutGroup.Controls.Add(this.colorLabel);
-            this.layoutGroup.Controls.Add(this.iconTextBox);
+            this.layoutGroup.Controls.Add(this.lmirEmailTextBox);
             this.layoutGroup.Controls.Add(this.iconLabel);
-            this.layoutGroup.Controls.Add(this.layoutNameTextBox);
+            this.layoutGroup.Controls.Add(this.lmirNameTextBox);
             this.layoutGroup.Controls.Add(this.layoutNameLabel);
             this.layoutGroup.Location = new System.Drawing.Point(6, 6);
             this.layoutGroup.Name = "layoutGroup";
@@ -708,52 +708,52 @@ namespace GALVONIX
             this.columnsLabel.TabIndex = 3;
             this.columnsLabel.Text = "Columns";
             // 
-            // showFooterCheck
+            // lmirDescriptionRequiredCheck
             // 
-            this.showFooterCheck.AutoSize = true;
-            this.showFooterCheck.Location = new System.Drawing.Point(377, 175);
-            this.showFooterCheck.Name = "showFooterCheck";
-            this.showFooterCheck.Size = new System.Drawing.Size(69, 17);
-            this.showFooterCheck.TabIndex = 2;
-            this.showFooterCheck.Text = "Enabled";
-            this.showFooterCheck.UseVisualStyleBackColor = true;
+            this.lmirDescriptionRequiredCheck.AutoSize = true;
+            this.lmirDescriptionRequiredCheck.Location = new System.Drawing.Point(377, 175);
+            this.lmirDescriptionRequiredCheck.Name = "lmirDescriptionRequiredCheck";
+            this.lmirDescriptionRequiredCheck.Size = new System.Drawing.Size(69, 17);
+            this.lmirDescriptionRequiredCheck.TabIndex = 2;
+            this.lmirDescriptionRequiredCheck.Text = "Enabled";
+            this.lmirDescriptionRequiredCheck.UseVisualStyleBackColor = true;
             // 
-            // showHeaderCheck
+            // lmirCompanyRequiredCheck
             // 
-            this.showHeaderCheck.AutoSize = true;
-            this.showHeaderCheck.Location = new System.Drawing.Point(377, 148);
-            this.showHeaderCheck.Name = "showHeaderCheck";
-            this.showHeaderCheck.Size = new System.Drawing.Size(69, 17);
-            this.showHeaderCheck.TabIndex = 2;
-            this.showHeaderCheck.Text = "Enabled";
-            this.showHeaderCheck.UseVisualStyleBackColor = true;
+            this.lmirCompanyRequiredCheck.AutoSize = true;
+            this.lmirCompanyRequiredCheck.Location = new System.Drawing.Point(377, 148);
+            this.lmirCompanyRequiredCheck.Name = "lmirCompanyRequiredCheck";
+            this.lmirCompanyRequiredCheck.Size = new System.Drawing.Size(69, 17);
+            this.lmirCompanyRequiredCheck.TabIndex = 2;
+            this.lmirCompanyRequiredCheck.Text = "Enabled";
+            this.lmirCompanyRequiredCheck.UseVisualStyleBackColor = true;
             // 
-            // wrapTextCheck
+            // lmirEmailRequiredCheck
             // 
-            this.wrapTextCheck.AutoSize = true;
-            this.wrapTextCheck.Location = new System.Drawing.Point(377, 122);
-            this.wrapTextCheck.Name = "wrapTextCheck";
-            this.wrapTextCheck.Size = new System.Drawing.Size(69, 17);
-            this.wrapTextCheck.TabIndex = 2;
-            this.wrapTextCheck.Text = "Enabled";
-            this.wrapTextCheck.UseVisualStyleBackColor = true;
+            this.lmirEmailRequiredCheck.AutoSize = true;
+            this.lmirEmailRequiredCheck.Location = new System.Drawing.Point(377, 122);
+            this.lmirEmailRequiredCheck.Name = "lmirEmailRequiredCheck";
+            this.lmirEmailRequiredCheck.Size = new System.Drawing.Size(69, 17);
+            this.lmirEmailRequiredCheck.TabIndex = 2;
+            this.lmirEmailRequiredCheck.Text = "Enabled";
+            this.lmirEmailRequiredCheck.UseVisualStyleBackColor = true;
             // 
-            // showGridCheck
+            // lmirNameRequiredCheck
             // 
-            this.showGridCheck.AutoSize = true;
-            this.showGridCheck.Location = new System.Drawing.Point(377, 95);
-            this.showGridCheck.Name = "showGridCheck";
-            this.showGridCheck.Size = new System.Drawing.Size(69, 17);
-            this.showGridCheck.TabIndex = 2;
-            this.showGridCheck.Text = "Enabled";
-            this.showGridCheck.UseVisualStyleBackColor = true;
+            this.lmirNameRequiredCheck.AutoSize = true;
+            this.lmirNameRequiredCheck.Location = new System.Drawing.Point(377, 95);
+            this.lmirNameRequiredCheck.Name = "lmirNameRequiredCheck";
+            this.lmirNameRequiredCheck.Size = new System.Drawing.Size(69, 17);
+            this.lmirNameRequiredCheck.TabIndex = 2;
+            this.lmirNameRequiredCheck.Text = "Enabled";
+            this.lmirNameRequiredCheck.UseVisualStyleBackColor = true;
             // 
-            // fontTextBox
+            // lmirDescriptionTextBox
             // 
-            this.fontTextBox.Location = new System.Drawing.Point(76, 172);
-            this.fontTextBox.Name = "fontTextBox";
-            this.fontTextBox.Size = new System.Drawing.Size(295, 21);
-            this.fontTextBox.TabIndex = 1;
+            this.lmirDescriptionTextBox.Location = new System.Drawing.Point(76, 172);
+            this.lmirDescriptionTextBox.Name = "lmirDescriptionTextBox";
+            this.lmirDescriptionTextBox.Size = new System.Drawing.Size(295, 21);
+            this.lmirDescriptionTextBox.TabIndex = 1;
             // 
             // fontLabel
             // 
@@ -764,12 +764,12 @@ namespace GALVONIX
             this.fontLabel.TabIndex = 0;
             this.fontLabel.Text = "Font:";
             // 
-            // colorTextBox
+            // lmirCompanyTextBox
             // 
-            this.colorTextBox.Location = new System.Drawing.Point(76, 146);
-            this.colorTextBox.Name = "colorTextBox";
-            this.colorTextBox.Size = new System.Drawing.Size(295, 21);
-            this.colorTextBox.TabIndex = 1;
+            this.lmirCompanyTextBox.Location = new System.Drawing.Point(76, 146);
+            this.lmirCompanyTextBox.Name = "lmirCompanyTextBox";
+            this.lmirCompanyTextBox.Size = new System.Drawing.Size(295, 21);
+            this.lmirCompanyTextBox.TabIndex = 1;
             // 
             // colorLabel
             // 
@@ -780,12 +780,12 @@ namespace GALVONIX
             this.colorLabel.TabIndex = 0;
             this.colorLabel.Text = "Color:";
             // 
-            // iconTextBox
+            // lmirEmailTextBox
             // 
-            this.iconTextBox.Location = new System.Drawing.Point(76, 120);
-            this.iconTextBox.Name = "iconTextBox";
-            this.iconTextBox.Size = new System.Drawing.Size(295, 21);
-            this.iconTextBox.TabIndex = 1;
+            this.lmirEmailTextBox.Location = new System.Drawing.Point(76, 120);
+            this.lmirEmailTextBox.Name = "lmirEmailTextBox";
+            this.lmirEmailTextBox.Size = new System.Drawing.Size(295, 21);
+            this.lmirEmailTextBox.TabIndex = 1;
             // 
             // iconLabel
             // 
@@ -796,12 +796,12 @@ namespace GALVONIX
             this.iconLabel.TabIndex = 0;
             this.iconLabel.Text = "Icon:";
             // 
-            // layoutNameTextBox
+            // lmirNameTextBox
             // 
-            this.layoutNameTextBox.Location = new System.Drawing.Point(76, 94);
-            this.layoutNameTextBox.Name = "layoutNameTextBox";
-            this.layoutNameTextBox.Size = new System.Drawing.Size(295, 21);
-            this.layoutNameTextBox.TabIndex = 1;
+            this.lmirNameTextBox.Location = new System.Drawing.Point(76, 94);
+            this.lmirNameTextBox.Name = "lmirNameTextBox";
+            this.lmirNameTextBox.Size = new System.Drawing.Size(295, 21);
+            this.lmirNameTextBox.TabIndex = 1;
             // 
             // layoutNameLabel
             // 

@@ -64,18 +64,18 @@ namespace GALVONIX
         private Label sortOrderLabel;
         private TabPage layoutTab;
         private GroupBox layoutGroup;
-        private CheckBox showGridCheck;
-        private TextBox layoutNameTextBox;
+        private CheckBox lmirNameRequiredCheck;
+        private TextBox lmirNameTextBox;
         private Label layoutNameLabel;
         private Label columnsLabel;
-        private CheckBox showFooterCheck;
-        private CheckBox showHeaderCheck;
-        private CheckBox wrapTextCheck;
-        private TextBox fontTextBox;
+        private CheckBox lmirDescriptionRequiredCheck;
+        private CheckBox lmirCompanyRequiredCheck;
+        private CheckBox lmirEmailRequiredCheck;
+        private TextBox lmirDescriptionTextBox;
         private Label fontLabel;
-        private TextBox colorTextBox;
+        private TextBox lmirCompanyTextBox;
         private Label colorLabel;
-        private TextBox iconTextBox;
+        private TextBox lmirEmailTextBox;
         private Label iconLabel;
         private TextBox ticketWebAPIPasscodeTextBox;
         private Label tooltipLabel;
@@ -205,14 +205,14 @@ namespace GALVONIX
             activityTypeCombo.Text = ConfigExtension.GetActivityType(Config);
             enableAlarmCheck.Checked = ConfigExtension.GetEnableAlarm(Config);
             alarmDurationNumeric.Value = ConfigExtension.GetAlarmDuration(Config);
-            layoutNameTextBox.Text = ConfigExtension.GetLMIRName(Config);
-            showGridCheck.Checked = ConfigExtension.GetLMIRNameRequired(Config);
-            iconTextBox.Text = ConfigExtension.GetLMIREmail(Config);
-            wrapTextCheck.Checked = ConfigExtension.GetLMIREmailRequired(Config);
-            colorTextBox.Text = ConfigExtension.GetLMIRCompany(Config);
-            showHeaderCheck.Checked = ConfigExtension.GetLMIRCompanyRequired(Config);
-            fontTextBox.Text = ConfigExtension.GetLMIRDescription(Config);
-            showFooterCheck.Checked = ConfigExtension.GetLMIRDescriptionRequired(Config);
+            lmirNameTextBox.Text = ConfigExtension.GetLMIRName(Config);
+            lmirNameRequiredCheck.Checked = ConfigExtension.GetLMIRNameRequired(Config);
+            lmirEmailTextBox.Text = ConfigExtension.GetLMIREmail(Config);
+            lmirEmailRequiredCheck.Checked = ConfigExtension.GetLMIREmailRequired(Config);
+            lmirCompanyTextBox.Text = ConfigExtension.GetLMIRCompany(Config);
+            lmirCompanyRequiredCheck.Checked = ConfigExtension.GetLMIRCompanyRequired(Config);
+            lmirDescriptionTextBox.Text = ConfigExtension.GetLMIRDescription(Config);
+            lmirDescriptionRequiredCheck.Checked = ConfigExtension.GetLMIRDescriptionRequired(Config);
             recordHistoryCheck.Checked = ConfigExtension.GetRecordHistory(Config);
             historyEntryTypeCombo.Text = ConfigExtension.GetHistoryEntryType(Config);
             notifyOwnersByEmailCheck.Checked = ConfigExtension.GetNotifyOwnersByEmail(Config);
@@ -259,7 +259,7 @@ namespace GALVONIX
             // non-blank text field, and whitespace-only text counts as blank.
             if (ticketSystemCombo.Text.ToLower() == Constants.REMOTE_SUPPORT_TICKET_SYSTEM)
             {
-                if (showGridCheck.Checked && string.IsNullOrEmpty(layoutNameTextBox.Text.Trim()))
+                if (lmirNameRequiredCheck.Checked && string.IsNullOrEmpty(lmirNameTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.MISSING_NAME_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
@@ -269,21 +269,21 @@ namespace GALVONIX
                     mainTabs.SelectedIndex = 3;
                     return;
                 }
-                if (wrapTextCheck.Checked && string.IsNullOrEmpty(iconTextBox.Text.Trim()))
+                if (lmirEmailRequiredCheck.Checked && string.IsNullOrEmpty(lmirEmailTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.MISSING_ICON_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
                     mainTabs.SelectedIndex = 3;
                     return;
                 }
-                if (showHeaderCheck.Checked && string.IsNullOrEmpty(colorTextBox.Text.Trim()))
+                if (lmirCompanyRequiredCheck.Checked && string.IsNullOrEmpty(lmirCompanyTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.MISSING_COLOR_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
                     mainTabs.SelectedIndex = 3;
                     return;
                 }
-                if (showFooterCheck.Checked && string.IsNullOrEmpty(fontTextBox.Text.Trim()))
+                if (lmirDescriptionRequiredCheck.Checked && string.IsNullOrEmpty(lmirDescriptionTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.MISSING_FONT_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
@@ -303,14 +303,14 @@ namespace GALVONIX
             ConfigExtension.SetActivityType(Config, activityTypeCombo.Text);
             ConfigExtension.SetEnableAlarm(Config, enableAlarmCheck.Checked);
             ConfigExtension.SetAlarmDuration(Config, (int)alarmDurationNumeric.Value);
-            ConfigExtension.SetLMIRName(Config, layoutNameTextBox.Text);
-            ConfigExtension.SetLMIRNameRequired(Config, showGridCheck.Checked);
-            ConfigExtension.SetLMIREmail(Config, iconTextBox.Text);
-            ConfigExtension.SetLMIREmailRequired(Config, wrapTextCheck.Checked);
-            ConfigExtension.SetLMIRCompany(Config, colorTextBox.Text);
-            ConfigExtension.SetLMIRCompanyRequired(Config, showHeaderCheck.Checked);
-            ConfigExtension.SetLMIRDescription(Config, fontTextBox.Text);
-            ConfigExtension.SetLMIRDescriptionRequired(Config, showFooterCheck.Checked);
+            ConfigExtension.SetLMIRName(Config, lmirNameTextBox.Text);
+            ConfigExtension.SetLMIRNameRequired(Config, lmirNameRequiredCheck.Checked);
+            ConfigExtension.SetLMIREmail(Config, lmirEmailTextBox.Text);
+            ConfigExtension.SetLMIREmailRequired(Config, lmirEmailRequiredCheck.Checked);
+            ConfigExtension.SetLMIRCompany(Config, lmirCompanyTextBox.Text);
+            ConfigExtension.SetLMIRCompanyRequired(Config, lmirCompanyRequiredCheck.Checked);
+            ConfigExtension.SetLMIRDescription(Config, lmirDescriptionTextBox.Text);
+            ConfigExtension.SetLMIRDescriptionRequired(Config, lmirDescriptionRequiredCheck.Checked);
             ConfigExtension.SetRecordHistory(Config, recordHistoryCheck.Checked);
             ConfigExtension.SetHistoryEntryType(Config, historyEntryTypeCombo.Text);
             ConfigExtension.SetNotifyOwnersByEmail(Config, notifyOwnersByEmailCheck.Checked);
