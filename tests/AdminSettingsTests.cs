@@ -185,7 +185,7 @@ namespace GALVONIX.Tests
                 ("notifyOwnersByEmailCheck", c => c.NotifyOwnersByEmail, true), ("promptForInvoiceCheck", c => c.PromptForInvoice, false),
                 ("defaultPriorityCombo", c => c.DefaultPriority, "Low"), ("categoryCombo", c => c.DefaultCategory, "Hardware"),
                 ("openQueueAutomaticallyCheck", c => c.OpenQueueAutomatically, false), ("playAlertSoundCheck", c => c.PlayAlertSound, true),
-                ("displayQueueAlertCheck", c => c.DisplayQueueAlert, false), ("teamLimitNumeric", c => c.StatusUpdatePromptDuration, 90m),
+                ("displayQueueAlertCheck", c => c.DisplayQueueAlert, false), ("statusUpdatePromptDurationNumeric", c => c.StatusUpdatePromptDuration, 90m),
                 ("teamSelectCombo", c => c.TeamId, Alpha),
             };
 

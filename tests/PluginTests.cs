@@ -339,7 +339,7 @@ namespace GALVONIX.Tests
 
             Modal(() => ClickMenuEntry("41942"), form =>
             {
-                var limit = (NumericUpDown)form.Controls.Find("teamLimitNumeric", true).Single();
+                var limit = (NumericUpDown)form.Controls.Find("statusUpdatePromptDurationNumeric", true).Single();
                 limit.Value = 45;
                 Control save = form.Controls.Find("saveButton", true).Single();
                 for (Control c = save; c != null; c = c.Parent)

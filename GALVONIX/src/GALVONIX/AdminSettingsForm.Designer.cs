@@ -73,9 +73,9 @@ namespace GALVONIX
             this.lmirNameTextBox = new System.Windows.Forms.TextBox();
             this.layoutNameLabel = new System.Windows.Forms.Label();
             this.teamTab = new System.Windows.Forms.TabPage();
-            this.teamLimitNumeric = new System.Windows.Forms.NumericUpDown();
+            this.statusUpdatePromptDurationNumeric = new System.Windows.Forms.NumericUpDown();
             this.teamSelectCombo = new System.Windows.Forms.ComboBox();
-            this.teamLimitLabel = new System.Windows.Forms.Label();
+            this.statusUpdatePromptDurationUnitsLabel = new System.Windows.Forms.Label();
             this.teamNoteLabel = new System.Windows.Forms.Label();
             this.teamSelectLabel = new System.Windows.Forms.Label();
             this.formsTab = new System.Windows.Forms.TabPage();
@@ -117,7 +117,7 @@ namespace GALVONIX
             this.layoutTab.SuspendLayout();
             this.layoutGroup.SuspendLayout();
             this.teamTab.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.teamLimitNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.statusUpdatePromptDurationNumeric)).BeginInit();
             this.formsTab.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.formsGroup)).BeginInit();
             this.formsGroup.SuspendLayout();
@@ -815,9 +815,9 @@ namespace GALVONIX
             // teamTab
             // 
             this.teamTab.BackColor = System.Drawing.SystemColors.Control;
-            this.teamTab.Controls.Add(this.teamLimitNumeric);
+            this.teamTab.Controls.Add(this.statusUpdatePromptDurationNumeric);
             this.teamTab.Controls.Add(this.teamSelectCombo);
-            this.teamTab.Controls.Add(this.teamLimitLabel);
+            this.teamTab.Controls.Add(this.statusUpdatePromptDurationUnitsLabel);
             this.teamTab.Controls.Add(this.teamNoteLabel);
             this.teamTab.Controls.Add(this.teamSelectLabel);
             this.teamTab.Location = new System.Drawing.Point(4, 22);
@@ -827,12 +827,12 @@ namespace GALVONIX
             this.teamTab.TabIndex = 5;
             this.teamTab.Text = "Team";
             // 
-            // teamLimitNumeric
+            // statusUpdatePromptDurationNumeric
             // 
-            this.teamLimitNumeric.Location = new System.Drawing.Point(270, 72);
-            this.teamLimitNumeric.Name = "teamLimitNumeric";
-            this.teamLimitNumeric.Size = new System.Drawing.Size(79, 21);
-            this.teamLimitNumeric.TabIndex = 9;
+            this.statusUpdatePromptDurationNumeric.Location = new System.Drawing.Point(270, 72);
+            this.statusUpdatePromptDurationNumeric.Name = "statusUpdatePromptDurationNumeric";
+            this.statusUpdatePromptDurationNumeric.Size = new System.Drawing.Size(79, 21);
+            this.statusUpdatePromptDurationNumeric.TabIndex = 9;
             // 
             // teamSelectCombo
             // 
@@ -844,14 +844,14 @@ namespace GALVONIX
             this.teamSelectCombo.Sorted = true;
             this.teamSelectCombo.TabIndex = 8;
             // 
-            // teamLimitLabel
+            // statusUpdatePromptDurationUnitsLabel
             // 
-            this.teamLimitLabel.AutoSize = true;
-            this.teamLimitLabel.Location = new System.Drawing.Point(355, 75);
-            this.teamLimitLabel.Name = "teamLimitLabel";
-            this.teamLimitLabel.Size = new System.Drawing.Size(44, 13);
-            this.teamLimitLabel.TabIndex = 7;
-            this.teamLimitLabel.Text = "units";
+            this.statusUpdatePromptDurationUnitsLabel.AutoSize = true;
+            this.statusUpdatePromptDurationUnitsLabel.Location = new System.Drawing.Point(355, 75);
+            this.statusUpdatePromptDurationUnitsLabel.Name = "statusUpdatePromptDurationUnitsLabel";
+            this.statusUpdatePromptDurationUnitsLabel.Size = new System.Drawing.Size(44, 13);
+            this.statusUpdatePromptDurationUnitsLabel.TabIndex = 7;
+            this.statusUpdatePromptDurationUnitsLabel.Text = "units";
             // 
             // teamNoteLabel
             // 
@@ -1128,7 +1128,7 @@ namespace GALVONIX
             this.layoutGroup.PerformLayout();
             this.teamTab.ResumeLayout(false);
             this.teamTab.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.teamLimitNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.statusUpdatePromptDurationNumeric)).EndInit();
             this.formsTab.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.formsGroup)).EndInit();
             this.formsGroup.ResumeLayout(false);

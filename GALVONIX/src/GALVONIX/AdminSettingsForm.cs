@@ -110,8 +110,8 @@ namespace GALVONIX
         private TabPage teamTab;
         private ComboBox teamSelectCombo;
         private Label teamSelectLabel;
-        private NumericUpDown teamLimitNumeric;
-        private Label teamLimitLabel;
+        private NumericUpDown statusUpdatePromptDurationNumeric;
+        private Label statusUpdatePromptDurationUnitsLabel;
         private Label teamNoteLabel;
         private Label teamStatusLabel;
         private SimpleButton editLayoutButton;
@@ -223,7 +223,7 @@ namespace GALVONIX
             openQueueAutomaticallyCheck.Checked = ConfigExtension.GetOpenQueueAutomatically(Config);
             playAlertSoundCheck.Checked = ConfigExtension.GetPlayAlertSound(Config);
             displayQueueAlertCheck.Checked = ConfigExtension.GetDisplayQueueAlert(Config);
-            teamLimitNumeric.Value = ConfigExtension.GetStatusUpdatePromptDuration(Config);
+            statusUpdatePromptDurationNumeric.Value = ConfigExtension.GetStatusUpdatePromptDuration(Config);
             // Runs after the combo is filled and overrides the index 0 choice. When no team has
             // the saved id, FirstOrDefault gives null and the combo ends with no selection.
             teamSelectCombo.SelectedItem = teams.FirstOrDefault(t => t.ID == ConfigExtension.GetDefaultTeamId(Config));
@@ -321,7 +321,7 @@ namespace GALVONIX
             ConfigExtension.SetOpenQueueAutomatically(Config, openQueueAutomaticallyCheck.Checked);
             ConfigExtension.SetPlayAlertSound(Config, playAlertSoundCheck.Checked);
             ConfigExtension.SetDisplayQueueAlert(Config, displayQueueAlertCheck.Checked);
-            ConfigExtension.SetStatusUpdatePromptDuration(Config, (int)teamLimitNumeric.Value);
+            ConfigExtension.SetStatusUpdatePromptDuration(Config, (int)statusUpdatePromptDurationNumeric.Value);
             Team selectedTeam = teamSelectCombo.SelectedItem as Team;
             // With no team selected, Guid.Empty is stored as the default team id.
             ConfigExtension.SetDefaultTeamId(Config, selectedTeam == null ? Guid.Empty : selectedTeam.ID);
