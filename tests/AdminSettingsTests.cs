@@ -172,20 +172,20 @@ namespace GALVONIX.Tests
             GlobalSettings before = manager.LoadConfig();
             var controls = new (string name, Func<GlobalSettings, object> setting, object changed)[]
             {
-                ("formCombo", c => c.TicketSystem, "LMIR"), ("titleTextBox", c => c.TicketWebAPIURL, "http://127.0.0.1:5001/"),
-                ("tooltipTextBox", c => c.TicketWebAPIPasscode, "pass2"), ("widthNumeric", c => c.TicketMinimumDuration, 7.5m),
-                ("heightNumeric", c => c.TicketIgnoreValue, 0.5m), ("customPathRadio", c => c.TemplateStoredInSharedFolder, false),
+                ("ticketSystemCombo", c => c.TicketSystem, "LMIR"), ("ticketWebAPIURLTextBox", c => c.TicketWebAPIURL, "http://127.0.0.1:5001/"),
+                ("ticketWebAPIPasscodeTextBox", c => c.TicketWebAPIPasscode, "pass2"), ("ticketMinimumDurationNumeric", c => c.TicketMinimumDuration, 7.5m),
+                ("ticketIgnoreValueNumeric", c => c.TicketIgnoreValue, 0.5m), ("customPathRadio", c => c.TemplateStoredInSharedFolder, false),
                 ("defaultPathRadio", c => c.TemplateStoredInAct, true), ("pathTextBox", c => c.TemplateSharedFolderPath, "/t2"),
-                ("sortCombo", c => c.ActivityType, "Call"), ("autoSaveCheck", c => c.EnableAlarm, false), ("opacityNumeric", c => c.AlarmDuration, 30m),
-                ("layoutNameTextBox", c => c.LMIRName, "n2"), ("showGridCheck", c => c.LMIRNameRequired, false),
-                ("iconTextBox", c => c.LMIREmail, "e2"), ("wrapTextCheck", c => c.LMIREmailRequired, true),
-                ("colorTextBox", c => c.LMIRCompany, "c2"), ("showHeaderCheck", c => c.LMIRCompanyRequired, false),
-                ("fontTextBox", c => c.LMIRDescription, "d2"), ("showFooterCheck", c => c.LMIRDescriptionRequired, true),
-                ("showLogoCheck", c => c.RecordHistory, false), ("priorityCombo", c => c.HistoryType, "Call Made"),
-                ("categoryEnabledCheck", c => c.NotifyOwnersByEmail, true), ("reportEnabledCheck", c => c.PromptForInvoice, false),
-                ("teamCombo", c => c.DefaultPriority, "Low"), ("categoryCombo", c => c.DefaultCategory, "Hardware"),
-                ("gridShowFilterCheck", c => c.OpenQueueAutomatically, false), ("gridShowGroupCheck", c => c.PlayAlertSound, true),
-                ("gridAllowEditCheck", c => c.DisplayQueueAlert, false), ("teamLimitNumeric", c => c.StatusUpdatePromptDuration, 90m),
+                ("activityTypeCombo", c => c.ActivityType, "Call"), ("enableAlarmCheck", c => c.EnableAlarm, false), ("alarmDurationNumeric", c => c.AlarmDuration, 30m),
+                ("lmirNameTextBox", c => c.LMIRName, "n2"), ("lmirNameRequiredCheck", c => c.LMIRNameRequired, false),
+                ("lmirEmailTextBox", c => c.LMIREmail, "e2"), ("lmirEmailRequiredCheck", c => c.LMIREmailRequired, true),
+                ("lmirCompanyTextBox", c => c.LMIRCompany, "c2"), ("lmirCompanyRequiredCheck", c => c.LMIRCompanyRequired, false),
+                ("lmirDescriptionTextBox", c => c.LMIRDescription, "d2"), ("lmirDescriptionRequiredCheck", c => c.LMIRDescriptionRequired, true),
+                ("recordHistoryCheck", c => c.RecordHistory, false), ("historyEntryTypeCombo", c => c.HistoryType, "Call Made"),
+                ("notifyOwnersByEmailCheck", c => c.NotifyOwnersByEmail, true), ("promptForInvoiceCheck", c => c.PromptForInvoice, false),
+                ("defaultPriorityCombo", c => c.DefaultPriority, "Low"), ("categoryCombo", c => c.DefaultCategory, "Hardware"),
+                ("openQueueAutomaticallyCheck", c => c.OpenQueueAutomatically, false), ("playAlertSoundCheck", c => c.PlayAlertSound, true),
+                ("displayQueueAlertCheck", c => c.DisplayQueueAlert, false), ("statusUpdatePromptDurationNumeric", c => c.StatusUpdatePromptDuration, 90m),
                 ("teamSelectCombo", c => c.TeamId, Alpha),
             };
 
@@ -216,10 +216,10 @@ namespace GALVONIX.Tests
         }
 
         [Theory]
-        [InlineData("showGridCheck", "layoutNameTextBox")]
-        [InlineData("wrapTextCheck", "iconTextBox")]
-        [InlineData("showHeaderCheck", "colorTextBox")]
-        [InlineData("showFooterCheck", "fontTextBox")]
+        [InlineData("lmirNameRequiredCheck", "lmirNameTextBox")]
+        [InlineData("lmirEmailRequiredCheck", "lmirEmailTextBox")]
+        [InlineData("lmirCompanyRequiredCheck", "lmirCompanyTextBox")]
+        [InlineData("lmirDescriptionRequiredCheck", "lmirDescriptionTextBox")]
         public void RequiredLayoutFieldWithoutTextIsRefusedOnTheLayoutTab(string check, string text)
         {
             manager.SaveConfig(new GlobalSettings { TicketSystem = "LMIR" });
@@ -248,8 +248,8 @@ namespace GALVONIX.Tests
 
             DialogResult result = Administer((Is<AdminSettingsForm>, form =>
             {
-                Find<TextBox>(form, "titleTextBox").Text = "http://127.0.0.1:5001/";
-                Find<TextBox>(form, "layoutNameTextBox").Text = "n2";
+                Find<TextBox>(form, "ticketWebAPIURLTextBox").Text = "http://127.0.0.1:5001/";
+                Find<TextBox>(form, "lmirNameTextBox").Text = "n2";
                 Click(form, "cancelButton");
             }));
 

@@ -10,28 +10,28 @@ namespace GALVONIX
             this.mainTabs = new System.Windows.Forms.TabControl();
             this.generalTab = new System.Windows.Forms.TabPage();
             this.titleGroup = new System.Windows.Forms.GroupBox();
-            this.tooltipTextBox = new System.Windows.Forms.TextBox();
+            this.ticketWebAPIPasscodeTextBox = new System.Windows.Forms.TextBox();
             this.tooltipLabel = new System.Windows.Forms.Label();
-            this.titleTextBox = new System.Windows.Forms.TextBox();
+            this.ticketWebAPIURLTextBox = new System.Windows.Forms.TextBox();
             this.titleLabel = new System.Windows.Forms.Label();
             this.formGroup = new System.Windows.Forms.GroupBox();
             this.formLabel = new System.Windows.Forms.Label();
-            this.formCombo = new System.Windows.Forms.ComboBox();
+            this.ticketSystemCombo = new System.Windows.Forms.ComboBox();
             this.displayTab = new System.Windows.Forms.TabPage();
             this.reportGroup = new System.Windows.Forms.GroupBox();
-            this.reportEnabledCheck = new System.Windows.Forms.CheckBox();
+            this.promptForInvoiceCheck = new System.Windows.Forms.CheckBox();
             this.categoryGroup = new System.Windows.Forms.GroupBox();
-            this.categoryEnabledCheck = new System.Windows.Forms.CheckBox();
+            this.notifyOwnersByEmailCheck = new System.Windows.Forms.CheckBox();
             this.licenseGroup = new System.Windows.Forms.GroupBox();
-            this.priorityCombo = new System.Windows.Forms.ComboBox();
+            this.historyEntryTypeCombo = new System.Windows.Forms.ComboBox();
             this.priorityLabel = new System.Windows.Forms.Label();
-            this.showLogoCheck = new System.Windows.Forms.CheckBox();
+            this.recordHistoryCheck = new System.Windows.Forms.CheckBox();
             this.optionsGroup = new System.Windows.Forms.GroupBox();
-            this.sortCombo = new System.Windows.Forms.ComboBox();
+            this.activityTypeCombo = new System.Windows.Forms.ComboBox();
             this.sortOrderLabel = new System.Windows.Forms.Label();
-            this.autoSaveCheck = new System.Windows.Forms.CheckBox();
-            this.opacityNumeric = new System.Windows.Forms.NumericUpDown();
-            this.opacityLabel = new System.Windows.Forms.Label();
+            this.enableAlarmCheck = new System.Windows.Forms.CheckBox();
+            this.alarmDurationNumeric = new System.Windows.Forms.NumericUpDown();
+            this.alarmDurationUnitsLabel = new System.Windows.Forms.Label();
             this.sortLabel = new System.Windows.Forms.Label();
             this.pathGroup = new System.Windows.Forms.GroupBox();
             this.browseButton = new System.Windows.Forms.Button();
@@ -43,39 +43,39 @@ namespace GALVONIX
             this.teamStatusLabel = new System.Windows.Forms.Label();
             this.editLayoutButton = new DevExpress.XtraEditors.SimpleButton();
             this.categoryCombo = new System.Windows.Forms.ComboBox();
-            this.teamCombo = new System.Windows.Forms.ComboBox();
+            this.defaultPriorityCombo = new System.Windows.Forms.ComboBox();
             this.categoryLabel = new System.Windows.Forms.Label();
-            this.teamComboLabel = new System.Windows.Forms.Label();
+            this.defaultPriorityLabel = new System.Windows.Forms.Label();
             this.priorityColorsButton = new System.Windows.Forms.Button();
             this.layoutLabel = new System.Windows.Forms.Label();
-            this.heightNumeric = new System.Windows.Forms.NumericUpDown();
+            this.ticketIgnoreValueNumeric = new System.Windows.Forms.NumericUpDown();
             this.heightLabel = new System.Windows.Forms.Label();
-            this.widthNumeric = new System.Windows.Forms.NumericUpDown();
+            this.ticketMinimumDurationNumeric = new System.Windows.Forms.NumericUpDown();
             this.widthLabel = new System.Windows.Forms.Label();
             this.gridTab = new System.Windows.Forms.TabPage();
-            this.gridAllowEditCheck = new System.Windows.Forms.CheckBox();
-            this.gridShowGroupCheck = new System.Windows.Forms.CheckBox();
-            this.gridShowFilterCheck = new System.Windows.Forms.CheckBox();
+            this.displayQueueAlertCheck = new System.Windows.Forms.CheckBox();
+            this.playAlertSoundCheck = new System.Windows.Forms.CheckBox();
+            this.openQueueAutomaticallyCheck = new System.Windows.Forms.CheckBox();
             this.layoutTab = new System.Windows.Forms.TabPage();
             this.layoutGroup = new System.Windows.Forms.GroupBox();
             this.separatorLabel = new System.Windows.Forms.Label();
             this.columnsLabel = new System.Windows.Forms.Label();
-            this.showFooterCheck = new System.Windows.Forms.CheckBox();
-            this.showHeaderCheck = new System.Windows.Forms.CheckBox();
-            this.wrapTextCheck = new System.Windows.Forms.CheckBox();
-            this.showGridCheck = new System.Windows.Forms.CheckBox();
-            this.fontTextBox = new System.Windows.Forms.TextBox();
+            this.lmirDescriptionRequiredCheck = new System.Windows.Forms.CheckBox();
+            this.lmirCompanyRequiredCheck = new System.Windows.Forms.CheckBox();
+            this.lmirEmailRequiredCheck = new System.Windows.Forms.CheckBox();
+            this.lmirNameRequiredCheck = new System.Windows.Forms.CheckBox();
+            this.lmirDescriptionTextBox = new System.Windows.Forms.TextBox();
             this.fontLabel = new System.Windows.Forms.Label();
-            this.colorTextBox = new System.Windows.Forms.TextBox();
+            this.lmirCompanyTextBox = new System.Windows.Forms.TextBox();
             this.colorLabel = new System.Windows.Forms.Label();
-            this.iconTextBox = new System.Windows.Forms.TextBox();
+            this.lmirEmailTextBox = new System.Windows.Forms.TextBox();
             this.iconLabel = new System.Windows.Forms.Label();
-            this.layoutNameTextBox = new System.Windows.Forms.TextBox();
+            this.lmirNameTextBox = new System.Windows.Forms.TextBox();
             this.layoutNameLabel = new System.Windows.Forms.Label();
             this.teamTab = new System.Windows.Forms.TabPage();
-            this.teamLimitNumeric = new System.Windows.Forms.NumericUpDown();
+            this.statusUpdatePromptDurationNumeric = new System.Windows.Forms.NumericUpDown();
             this.teamSelectCombo = new System.Windows.Forms.ComboBox();
-            this.teamLimitLabel = new System.Windows.Forms.Label();
+            this.statusUpdatePromptDurationUnitsLabel = new System.Windows.Forms.Label();
             this.teamNoteLabel = new System.Windows.Forms.Label();
             this.teamSelectLabel = new System.Windows.Forms.Label();
             this.formsTab = new System.Windows.Forms.TabPage();
@@ -108,16 +108,16 @@ namespace GALVONIX
             this.categoryGroup.SuspendLayout();
             this.licenseGroup.SuspendLayout();
             this.optionsGroup.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.opacityNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.alarmDurationNumeric)).BeginInit();
             this.pathGroup.SuspendLayout();
             this.sizeGroup.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.heightNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.widthNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ticketIgnoreValueNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ticketMinimumDurationNumeric)).BeginInit();
             this.gridTab.SuspendLayout();
             this.layoutTab.SuspendLayout();
             this.layoutGroup.SuspendLayout();
             this.teamTab.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.teamLimitNumeric)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.statusUpdatePromptDurationNumeric)).BeginInit();
             this.formsTab.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.formsGroup)).BeginInit();
             this.formsGroup.SuspendLayout();
@@ -164,9 +164,9 @@ namespace GALVONIX
             // 
             // titleGroup
             // 
-            this.titleGroup.Controls.Add(this.tooltipTextBox);
+            this.titleGroup.Controls.Add(this.ticketWebAPIPasscodeTextBox);
             this.titleGroup.Controls.Add(this.tooltipLabel);
-            this.titleGroup.Controls.Add(this.titleTextBox);
+            this.titleGroup.Controls.Add(this.ticketWebAPIURLTextBox);
             this.titleGroup.Controls.Add(this.titleLabel);
             this.titleGroup.Location = new System.Drawing.Point(6, 87);
             this.titleGroup.Name = "titleGroup";
@@ -175,13 +175,13 @@ namespace GALVONIX
             this.titleGroup.TabStop = false;
             this.titleGroup.Text = "Title";
             // 
-            // tooltipTextBox
+            // ticketWebAPIPasscodeTextBox
             // 
-            this.tooltipTextBox.Location = new System.Drawing.Point(9, 85);
-            this.tooltipTextBox.Name = "tooltipTextBox";
-            this.tooltipTextBox.PasswordChar = '*';
-            this.tooltipTextBox.Size = new System.Drawing.Size(501, 21);
-            this.tooltipTextBox.TabIndex = 1;
+            this.ticketWebAPIPasscodeTextBox.Location = new System.Drawing.Point(9, 85);
+            this.ticketWebAPIPasscodeTextBox.Name = "ticketWebAPIPasscodeTextBox";
+            this.ticketWebAPIPasscodeTextBox.PasswordChar = '*';
+            this.ticketWebAPIPasscodeTextBox.Size = new System.Drawing.Size(501, 21);
+            this.ticketWebAPIPasscodeTextBox.TabIndex = 1;
             // 
             // tooltipLabel
             // 
@@ -192,12 +192,12 @@ namespace GALVONIX
             this.tooltipLabel.TabIndex = 0;
             this.tooltipLabel.Text = "Tooltip:";
             // 
-            // titleTextBox
+            // ticketWebAPIURLTextBox
             // 
-            this.titleTextBox.Location = new System.Drawing.Point(9, 40);
-            this.titleTextBox.Name = "titleTextBox";
-            this.titleTextBox.Size = new System.Drawing.Size(501, 21);
-            this.titleTextBox.TabIndex = 1;
+            this.ticketWebAPIURLTextBox.Location = new System.Drawing.Point(9, 40);
+            this.ticketWebAPIURLTextBox.Name = "ticketWebAPIURLTextBox";
+            this.ticketWebAPIURLTextBox.Size = new System.Drawing.Size(501, 21);
+            this.ticketWebAPIURLTextBox.TabIndex = 1;
             // 
             // titleLabel
             // 
@@ -211,7 +211,7 @@ namespace GALVONIX
             // formGroup
             // 
             this.formGroup.Controls.Add(this.formLabel);
-            this.formGroup.Controls.Add(this.formCombo);
+            this.formGroup.Controls.Add(this.ticketSystemCombo);
             this.formGroup.Location = new System.Drawing.Point(6, 6);
             this.formGroup.Name = "formGroup";
             this.formGroup.Size = new System.Drawing.Size(527, 75);
@@ -228,17 +228,17 @@ namespace GALVONIX
             this.formLabel.TabIndex = 5;
             this.formLabel.Text = "Form:";
             // 
-            // formCombo
+            // ticketSystemCombo
             // 
-            this.formCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.formCombo.FormattingEnabled = true;
-            this.formCombo.Items.AddRange(new object[] {
+            this.ticketSystemCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.ticketSystemCombo.FormattingEnabled = true;
+            this.ticketSystemCombo.Items.AddRange(new object[] {
             "Parachute",
             "LMIR"});
-            this.formCombo.Location = new System.Drawing.Point(9, 43);
-            this.formCombo.Name = "formCombo";
-            this.formCombo.Size = new System.Drawing.Size(180, 21);
-            this.formCombo.TabIndex = 6;
+            this.ticketSystemCombo.Location = new System.Drawing.Point(9, 43);
+            this.ticketSystemCombo.Name = "ticketSystemCombo";
+            this.ticketSystemCombo.Size = new System.Drawing.Size(180, 21);
+            this.ticketSystemCombo.TabIndex = 6;
             // 
             // displayTab
             // 
@@ -260,7 +260,7 @@ namespace GALVONIX
             // 
             // reportGroup
             // 
-            this.reportGroup.Controls.Add(this.reportEnabledCheck);
+            this.reportGroup.Controls.Add(this.promptForInvoiceCheck);
             this.reportGroup.Location = new System.Drawing.Point(6, 608);
             this.reportGroup.Name = "reportGroup";
             this.reportGroup.Size = new System.Drawing.Size(527, 56);
@@ -268,19 +268,19 @@ namespace GALVONIX
             this.reportGroup.TabStop = false;
             this.reportGroup.Text = "Report";
             // 
-            // reportEnabledCheck
+            // promptForInvoiceCheck
             // 
-            this.reportEnabledCheck.AutoSize = true;
-            this.reportEnabledCheck.Location = new System.Drawing.Point(31, 24);
-            this.reportEnabledCheck.Name = "reportEnabledCheck";
-            this.reportEnabledCheck.Size = new System.Drawing.Size(326, 17);
-            this.reportEnabledCheck.TabIndex = 0;
-            this.reportEnabledCheck.Text = "Enable reporting";
-            this.reportEnabledCheck.UseVisualStyleBackColor = true;
+            this.promptForInvoiceCheck.AutoSize = true;
+            this.promptForInvoiceCheck.Location = new System.Drawing.Point(31, 24);
+            this.promptForInvoiceCheck.Name = "promptForInvoiceCheck";
+            this.promptForInvoiceCheck.Size = new System.Drawing.Size(326, 17);
+            this.promptForInvoiceCheck.TabIndex = 0;
+            this.promptForInvoiceCheck.Text = "Enable reporting";
+            this.promptForInvoiceCheck.UseVisualStyleBackColor = true;
             // 
             // categoryGroup
             // 
-            this.categoryGroup.Controls.Add(this.categoryEnabledCheck);
+            this.categoryGroup.Controls.Add(this.notifyOwnersByEmailCheck);
             this.categoryGroup.Location = new System.Drawing.Point(6, 546);
             this.categoryGroup.Name = "categoryGroup";
             this.categoryGroup.Size = new System.Drawing.Size(527, 56);
@@ -288,21 +288,21 @@ namespace GALVONIX
             this.categoryGroup.TabStop = false;
             this.categoryGroup.Text = "Category";
             // 
-            // categoryEnabledCheck
+            // notifyOwnersByEmailCheck
             // 
-            this.categoryEnabledCheck.AutoSize = true;
-            this.categoryEnabledCheck.Location = new System.Drawing.Point(31, 24);
-            this.categoryEnabledCheck.Name = "categoryEnabledCheck";
-            this.categoryEnabledCheck.Size = new System.Drawing.Size(356, 17);
-            this.categoryEnabledCheck.TabIndex = 0;
-            this.categoryEnabledCheck.Text = "Enable categories";
-            this.categoryEnabledCheck.UseVisualStyleBackColor = true;
+            this.notifyOwnersByEmailCheck.AutoSize = true;
+            this.notifyOwnersByEmailCheck.Location = new System.Drawing.Point(31, 24);
+            this.notifyOwnersByEmailCheck.Name = "notifyOwnersByEmailCheck";
+            this.notifyOwnersByEmailCheck.Size = new System.Drawing.Size(356, 17);
+            this.notifyOwnersByEmailCheck.TabIndex = 0;
+            this.notifyOwnersByEmailCheck.Text = "Enable categories";
+            this.notifyOwnersByEmailCheck.UseVisualStyleBackColor = true;
             // 
             // licenseGroup
             // 
-            this.licenseGroup.Controls.Add(this.priorityCombo);
+            this.licenseGroup.Controls.Add(this.historyEntryTypeCombo);
             this.licenseGroup.Controls.Add(this.priorityLabel);
-            this.licenseGroup.Controls.Add(this.showLogoCheck);
+            this.licenseGroup.Controls.Add(this.recordHistoryCheck);
             this.licenseGroup.Location = new System.Drawing.Point(6, 463);
             this.licenseGroup.Name = "licenseGroup";
             this.licenseGroup.Size = new System.Drawing.Size(527, 77);
@@ -310,15 +310,15 @@ namespace GALVONIX
             this.licenseGroup.TabStop = false;
             this.licenseGroup.Text = "License";
             // 
-            // priorityCombo
+            // historyEntryTypeCombo
             // 
-            this.priorityCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.priorityCombo.FormattingEnabled = true;
-            this.priorityCombo.Location = new System.Drawing.Point(113, 43);
-            this.priorityCombo.Name = "priorityCombo";
-            this.priorityCombo.Size = new System.Drawing.Size(199, 21);
-            this.priorityCombo.Sorted = true;
-            this.priorityCombo.TabIndex = 7;
+            this.historyEntryTypeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.historyEntryTypeCombo.FormattingEnabled = true;
+            this.historyEntryTypeCombo.Location = new System.Drawing.Point(113, 43);
+            this.historyEntryTypeCombo.Name = "historyEntryTypeCombo";
+            this.historyEntryTypeCombo.Size = new System.Drawing.Size(199, 21);
+            this.historyEntryTypeCombo.Sorted = true;
+            this.historyEntryTypeCombo.TabIndex = 7;
             // 
             // priorityLabel
             // 
@@ -329,23 +329,23 @@ namespace GALVONIX
             this.priorityLabel.TabIndex = 6;
             this.priorityLabel.Text = "Priority:";
             // 
-            // showLogoCheck
+            // recordHistoryCheck
             // 
-            this.showLogoCheck.AutoSize = true;
-            this.showLogoCheck.Location = new System.Drawing.Point(31, 20);
-            this.showLogoCheck.Name = "showLogoCheck";
-            this.showLogoCheck.Size = new System.Drawing.Size(275, 17);
-            this.showLogoCheck.TabIndex = 0;
-            this.showLogoCheck.Text = "Show logo";
-            this.showLogoCheck.UseVisualStyleBackColor = true;
+            this.recordHistoryCheck.AutoSize = true;
+            this.recordHistoryCheck.Location = new System.Drawing.Point(31, 20);
+            this.recordHistoryCheck.Name = "recordHistoryCheck";
+            this.recordHistoryCheck.Size = new System.Drawing.Size(275, 17);
+            this.recordHistoryCheck.TabIndex = 0;
+            this.recordHistoryCheck.Text = "Show logo";
+            this.recordHistoryCheck.UseVisualStyleBackColor = true;
             // 
             // optionsGroup
             // 
-            this.optionsGroup.Controls.Add(this.sortCombo);
+            this.optionsGroup.Controls.Add(this.activityTypeCombo);
             this.optionsGroup.Controls.Add(this.sortOrderLabel);
-            this.optionsGroup.Controls.Add(this.autoSaveCheck);
-            this.optionsGroup.Controls.Add(this.opacityNumeric);
-            this.optionsGroup.Controls.Add(this.opacityLabel);
+            this.optionsGroup.Controls.Add(this.enableAlarmCheck);
+            this.optionsGroup.Controls.Add(this.alarmDurationNumeric);
+            this.optionsGroup.Controls.Add(this.alarmDurationUnitsLabel);
             this.optionsGroup.Controls.Add(this.sortLabel);
             this.optionsGroup.Location = new System.Drawing.Point(6, 351);
             this.optionsGroup.Name = "optionsGroup";
@@ -354,15 +354,15 @@ namespace GALVONIX
             this.optionsGroup.TabStop = false;
             this.optionsGroup.Text = "Options";
             // 
-            // sortCombo
+            // activityTypeCombo
             // 
-            this.sortCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.sortCombo.FormattingEnabled = true;
-            this.sortCombo.Location = new System.Drawing.Point(113, 19);
-            this.sortCombo.Name = "sortCombo";
-            this.sortCombo.Size = new System.Drawing.Size(199, 21);
-            this.sortCombo.Sorted = true;
-            this.sortCombo.TabIndex = 7;
+            this.activityTypeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.activityTypeCombo.FormattingEnabled = true;
+            this.activityTypeCombo.Location = new System.Drawing.Point(113, 19);
+            this.activityTypeCombo.Name = "activityTypeCombo";
+            this.activityTypeCombo.Size = new System.Drawing.Size(199, 21);
+            this.activityTypeCombo.Sorted = true;
+            this.activityTypeCombo.TabIndex = 7;
             // 
             // sortOrderLabel
             // 
@@ -373,36 +373,36 @@ namespace GALVONIX
             this.sortOrderLabel.TabIndex = 6;
             this.sortOrderLabel.Text = "Sort order:";
             // 
-            // autoSaveCheck
+            // enableAlarmCheck
             // 
-            this.autoSaveCheck.AutoSize = true;
-            this.autoSaveCheck.Location = new System.Drawing.Point(29, 51);
-            this.autoSaveCheck.Name = "autoSaveCheck";
-            this.autoSaveCheck.Size = new System.Drawing.Size(125, 17);
-            this.autoSaveCheck.TabIndex = 5;
-            this.autoSaveCheck.Text = "Save automatically";
-            this.autoSaveCheck.UseVisualStyleBackColor = true;
+            this.enableAlarmCheck.AutoSize = true;
+            this.enableAlarmCheck.Location = new System.Drawing.Point(29, 51);
+            this.enableAlarmCheck.Name = "enableAlarmCheck";
+            this.enableAlarmCheck.Size = new System.Drawing.Size(125, 17);
+            this.enableAlarmCheck.TabIndex = 5;
+            this.enableAlarmCheck.Text = "Save automatically";
+            this.enableAlarmCheck.UseVisualStyleBackColor = true;
             // 
-            // opacityNumeric
+            // alarmDurationNumeric
             // 
-            this.opacityNumeric.Location = new System.Drawing.Point(113, 72);
-            this.opacityNumeric.Maximum = new decimal(new int[] {
+            this.alarmDurationNumeric.Location = new System.Drawing.Point(113, 72);
+            this.alarmDurationNumeric.Maximum = new decimal(new int[] {
             9999,
             0,
             0,
             0});
-            this.opacityNumeric.Name = "opacityNumeric";
-            this.opacityNumeric.Size = new System.Drawing.Size(59, 21);
-            this.opacityNumeric.TabIndex = 4;
+            this.alarmDurationNumeric.Name = "alarmDurationNumeric";
+            this.alarmDurationNumeric.Size = new System.Drawing.Size(59, 21);
+            this.alarmDurationNumeric.TabIndex = 4;
             // 
-            // opacityLabel
+            // alarmDurationUnitsLabel
             // 
-            this.opacityLabel.AutoSize = true;
-            this.opacityLabel.Location = new System.Drawing.Point(178, 74);
-            this.opacityLabel.Name = "opacityLabel";
-            this.opacityLabel.Size = new System.Drawing.Size(44, 13);
-            this.opacityLabel.TabIndex = 3;
-            this.opacityLabel.Text = "units";
+            this.alarmDurationUnitsLabel.AutoSize = true;
+            this.alarmDurationUnitsLabel.Location = new System.Drawing.Point(178, 74);
+            this.alarmDurationUnitsLabel.Name = "alarmDurationUnitsLabel";
+            this.alarmDurationUnitsLabel.Size = new System.Drawing.Size(44, 13);
+            this.alarmDurationUnitsLabel.TabIndex = 3;
+            this.alarmDurationUnitsLabel.Text = "units";
             // 
             // sortLabel
             // 
@@ -480,14 +480,14 @@ namespace GALVONIX
             this.sizeGroup.Controls.Add(this.teamStatusLabel);
             this.sizeGroup.Controls.Add(this.editLayoutButton);
             this.sizeGroup.Controls.Add(this.categoryCombo);
-            this.sizeGroup.Controls.Add(this.teamCombo);
+            this.sizeGroup.Controls.Add(this.defaultPriorityCombo);
             this.sizeGroup.Controls.Add(this.categoryLabel);
-            this.sizeGroup.Controls.Add(this.teamComboLabel);
+            this.sizeGroup.Controls.Add(this.defaultPriorityLabel);
             this.sizeGroup.Controls.Add(this.priorityColorsButton);
             this.sizeGroup.Controls.Add(this.layoutLabel);
-            this.sizeGroup.Controls.Add(this.heightNumeric);
+            this.sizeGroup.Controls.Add(this.ticketIgnoreValueNumeric);
             this.sizeGroup.Controls.Add(this.heightLabel);
-            this.sizeGroup.Controls.Add(this.widthNumeric);
+            this.sizeGroup.Controls.Add(this.ticketMinimumDurationNumeric);
             this.sizeGroup.Controls.Add(this.widthLabel);
             this.sizeGroup.Location = new System.Drawing.Point(6, 6);
             this.sizeGroup.Name = "sizeGroup";
@@ -524,14 +524,14 @@ namespace GALVONIX
             this.categoryCombo.Sorted = true;
             this.categoryCombo.TabIndex = 6;
             // 
-            // teamCombo
+            // defaultPriorityCombo
             // 
-            this.teamCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.teamCombo.FormattingEnabled = true;
-            this.teamCombo.Location = new System.Drawing.Point(23, 164);
-            this.teamCombo.Name = "teamCombo";
-            this.teamCombo.Size = new System.Drawing.Size(199, 21);
-            this.teamCombo.TabIndex = 5;
+            this.defaultPriorityCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.defaultPriorityCombo.FormattingEnabled = true;
+            this.defaultPriorityCombo.Location = new System.Drawing.Point(23, 164);
+            this.defaultPriorityCombo.Name = "defaultPriorityCombo";
+            this.defaultPriorityCombo.Size = new System.Drawing.Size(199, 21);
+            this.defaultPriorityCombo.TabIndex = 5;
             // 
             // categoryLabel
             // 
@@ -542,14 +542,14 @@ namespace GALVONIX
             this.categoryLabel.TabIndex = 4;
             this.categoryLabel.Text = "Category:";
             // 
-            // teamComboLabel
+            // defaultPriorityLabel
             // 
-            this.teamComboLabel.AutoSize = true;
-            this.teamComboLabel.Location = new System.Drawing.Point(20, 146);
-            this.teamComboLabel.Name = "teamComboLabel";
-            this.teamComboLabel.Size = new System.Drawing.Size(79, 13);
-            this.teamComboLabel.TabIndex = 4;
-            this.teamComboLabel.Text = "Team:";
+            this.defaultPriorityLabel.AutoSize = true;
+            this.defaultPriorityLabel.Location = new System.Drawing.Point(20, 146);
+            this.defaultPriorityLabel.Name = "defaultPriorityLabel";
+            this.defaultPriorityLabel.Size = new System.Drawing.Size(79, 13);
+            this.defaultPriorityLabel.TabIndex = 4;
+            this.defaultPriorityLabel.Text = "Team:";
             // 
             // priorityColorsButton
             // 
@@ -570,18 +570,18 @@ namespace GALVONIX
             this.layoutLabel.TabIndex = 2;
             this.layoutLabel.Text = "Layout:";
             // 
-            // heightNumeric
+            // ticketIgnoreValueNumeric
             // 
-            this.heightNumeric.DecimalPlaces = 1;
-            this.heightNumeric.Increment = new decimal(new int[] {
+            this.ticketIgnoreValueNumeric.DecimalPlaces = 1;
+            this.ticketIgnoreValueNumeric.Increment = new decimal(new int[] {
             1,
             0,
             0,
             65536});
-            this.heightNumeric.Location = new System.Drawing.Point(23, 79);
-            this.heightNumeric.Name = "heightNumeric";
-            this.heightNumeric.Size = new System.Drawing.Size(78, 21);
-            this.heightNumeric.TabIndex = 1;
+            this.ticketIgnoreValueNumeric.Location = new System.Drawing.Point(23, 79);
+            this.ticketIgnoreValueNumeric.Name = "ticketIgnoreValueNumeric";
+            this.ticketIgnoreValueNumeric.Size = new System.Drawing.Size(78, 21);
+            this.ticketIgnoreValueNumeric.TabIndex = 1;
             // 
             // heightLabel
             // 
@@ -592,18 +592,18 @@ namespace GALVONIX
             this.heightLabel.TabIndex = 0;
             this.heightLabel.Text = "Height:";
             // 
-            // widthNumeric
+            // ticketMinimumDurationNumeric
             // 
-            this.widthNumeric.DecimalPlaces = 1;
-            this.widthNumeric.Increment = new decimal(new int[] {
+            this.ticketMinimumDurationNumeric.DecimalPlaces = 1;
+            this.ticketMinimumDurationNumeric.Increment = new decimal(new int[] {
             1,
             0,
             0,
             65536});
-            this.widthNumeric.Location = new System.Drawing.Point(23, 35);
-            this.widthNumeric.Name = "widthNumeric";
-            this.widthNumeric.Size = new System.Drawing.Size(78, 21);
-            this.widthNumeric.TabIndex = 1;
+            this.ticketMinimumDurationNumeric.Location = new System.Drawing.Point(23, 35);
+            this.ticketMinimumDurationNumeric.Name = "ticketMinimumDurationNumeric";
+            this.ticketMinimumDurationNumeric.Size = new System.Drawing.Size(78, 21);
+            this.ticketMinimumDurationNumeric.TabIndex = 1;
             // 
             // widthLabel
             // 
@@ -617,9 +617,9 @@ namespace GALVONIX
             // gridTab
             // 
             this.gridTab.BackColor = System.Drawing.SystemColors.Control;
-            this.gridTab.Controls.Add(this.gridAllowEditCheck);
-            this.gridTab.Controls.Add(this.gridShowGroupCheck);
-            this.gridTab.Controls.Add(this.gridShowFilterCheck);
+            this.gridTab.Controls.Add(this.displayQueueAlertCheck);
+            this.gridTab.Controls.Add(this.playAlertSoundCheck);
+            this.gridTab.Controls.Add(this.openQueueAutomaticallyCheck);
             this.gridTab.Location = new System.Drawing.Point(4, 22);
             this.gridTab.Name = "gridTab";
             this.gridTab.Padding = new System.Windows.Forms.Padding(3);
@@ -627,35 +627,35 @@ namespace GALVONIX
             this.gridTab.TabIndex = 4;
             this.gridTab.Text = "Grid";
             // 
-            // gridAllowEditCheck
+            // displayQueueAlertCheck
             // 
-            this.gridAllowEditCheck.AutoSize = true;
-            this.gridAllowEditCheck.Location = new System.Drawing.Point(6, 38);
-            this.gridAllowEditCheck.Name = "gridAllowEditCheck";
-            this.gridAllowEditCheck.Size = new System.Drawing.Size(402, 17);
-            this.gridAllowEditCheck.TabIndex = 2;
-            this.gridAllowEditCheck.Text = "Allow editing";
-            this.gridAllowEditCheck.UseVisualStyleBackColor = true;
+            this.displayQueueAlertCheck.AutoSize = true;
+            this.displayQueueAlertCheck.Location = new System.Drawing.Point(6, 38);
+            this.displayQueueAlertCheck.Name = "displayQueueAlertCheck";
+            this.displayQueueAlertCheck.Size = new System.Drawing.Size(402, 17);
+            this.displayQueueAlertCheck.TabIndex = 2;
+            this.displayQueueAlertCheck.Text = "Allow editing";
+            this.displayQueueAlertCheck.UseVisualStyleBackColor = true;
             // 
-            // gridShowGroupCheck
+            // playAlertSoundCheck
             // 
-            this.gridShowGroupCheck.AutoSize = true;
-            this.gridShowGroupCheck.Location = new System.Drawing.Point(6, 61);
-            this.gridShowGroupCheck.Name = "gridShowGroupCheck";
-            this.gridShowGroupCheck.Size = new System.Drawing.Size(389, 17);
-            this.gridShowGroupCheck.TabIndex = 1;
-            this.gridShowGroupCheck.Text = "Show group panel";
-            this.gridShowGroupCheck.UseVisualStyleBackColor = true;
+            this.playAlertSoundCheck.AutoSize = true;
+            this.playAlertSoundCheck.Location = new System.Drawing.Point(6, 61);
+            this.playAlertSoundCheck.Name = "playAlertSoundCheck";
+            this.playAlertSoundCheck.Size = new System.Drawing.Size(389, 17);
+            this.playAlertSoundCheck.TabIndex = 1;
+            this.playAlertSoundCheck.Text = "Show group panel";
+            this.playAlertSoundCheck.UseVisualStyleBackColor = true;
             // 
-            // gridShowFilterCheck
+            // openQueueAutomaticallyCheck
             // 
-            this.gridShowFilterCheck.AutoSize = true;
-            this.gridShowFilterCheck.Location = new System.Drawing.Point(6, 15);
-            this.gridShowFilterCheck.Name = "gridShowFilterCheck";
-            this.gridShowFilterCheck.Size = new System.Drawing.Size(241, 17);
-            this.gridShowFilterCheck.TabIndex = 0;
-            this.gridShowFilterCheck.Text = "Show filter row";
-            this.gridShowFilterCheck.UseVisualStyleBackColor = true;
+            this.openQueueAutomaticallyCheck.AutoSize = true;
+            this.openQueueAutomaticallyCheck.Location = new System.Drawing.Point(6, 15);
+            this.openQueueAutomaticallyCheck.Name = "openQueueAutomaticallyCheck";
+            this.openQueueAutomaticallyCheck.Size = new System.Drawing.Size(241, 17);
+            this.openQueueAutomaticallyCheck.TabIndex = 0;
+            this.openQueueAutomaticallyCheck.Text = "Show filter row";
+            this.openQueueAutomaticallyCheck.UseVisualStyleBackColor = true;
             // 
             // layoutTab
             // 
@@ -672,17 +672,17 @@ namespace GALVONIX
             // 
             this.layoutGroup.Controls.Add(this.separatorLabel);
             this.layoutGroup.Controls.Add(this.columnsLabel);
-            this.layoutGroup.Controls.Add(this.showFooterCheck);
-            this.layoutGroup.Controls.Add(this.showHeaderCheck);
-            this.layoutGroup.Controls.Add(this.wrapTextCheck);
-            this.layoutGroup.Controls.Add(this.showGridCheck);
-            this.layoutGroup.Controls.Add(this.fontTextBox);
+            this.layoutGroup.Controls.Add(this.lmirDescriptionRequiredCheck);
+            this.layoutGroup.Controls.Add(this.lmirCompanyRequiredCheck);
+            this.layoutGroup.Controls.Add(this.lmirEmailRequiredCheck);
+            this.layoutGroup.Controls.Add(this.lmirNameRequiredCheck);
+            this.layoutGroup.Controls.Add(this.lmirDescriptionTextBox);
             this.layoutGroup.Controls.Add(this.fontLabel);
-            this.layoutGroup.Controls.Add(this.colorTextBox);
+            this.layoutGroup.Controls.Add(this.lmirCompanyTextBox);
             this.layoutGroup.Controls.Add(this.colorLabel);
-            this.layoutGroup.Controls.Add(this.iconTextBox);
+            this.layoutGroup.Controls.Add(this.lmirEmailTextBox);
             this.layoutGroup.Controls.Add(this.iconLabel);
-            this.layoutGroup.Controls.Add(this.layoutNameTextBox);
+            this.layoutGroup.Controls.Add(this.lmirNameTextBox);
             this.layoutGroup.Controls.Add(this.layoutNameLabel);
             this.layoutGroup.Location = new System.Drawing.Point(6, 6);
             this.layoutGroup.Name = "layoutGroup";
@@ -708,52 +708,52 @@ namespace GALVONIX
             this.columnsLabel.TabIndex = 3;
             this.columnsLabel.Text = "Columns";
             // 
-            // showFooterCheck
+            // lmirDescriptionRequiredCheck
             // 
-            this.showFooterCheck.AutoSize = true;
-            this.showFooterCheck.Location = new System.Drawing.Point(377, 175);
-            this.showFooterCheck.Name = "showFooterCheck";
-            this.showFooterCheck.Size = new System.Drawing.Size(69, 17);
-            this.showFooterCheck.TabIndex = 2;
-            this.showFooterCheck.Text = "Enabled";
-            this.showFooterCheck.UseVisualStyleBackColor = true;
+            this.lmirDescriptionRequiredCheck.AutoSize = true;
+            this.lmirDescriptionRequiredCheck.Location = new System.Drawing.Point(377, 175);
+            this.lmirDescriptionRequiredCheck.Name = "lmirDescriptionRequiredCheck";
+            this.lmirDescriptionRequiredCheck.Size = new System.Drawing.Size(69, 17);
+            this.lmirDescriptionRequiredCheck.TabIndex = 2;
+            this.lmirDescriptionRequiredCheck.Text = "Enabled";
+            this.lmirDescriptionRequiredCheck.UseVisualStyleBackColor = true;
             // 
-            // showHeaderCheck
+            // lmirCompanyRequiredCheck
             // 
-            this.showHeaderCheck.AutoSize = true;
-            this.showHeaderCheck.Location = new System.Drawing.Point(377, 148);
-            this.showHeaderCheck.Name = "showHeaderCheck";
-            this.showHeaderCheck.Size = new System.Drawing.Size(69, 17);
-            this.showHeaderCheck.TabIndex = 2;
-            this.showHeaderCheck.Text = "Enabled";
-            this.showHeaderCheck.UseVisualStyleBackColor = true;
+            this.lmirCompanyRequiredCheck.AutoSize = true;
+            this.lmirCompanyRequiredCheck.Location = new System.Drawing.Point(377, 148);
+            this.lmirCompanyRequiredCheck.Name = "lmirCompanyRequiredCheck";
+            this.lmirCompanyRequiredCheck.Size = new System.Drawing.Size(69, 17);
+            this.lmirCompanyRequiredCheck.TabIndex = 2;
+            this.lmirCompanyRequiredCheck.Text = "Enabled";
+            this.lmirCompanyRequiredCheck.UseVisualStyleBackColor = true;
             // 
-            // wrapTextCheck
+            // lmirEmailRequiredCheck
             // 
-            this.wrapTextCheck.AutoSize = true;
-            this.wrapTextCheck.Location = new System.Drawing.Point(377, 122);
-            this.wrapTextCheck.Name = "wrapTextCheck";
-            this.wrapTextCheck.Size = new System.Drawing.Size(69, 17);
-            this.wrapTextCheck.TabIndex = 2;
-            this.wrapTextCheck.Text = "Enabled";
-            this.wrapTextCheck.UseVisualStyleBackColor = true;
+            this.lmirEmailRequiredCheck.AutoSize = true;
+            this.lmirEmailRequiredCheck.Location = new System.Drawing.Point(377, 122);
+            this.lmirEmailRequiredCheck.Name = "lmirEmailRequiredCheck";
+            this.lmirEmailRequiredCheck.Size = new System.Drawing.Size(69, 17);
+            this.lmirEmailRequiredCheck.TabIndex = 2;
+            this.lmirEmailRequiredCheck.Text = "Enabled";
+            this.lmirEmailRequiredCheck.UseVisualStyleBackColor = true;
             // 
-            // showGridCheck
+            // lmirNameRequiredCheck
             // 
-            this.showGridCheck.AutoSize = true;
-            this.showGridCheck.Location = new System.Drawing.Point(377, 95);
-            this.showGridCheck.Name = "showGridCheck";
-            this.showGridCheck.Size = new System.Drawing.Size(69, 17);
-            this.showGridCheck.TabIndex = 2;
-            this.showGridCheck.Text = "Enabled";
-            this.showGridCheck.UseVisualStyleBackColor = true;
+            this.lmirNameRequiredCheck.AutoSize = true;
+            this.lmirNameRequiredCheck.Location = new System.Drawing.Point(377, 95);
+            this.lmirNameRequiredCheck.Name = "lmirNameRequiredCheck";
+            this.lmirNameRequiredCheck.Size = new System.Drawing.Size(69, 17);
+            this.lmirNameRequiredCheck.TabIndex = 2;
+            this.lmirNameRequiredCheck.Text = "Enabled";
+            this.lmirNameRequiredCheck.UseVisualStyleBackColor = true;
             // 
-            // fontTextBox
+            // lmirDescriptionTextBox
             // 
-            this.fontTextBox.Location = new System.Drawing.Point(76, 172);
-            this.fontTextBox.Name = "fontTextBox";
-            this.fontTextBox.Size = new System.Drawing.Size(295, 21);
-            this.fontTextBox.TabIndex = 1;
+            this.lmirDescriptionTextBox.Location = new System.Drawing.Point(76, 172);
+            this.lmirDescriptionTextBox.Name = "lmirDescriptionTextBox";
+            this.lmirDescriptionTextBox.Size = new System.Drawing.Size(295, 21);
+            this.lmirDescriptionTextBox.TabIndex = 1;
             // 
             // fontLabel
             // 
@@ -764,12 +764,12 @@ namespace GALVONIX
             this.fontLabel.TabIndex = 0;
             this.fontLabel.Text = "Font:";
             // 
-            // colorTextBox
+            // lmirCompanyTextBox
             // 
-            this.colorTextBox.Location = new System.Drawing.Point(76, 146);
-            this.colorTextBox.Name = "colorTextBox";
-            this.colorTextBox.Size = new System.Drawing.Size(295, 21);
-            this.colorTextBox.TabIndex = 1;
+            this.lmirCompanyTextBox.Location = new System.Drawing.Point(76, 146);
+            this.lmirCompanyTextBox.Name = "lmirCompanyTextBox";
+            this.lmirCompanyTextBox.Size = new System.Drawing.Size(295, 21);
+            this.lmirCompanyTextBox.TabIndex = 1;
             // 
             // colorLabel
             // 
@@ -780,12 +780,12 @@ namespace GALVONIX
             this.colorLabel.TabIndex = 0;
             this.colorLabel.Text = "Color:";
             // 
-            // iconTextBox
+            // lmirEmailTextBox
             // 
-            this.iconTextBox.Location = new System.Drawing.Point(76, 120);
-            this.iconTextBox.Name = "iconTextBox";
-            this.iconTextBox.Size = new System.Drawing.Size(295, 21);
-            this.iconTextBox.TabIndex = 1;
+            this.lmirEmailTextBox.Location = new System.Drawing.Point(76, 120);
+            this.lmirEmailTextBox.Name = "lmirEmailTextBox";
+            this.lmirEmailTextBox.Size = new System.Drawing.Size(295, 21);
+            this.lmirEmailTextBox.TabIndex = 1;
             // 
             // iconLabel
             // 
@@ -796,12 +796,12 @@ namespace GALVONIX
             this.iconLabel.TabIndex = 0;
             this.iconLabel.Text = "Icon:";
             // 
-            // layoutNameTextBox
+            // lmirNameTextBox
             // 
-            this.layoutNameTextBox.Location = new System.Drawing.Point(76, 94);
-            this.layoutNameTextBox.Name = "layoutNameTextBox";
-            this.layoutNameTextBox.Size = new System.Drawing.Size(295, 21);
-            this.layoutNameTextBox.TabIndex = 1;
+            this.lmirNameTextBox.Location = new System.Drawing.Point(76, 94);
+            this.lmirNameTextBox.Name = "lmirNameTextBox";
+            this.lmirNameTextBox.Size = new System.Drawing.Size(295, 21);
+            this.lmirNameTextBox.TabIndex = 1;
             // 
             // layoutNameLabel
             // 
@@ -815,9 +815,9 @@ namespace GALVONIX
             // teamTab
             // 
             this.teamTab.BackColor = System.Drawing.SystemColors.Control;
-            this.teamTab.Controls.Add(this.teamLimitNumeric);
+            this.teamTab.Controls.Add(this.statusUpdatePromptDurationNumeric);
             this.teamTab.Controls.Add(this.teamSelectCombo);
-            this.teamTab.Controls.Add(this.teamLimitLabel);
+            this.teamTab.Controls.Add(this.statusUpdatePromptDurationUnitsLabel);
             this.teamTab.Controls.Add(this.teamNoteLabel);
             this.teamTab.Controls.Add(this.teamSelectLabel);
             this.teamTab.Location = new System.Drawing.Point(4, 22);
@@ -827,12 +827,12 @@ namespace GALVONIX
             this.teamTab.TabIndex = 5;
             this.teamTab.Text = "Team";
             // 
-            // teamLimitNumeric
+            // statusUpdatePromptDurationNumeric
             // 
-            this.teamLimitNumeric.Location = new System.Drawing.Point(270, 72);
-            this.teamLimitNumeric.Name = "teamLimitNumeric";
-            this.teamLimitNumeric.Size = new System.Drawing.Size(79, 21);
-            this.teamLimitNumeric.TabIndex = 9;
+            this.statusUpdatePromptDurationNumeric.Location = new System.Drawing.Point(270, 72);
+            this.statusUpdatePromptDurationNumeric.Name = "statusUpdatePromptDurationNumeric";
+            this.statusUpdatePromptDurationNumeric.Size = new System.Drawing.Size(79, 21);
+            this.statusUpdatePromptDurationNumeric.TabIndex = 9;
             // 
             // teamSelectCombo
             // 
@@ -844,14 +844,14 @@ namespace GALVONIX
             this.teamSelectCombo.Sorted = true;
             this.teamSelectCombo.TabIndex = 8;
             // 
-            // teamLimitLabel
+            // statusUpdatePromptDurationUnitsLabel
             // 
-            this.teamLimitLabel.AutoSize = true;
-            this.teamLimitLabel.Location = new System.Drawing.Point(355, 75);
-            this.teamLimitLabel.Name = "teamLimitLabel";
-            this.teamLimitLabel.Size = new System.Drawing.Size(44, 13);
-            this.teamLimitLabel.TabIndex = 7;
-            this.teamLimitLabel.Text = "units";
+            this.statusUpdatePromptDurationUnitsLabel.AutoSize = true;
+            this.statusUpdatePromptDurationUnitsLabel.Location = new System.Drawing.Point(355, 75);
+            this.statusUpdatePromptDurationUnitsLabel.Name = "statusUpdatePromptDurationUnitsLabel";
+            this.statusUpdatePromptDurationUnitsLabel.Size = new System.Drawing.Size(44, 13);
+            this.statusUpdatePromptDurationUnitsLabel.TabIndex = 7;
+            this.statusUpdatePromptDurationUnitsLabel.Text = "units";
             // 
             // teamNoteLabel
             // 
@@ -1114,13 +1114,13 @@ namespace GALVONIX
             this.licenseGroup.PerformLayout();
             this.optionsGroup.ResumeLayout(false);
             this.optionsGroup.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.opacityNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.alarmDurationNumeric)).EndInit();
             this.pathGroup.ResumeLayout(false);
             this.pathGroup.PerformLayout();
             this.sizeGroup.ResumeLayout(false);
             this.sizeGroup.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.heightNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.widthNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ticketIgnoreValueNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ticketMinimumDurationNumeric)).EndInit();
             this.gridTab.ResumeLayout(false);
             this.gridTab.PerformLayout();
             this.layoutTab.ResumeLayout(false);
@@ -1128,7 +1128,7 @@ namespace GALVONIX
             this.layoutGroup.PerformLayout();
             this.teamTab.ResumeLayout(false);
             this.teamTab.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.teamLimitNumeric)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.statusUpdatePromptDurationNumeric)).EndInit();
             this.formsTab.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.formsGroup)).EndInit();
             this.formsGroup.ResumeLayout(false);

@@ -38,16 +38,16 @@ namespace GALVONIX
         private TabPage displayTab;
         private Button saveButton;
         private Button cancelButton;
-        private ComboBox formCombo;
+        private ComboBox ticketSystemCombo;
         private Label formLabel;
         private GroupBox formGroup;
         private GroupBox titleGroup;
-        private TextBox titleTextBox;
+        private TextBox ticketWebAPIURLTextBox;
         private Label titleLabel;
         private GroupBox sizeGroup;
-        private NumericUpDown widthNumeric;
+        private NumericUpDown ticketMinimumDurationNumeric;
         private Label widthLabel;
-        private NumericUpDown heightNumeric;
+        private NumericUpDown ticketIgnoreValueNumeric;
         private Label heightLabel;
         private GroupBox pathGroup;
         private Label pathLabel;
@@ -56,28 +56,28 @@ namespace GALVONIX
         private TextBox pathTextBox;
         private RadioButton defaultPathRadio;
         private GroupBox optionsGroup;
-        private CheckBox autoSaveCheck;
-        private NumericUpDown opacityNumeric;
-        private Label opacityLabel;
+        private CheckBox enableAlarmCheck;
+        private NumericUpDown alarmDurationNumeric;
+        private Label alarmDurationUnitsLabel;
         private Label sortLabel;
-        private ComboBox sortCombo;
+        private ComboBox activityTypeCombo;
         private Label sortOrderLabel;
         private TabPage layoutTab;
         private GroupBox layoutGroup;
-        private CheckBox showGridCheck;
-        private TextBox layoutNameTextBox;
+        private CheckBox lmirNameRequiredCheck;
+        private TextBox lmirNameTextBox;
         private Label layoutNameLabel;
         private Label columnsLabel;
-        private CheckBox showFooterCheck;
-        private CheckBox showHeaderCheck;
-        private CheckBox wrapTextCheck;
-        private TextBox fontTextBox;
+        private CheckBox lmirDescriptionRequiredCheck;
+        private CheckBox lmirCompanyRequiredCheck;
+        private CheckBox lmirEmailRequiredCheck;
+        private TextBox lmirDescriptionTextBox;
         private Label fontLabel;
-        private TextBox colorTextBox;
+        private TextBox lmirCompanyTextBox;
         private Label colorLabel;
-        private TextBox iconTextBox;
+        private TextBox lmirEmailTextBox;
         private Label iconLabel;
-        private TextBox tooltipTextBox;
+        private TextBox ticketWebAPIPasscodeTextBox;
         private Label tooltipLabel;
         private Label separatorLabel;
         private TabPage logoTab;
@@ -85,11 +85,11 @@ namespace GALVONIX
         private Label logoLabel;
         private TextBox licenseTextBox;
         private GroupBox licenseGroup;
-        private CheckBox showLogoCheck;
-        private ComboBox priorityCombo;
+        private CheckBox recordHistoryCheck;
+        private ComboBox historyEntryTypeCombo;
         private Label priorityLabel;
         private GroupBox categoryGroup;
-        private CheckBox categoryEnabledCheck;
+        private CheckBox notifyOwnersByEmailCheck;
         private RibbonControl ribbonControl;
         private TextBox ownerTextBox;
         private Label ownerLabel;
@@ -97,21 +97,21 @@ namespace GALVONIX
         private Label licenseInfoLabel;
         private Button priorityColorsButton;
         private Label layoutLabel;
-        private ComboBox teamCombo;
-        private Label teamComboLabel;
+        private ComboBox defaultPriorityCombo;
+        private Label defaultPriorityLabel;
         private ComboBox categoryCombo;
         private Label categoryLabel;
         private GroupBox reportGroup;
-        private CheckBox reportEnabledCheck;
+        private CheckBox promptForInvoiceCheck;
         private TabPage gridTab;
-        private CheckBox gridShowFilterCheck;
-        private CheckBox gridShowGroupCheck;
-        private CheckBox gridAllowEditCheck;
+        private CheckBox openQueueAutomaticallyCheck;
+        private CheckBox playAlertSoundCheck;
+        private CheckBox displayQueueAlertCheck;
         private TabPage teamTab;
         private ComboBox teamSelectCombo;
         private Label teamSelectLabel;
-        private NumericUpDown teamLimitNumeric;
-        private Label teamLimitLabel;
+        private NumericUpDown statusUpdatePromptDurationNumeric;
+        private Label statusUpdatePromptDurationUnitsLabel;
         private Label teamNoteLabel;
         private Label teamStatusLabel;
         private SimpleButton editLayoutButton;
@@ -172,58 +172,58 @@ namespace GALVONIX
                 .GetAllTeams()
                 .ToArray();
 
-            teamCombo.Items.Clear();
-            // teamCombo holds the priority names and is saved through SetDefaultPriority.
-            teamCombo.Items.AddRange(PriorityList.ToArray());
+            defaultPriorityCombo.Items.Clear();
+            // defaultPriorityCombo holds the priority names and is saved through SetDefaultPriority.
+            defaultPriorityCombo.Items.AddRange(PriorityList.ToArray());
             categoryCombo.Items.Clear();
             categoryCombo.Items.AddRange(CategoryList.ToArray());
-            sortCombo.Items.Clear();
-            sortCombo.Items.AddRange(ActivityTypes.ToArray());
+            activityTypeCombo.Items.Clear();
+            activityTypeCombo.Items.AddRange(ActivityTypes.ToArray());
             // SelectedIndex 0 throws ArgumentOutOfRangeException on an empty list, so
             // ActivityTypes and HistoryTypes need at least one entry.
-            sortCombo.SelectedIndex = 0;
-            priorityCombo.Items.Clear();
-            priorityCombo.Items.AddRange(HistoryTypes.ToArray());
-            priorityCombo.SelectedIndex = 0;
+            activityTypeCombo.SelectedIndex = 0;
+            historyEntryTypeCombo.Items.Clear();
+            historyEntryTypeCombo.Items.AddRange(HistoryTypes.ToArray());
+            historyEntryTypeCombo.SelectedIndex = 0;
             teamSelectCombo.Items.AddRange(teams);
             if (teamSelectCombo.Items.Count > 0)
             {
                 teamSelectCombo.SelectedIndex = 0;
             }
 
-            formCombo.Text = ConfigExtension.GetTicketSystem(Config);
-            titleTextBox.Text = ConfigExtension.GetTicketWebAPIURL(Config);
-            tooltipTextBox.Text = ConfigExtension.GetTicketWebAPIPasscode(Config);
+            ticketSystemCombo.Text = ConfigExtension.GetTicketSystem(Config);
+            ticketWebAPIURLTextBox.Text = ConfigExtension.GetTicketWebAPIURL(Config);
+            ticketWebAPIPasscodeTextBox.Text = ConfigExtension.GetTicketWebAPIPasscode(Config);
             // NumericUpDown.Value throws ArgumentOutOfRangeException when the stored value lies
-            // outside the control's Minimum and Maximum. The same holds for height, opacity and
-            // team limit below.
-            widthNumeric.Value = ConfigExtension.GetTicketMinimumDuration(Config);
-            heightNumeric.Value = ConfigExtension.GetTicketIgnoreValue(Config);
+            // outside the control's Minimum and Maximum. The same holds for the ignore value, alarm
+            // duration and status update prompt duration below.
+            ticketMinimumDurationNumeric.Value = ConfigExtension.GetTicketMinimumDuration(Config);
+            ticketIgnoreValueNumeric.Value = ConfigExtension.GetTicketIgnoreValue(Config);
             customPathRadio.Checked = ConfigExtension.GetTemplateStoredInSharedFolder(Config);
             defaultPathRadio.Checked = ConfigExtension.GetTemplateStoredInAct(Config);
             pathTextBox.Text = ConfigExtension.GetTemplateSharedFolderPath(Config);
-            sortCombo.Text = ConfigExtension.GetActivityType(Config);
-            autoSaveCheck.Checked = ConfigExtension.GetEnableAlarm(Config);
-            opacityNumeric.Value = ConfigExtension.GetAlarmDuration(Config);
-            layoutNameTextBox.Text = ConfigExtension.GetLMIRName(Config);
-            showGridCheck.Checked = ConfigExtension.GetLMIRNameRequired(Config);
-            iconTextBox.Text = ConfigExtension.GetLMIREmail(Config);
-            wrapTextCheck.Checked = ConfigExtension.GetLMIREmailRequired(Config);
-            colorTextBox.Text = ConfigExtension.GetLMIRCompany(Config);
-            showHeaderCheck.Checked = ConfigExtension.GetLMIRCompanyRequired(Config);
-            fontTextBox.Text = ConfigExtension.GetLMIRDescription(Config);
-            showFooterCheck.Checked = ConfigExtension.GetLMIRDescriptionRequired(Config);
-            showLogoCheck.Checked = ConfigExtension.GetRecordHistory(Config);
-            priorityCombo.Text = ConfigExtension.GetHistoryEntryType(Config);
-            categoryEnabledCheck.Checked = ConfigExtension.GetNotifyOwnersByEmail(Config);
+            activityTypeCombo.Text = ConfigExtension.GetActivityType(Config);
+            enableAlarmCheck.Checked = ConfigExtension.GetEnableAlarm(Config);
+            alarmDurationNumeric.Value = ConfigExtension.GetAlarmDuration(Config);
+            lmirNameTextBox.Text = ConfigExtension.GetLMIRName(Config);
+            lmirNameRequiredCheck.Checked = ConfigExtension.GetLMIRNameRequired(Config);
+            lmirEmailTextBox.Text = ConfigExtension.GetLMIREmail(Config);
+            lmirEmailRequiredCheck.Checked = ConfigExtension.GetLMIREmailRequired(Config);
+            lmirCompanyTextBox.Text = ConfigExtension.GetLMIRCompany(Config);
+            lmirCompanyRequiredCheck.Checked = ConfigExtension.GetLMIRCompanyRequired(Config);
+            lmirDescriptionTextBox.Text = ConfigExtension.GetLMIRDescription(Config);
+            lmirDescriptionRequiredCheck.Checked = ConfigExtension.GetLMIRDescriptionRequired(Config);
+            recordHistoryCheck.Checked = ConfigExtension.GetRecordHistory(Config);
+            historyEntryTypeCombo.Text = ConfigExtension.GetHistoryEntryType(Config);
+            notifyOwnersByEmailCheck.Checked = ConfigExtension.GetNotifyOwnersByEmail(Config);
             colorSettingsList = Config.ColorSettings;
-            teamCombo.Text = ConfigExtension.GetDefaultPriority(Config);
+            defaultPriorityCombo.Text = ConfigExtension.GetDefaultPriority(Config);
             categoryCombo.Text = ConfigExtension.GetDefaultCategory(Config);
-            reportEnabledCheck.Checked = ConfigExtension.GetPromptForInvoice(Config);
-            gridShowFilterCheck.Checked = ConfigExtension.GetOpenQueueAutomatically(Config);
-            gridShowGroupCheck.Checked = ConfigExtension.GetPlayAlertSound(Config);
-            gridAllowEditCheck.Checked = ConfigExtension.GetDisplayQueueAlert(Config);
-            teamLimitNumeric.Value = ConfigExtension.GetStatusUpdatePromptDuration(Config);
+            promptForInvoiceCheck.Checked = ConfigExtension.GetPromptForInvoice(Config);
+            openQueueAutomaticallyCheck.Checked = ConfigExtension.GetOpenQueueAutomatically(Config);
+            playAlertSoundCheck.Checked = ConfigExtension.GetPlayAlertSound(Config);
+            displayQueueAlertCheck.Checked = ConfigExtension.GetDisplayQueueAlert(Config);
+            statusUpdatePromptDurationNumeric.Value = ConfigExtension.GetStatusUpdatePromptDuration(Config);
             // Runs after the combo is filled and overrides the index 0 choice. When no team has
             // the saved id, FirstOrDefault gives null and the combo ends with no selection.
             teamSelectCombo.SelectedItem = teams.FirstOrDefault(t => t.ID == ConfigExtension.GetDefaultTeamId(Config));
@@ -257,9 +257,9 @@ namespace GALVONIX
             // The checks below apply only in this mode. The text is lower-cased first, so it
             // matches only if REMOTE_SUPPORT_TICKET_SYSTEM is lower case. In each check, a ticked option needs a
             // non-blank text field, and whitespace-only text counts as blank.
-            if (formCombo.Text.ToLower() == Constants.REMOTE_SUPPORT_TICKET_SYSTEM)
+            if (ticketSystemCombo.Text.ToLower() == Constants.REMOTE_SUPPORT_TICKET_SYSTEM)
             {
-                if (showGridCheck.Checked && string.IsNullOrEmpty(layoutNameTextBox.Text.Trim()))
+                if (lmirNameRequiredCheck.Checked && string.IsNullOrEmpty(lmirNameTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.MISSING_NAME_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
@@ -269,21 +269,21 @@ namespace GALVONIX
                     mainTabs.SelectedIndex = 3;
                     return;
                 }
-                if (wrapTextCheck.Checked && string.IsNullOrEmpty(iconTextBox.Text.Trim()))
+                if (lmirEmailRequiredCheck.Checked && string.IsNullOrEmpty(lmirEmailTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.MISSING_ICON_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
                     mainTabs.SelectedIndex = 3;
                     return;
                 }
-                if (showHeaderCheck.Checked && string.IsNullOrEmpty(colorTextBox.Text.Trim()))
+                if (lmirCompanyRequiredCheck.Checked && string.IsNullOrEmpty(lmirCompanyTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.MISSING_COLOR_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
                     mainTabs.SelectedIndex = 3;
                     return;
                 }
-                if (showFooterCheck.Checked && string.IsNullOrEmpty(fontTextBox.Text.Trim()))
+                if (lmirDescriptionRequiredCheck.Checked && string.IsNullOrEmpty(lmirDescriptionTextBox.Text.Trim()))
                 {
                     MessageBox.Show(Constants.MISSING_FONT_MESSAGE, Constants.SETTINGS_CAPTION, MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
@@ -292,36 +292,36 @@ namespace GALVONIX
                 }
             }
 
-            ConfigExtension.SetTicketSystem(Config, formCombo.Text);
-            ConfigExtension.SetTicketWebAPIURL(Config, titleTextBox.Text);
-            ConfigExtension.SetTicketWebAPIPasscode(Config, tooltipTextBox.Text);
-            ConfigExtension.SetTicketMinimumDuration(Config, widthNumeric.Value);
-            ConfigExtension.SetTicketIgnoreValue(Config, heightNumeric.Value);
+            ConfigExtension.SetTicketSystem(Config, ticketSystemCombo.Text);
+            ConfigExtension.SetTicketWebAPIURL(Config, ticketWebAPIURLTextBox.Text);
+            ConfigExtension.SetTicketWebAPIPasscode(Config, ticketWebAPIPasscodeTextBox.Text);
+            ConfigExtension.SetTicketMinimumDuration(Config, ticketMinimumDurationNumeric.Value);
+            ConfigExtension.SetTicketIgnoreValue(Config, ticketIgnoreValueNumeric.Value);
             ConfigExtension.SetTemplateStoredInSharedFolder(Config, customPathRadio.Checked);
             ConfigExtension.SetTemplateStoredInAct(Config, defaultPathRadio.Checked);
             ConfigExtension.SetTemplateSharedFolderPath(Config, pathTextBox.Text);
-            ConfigExtension.SetActivityType(Config, sortCombo.Text);
-            ConfigExtension.SetEnableAlarm(Config, autoSaveCheck.Checked);
-            ConfigExtension.SetAlarmDuration(Config, (int)opacityNumeric.Value);
-            ConfigExtension.SetLMIRName(Config, layoutNameTextBox.Text);
-            ConfigExtension.SetLMIRNameRequired(Config, showGridCheck.Checked);
-            ConfigExtension.SetLMIREmail(Config, iconTextBox.Text);
-            ConfigExtension.SetLMIREmailRequired(Config, wrapTextCheck.Checked);
-            ConfigExtension.SetLMIRCompany(Config, colorTextBox.Text);
-            ConfigExtension.SetLMIRCompanyRequired(Config, showHeaderCheck.Checked);
-            ConfigExtension.SetLMIRDescription(Config, fontTextBox.Text);
-            ConfigExtension.SetLMIRDescriptionRequired(Config, showFooterCheck.Checked);
-            ConfigExtension.SetRecordHistory(Config, showLogoCheck.Checked);
-            ConfigExtension.SetHistoryEntryType(Config, priorityCombo.Text);
-            ConfigExtension.SetNotifyOwnersByEmail(Config, categoryEnabledCheck.Checked);
+            ConfigExtension.SetActivityType(Config, activityTypeCombo.Text);
+            ConfigExtension.SetEnableAlarm(Config, enableAlarmCheck.Checked);
+            ConfigExtension.SetAlarmDuration(Config, (int)alarmDurationNumeric.Value);
+            ConfigExtension.SetLMIRName(Config, lmirNameTextBox.Text);
+            ConfigExtension.SetLMIRNameRequired(Config, lmirNameRequiredCheck.Checked);
+            ConfigExtension.SetLMIREmail(Config, lmirEmailTextBox.Text);
+            ConfigExtension.SetLMIREmailRequired(Config, lmirEmailRequiredCheck.Checked);
+            ConfigExtension.SetLMIRCompany(Config, lmirCompanyTextBox.Text);
+            ConfigExtension.SetLMIRCompanyRequired(Config, lmirCompanyRequiredCheck.Checked);
+            ConfigExtension.SetLMIRDescription(Config, lmirDescriptionTextBox.Text);
+            ConfigExtension.SetLMIRDescriptionRequired(Config, lmirDescriptionRequiredCheck.Checked);
+            ConfigExtension.SetRecordHistory(Config, recordHistoryCheck.Checked);
+            ConfigExtension.SetHistoryEntryType(Config, historyEntryTypeCombo.Text);
+            ConfigExtension.SetNotifyOwnersByEmail(Config, notifyOwnersByEmailCheck.Checked);
             Config.ColorSettings = colorSettingsList;
-            ConfigExtension.SetDefaultPriority(Config, teamCombo.Text);
+            ConfigExtension.SetDefaultPriority(Config, defaultPriorityCombo.Text);
             ConfigExtension.SetDefaultCategory(Config, categoryCombo.Text);
-            ConfigExtension.SetPromptForInvoice(Config, reportEnabledCheck.Checked);
-            ConfigExtension.SetOpenQueueAutomatically(Config, gridShowFilterCheck.Checked);
-            ConfigExtension.SetPlayAlertSound(Config, gridShowGroupCheck.Checked);
-            ConfigExtension.SetDisplayQueueAlert(Config, gridAllowEditCheck.Checked);
-            ConfigExtension.SetStatusUpdatePromptDuration(Config, (int)teamLimitNumeric.Value);
+            ConfigExtension.SetPromptForInvoice(Config, promptForInvoiceCheck.Checked);
+            ConfigExtension.SetOpenQueueAutomatically(Config, openQueueAutomaticallyCheck.Checked);
+            ConfigExtension.SetPlayAlertSound(Config, playAlertSoundCheck.Checked);
+            ConfigExtension.SetDisplayQueueAlert(Config, displayQueueAlertCheck.Checked);
+            ConfigExtension.SetStatusUpdatePromptDuration(Config, (int)statusUpdatePromptDurationNumeric.Value);
             Team selectedTeam = teamSelectCombo.SelectedItem as Team;
             // With no team selected, Guid.Empty is stored as the default team id.
             ConfigExtension.SetDefaultTeamId(Config, selectedTeam == null ? Guid.Empty : selectedTeam.ID);
