@@ -139,7 +139,7 @@ namespace GALVONIX.Tests
                     listed = grid.Rows.Cast<DataGridViewRow>().Select(row => ((Contact)row.DataBoundItem).ToString()).OrderBy(s => s).ToArray();
                     grid.ClearSelection();
                     grid.Rows.Cast<DataGridViewRow>().First(row => ((Contact)row.DataBoundItem).ID == Cora).Selected = true;
-                    ((Button)form.Controls["btnNewContact"]).PerformClick();
+                    ((Button)form.Controls["btnOK"]).PerformClick();
                 }, () => r.OnCreateTicket(new RibbonControl { Id = "CreateTicket", Context = mail }));
 
                 Assert.Equal(new[] { "Carl Client", "Cora Client" }, listed);
@@ -169,11 +169,11 @@ namespace GALVONIX.Tests
                 Func<string[]> rows = () => grid.Rows.Cast<DataGridViewRow>().Select(row => ((Contact)row.DataBoundItem).ToString()).OrderBy(s => s).ToArray();
                 listed = rows();
                 form.Controls["txtLookup"].Text = "cli";
-                ((Button)form.Controls["btnOK"]).PerformClick();
+                ((Button)form.Controls["btnLookup"]).PerformClick();
                 found = rows();
                 grid.ClearSelection();
                 grid.Rows.Cast<DataGridViewRow>().First(row => ((Contact)row.DataBoundItem).ID == Cora).Selected = true;
-                ((Button)form.Controls["btnNewContact"]).PerformClick();
+                ((Button)form.Controls["btnOK"]).PerformClick();
             }, () => Assert.Equal(DialogResult.OK, picker.ShowDialog()));
 
             Assert.Equal(new[] { "Ann Owner", "Carl Client" }, listed);

@@ -32,13 +32,13 @@ namespace AlteNia.OutlookAddin
         
         private TextBox txtLookup;
         private Label lblLookupse;
-        private Button btnOK;
+        private Button btnLookup;
         private DataGridView lookupCtls;
         private Act.Framework.Contacts.ContactFieldDescriptor emailFieldDescriptor;
         private Act.Framework.Contacts.ContactFieldDescriptor firstNameFieldDescriptor;
         private Act.Framework.Contacts.ContactFieldDescriptor lastNameFieldDescriptor;
         private System.ComponentModel.IContainer components;
-        private Button btnNewContact;
+        private Button btnOK;
         private Button btnCancel;
         public LookupContactsForm()
         {
@@ -79,7 +79,7 @@ namespace AlteNia.OutlookAddin
         }
         
 
-        private void btnOK_Click(object sender, EventArgs e)
+        private void btnLookup_Click(object sender, EventArgs e)
         {
             ContactList lct;
 
@@ -164,7 +164,7 @@ namespace AlteNia.OutlookAddin
             return Framework.Lookups.LookupContactsReplace(criterias.ToArray(), true, true).GetContacts(null);
         }
 
-        private void LookupCtls_SelectionChanged(object sender, EventArgs e)
+        private void btnOK_Click(object sender, EventArgs e)
         {
             if (lookupCtls.SelectedRows == null) return;
             if (lookupCtls.SelectedRows.Count > 0)
@@ -172,8 +172,8 @@ namespace AlteNia.OutlookAddin
                 // Only the first selected row is used; with FullRowSelect this is the row the user
                 // clicked.
                 Contact = lookupCtls.SelectedRows[0].DataBoundItem as Contact;
-                // Setting DialogResult on a modal form closes it, so a selection change alone
-                // confirms the pick.
+                // Setting DialogResult on a modal form closes it, so the click confirms the
+                // pick.
                 this.DialogResult = DialogResult.OK;
             }
         }
@@ -188,9 +188,9 @@ namespace AlteNia.OutlookAddin
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             this.txtLookup = new System.Windows.Forms.TextBox();
             this.lblLookupse = new System.Windows.Forms.Label();
-            this.btnOK = new System.Windows.Forms.Button();
+            this.btnLookup = new System.Windows.Forms.Button();
             this.lookupCtls = new System.Windows.Forms.DataGridView();
-            this.btnNewContact = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.lookupCtls)).BeginInit();
             this.SuspendLayout();
@@ -212,16 +212,16 @@ namespace AlteNia.OutlookAddin
             this.lblLookupse.TabIndex = 1;
             this.lblLookupse.Text = "Lookup:";
             // 
-            // btnNewContact
+            // btnOK
             // 
-            this.btnNewContact.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnNewContact.Location = new System.Drawing.Point(355, 408);
-            this.btnNewContact.Name = "btnNewContact";
-            this.btnNewContact.Size = new System.Drawing.Size(71, 23);
-            this.btnNewContact.TabIndex = 4;
-            this.btnNewContact.Text = "&OK";
-            this.btnNewContact.UseVisualStyleBackColor = true;
-            this.btnNewContact.Click += new System.EventHandler(this.LookupCtls_SelectionChanged);
+            this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnOK.Location = new System.Drawing.Point(355, 408);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(71, 23);
+            this.btnOK.TabIndex = 4;
+            this.btnOK.Text = "&OK";
+            this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
             // lookupCtls
             // 
@@ -244,16 +244,16 @@ namespace AlteNia.OutlookAddin
             this.lookupCtls.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom
                         | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             // 
-            // btnOK
+            // btnLookup
             // 
-            this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnOK.Location = new System.Drawing.Point(427, 10);
-            this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(75, 23);
-            this.btnOK.TabIndex = 2;
-            this.btnOK.Text = "OK";
-            this.btnOK.UseVisualStyleBackColor = true;
-            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            this.btnLookup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnLookup.Location = new System.Drawing.Point(427, 10);
+            this.btnLookup.Name = "btnLookup";
+            this.btnLookup.Size = new System.Drawing.Size(75, 23);
+            this.btnLookup.TabIndex = 2;
+            this.btnLookup.Text = "OK";
+            this.btnLookup.UseVisualStyleBackColor = true;
+            this.btnLookup.Click += new System.EventHandler(this.btnLookup_Click);
             // 
             // btnCancel
             // 
@@ -268,14 +268,14 @@ namespace AlteNia.OutlookAddin
             // 
             // LookupContactsForm
             // 
-            this.AcceptButton = this.btnOK;
+            this.AcceptButton = this.btnLookup;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(514, 443);
             this.Controls.Add(this.btnCancel);
-            this.Controls.Add(this.btnNewContact);
-            this.Controls.Add(this.lookupCtls);
             this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.lookupCtls);
+            this.Controls.Add(this.btnLookup);
             this.Controls.Add(this.lblLookupse);
             this.Controls.Add(this.txtLookup);
             this.Name = "LookupContactsForm";
